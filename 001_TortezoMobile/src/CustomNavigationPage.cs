@@ -1,0 +1,13 @@
+using Xamarin.Forms;
+
+namespace Tortezo.Mobile
+{
+    /// <summary>
+    /// Empty subclass, a hook for platform renderers.
+    /// </summary>
+    public class CustomNavigationPage : NavigationPage
+    {
+        public CustomNavigationPage() : base() { }
+        public CustomNavigationPage(Page root) : base(root) { }
+    }
+}

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+
+namespace Tortezo.Mobile
+{
+    /// <summary>
+    /// Empty subclass, a hook for platform renderers.
+    /// </summary>
+    public class CustomScrollView : ScrollView
+    {
+        public CustomScrollView()
+        {
+        }
+    }
+}

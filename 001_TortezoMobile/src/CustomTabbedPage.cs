@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace Tortezo.Mobile
+{
+    /// <summary>
+    /// Empty subclass, a hook for platform renderers.
+    /// </summary>
+    public class CustomTabbedPage : TabbedPage
+    {
+        public CustomTabbedPage() : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+
+namespace Tortezo.Mobile
+{
+    public class TortezoViewModelActivator : IViewModelActivator
+    {
+        public virtual object InstanciateViewModel(object context, string viewModelType)
+        {
+            object finalContext = context;
+
+            if (!string.IsNullOrEmpty(viewModelType))
+            {
+                if (context == null || context.GetType().AssemblyQualifiedName != viewModelType)
+                {
+                    var viewModelTypeObj = Type.GetType(viewModelType);
+
+                    if (context == null || !viewModelTypeObj.IsAssignableFrom(context.GetType()))
+                    {
+                        Services.Logger.Log(Services.LogLevel.Info, "Instanciate PageViewModel : " + viewModelType);
+
+                        try
+                        {
+                            finalContext = Activator.CreateInstance(viewModelTypeObj);
+                        }
+                        catch (Exception ex)
+                        {
+                            Services.Logger.Log(Services.LogLevel.Warning, "Instanciate PageViewModel failed : " + ex.Message);
+                        }
+                    }
+                }
+            }
+
+            return finalContext;
+        }
+    }
+}

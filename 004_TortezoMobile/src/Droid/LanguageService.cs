@@ -1,0 +1,16 @@
+using Tortezo.Mobile.Services;
+using Java.Lang;
+using Java.Net;
+using Xamarin.Forms;
+
+namespace Tortezo.Mobile.Droid
+{
+    public class LanguageService : ILanguageService
+    {
+        public string GetDefaultLanguage()
+        {
+            // A fixed value, independent of the device locale.
+            return "fr";
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace DrareTra.Web.Client
+{
+    /// <summary>
+    /// None is 0, so it is the default when no weather is set.
+    /// </summary>
+    public enum SortieParticipationMeteo
+    {
+        None,
+        Soleil,
+        Nuage,
+        Pluie,
+        Orage,
+        Neige
+    }
+}
