@@ -1,4 +1,4 @@
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -27,6 +27,11 @@ namespace Tortezo.Mobile
         public TimeSpan CacheExpiration = TimeSpan.FromMinutes(60);
 
         /// <summary>
+        /// Scheme of the aggregator requests.
+        /// </summary>
+        public static string Scheme = "https";
+
+        /// <summary>
         /// Retourne la liste des items issus du web service de l'aggregator (retrieve)
         /// Si le cache est disponible, il est mis à jour de manière asynchrone
         /// </summary>
@@ -196,7 +201,7 @@ namespace Tortezo.Mobile
 
         protected virtual string GetRequestUrl(string aggregatorHostName, string dataSourceId)
         {
-            return string.Format("https://{0}/api/v1/services/{1}/items", aggregatorHostName, dataSourceId);
+            return string.Format("{0}://{1}/api/v1/services/{2}/items", Scheme, aggregatorHostName, dataSourceId);
         }
 
         /// <summary>
@@ -226,7 +231,7 @@ namespace Tortezo.Mobile
             {
                 using (var client = new HttpClient())
                 {
-                    string requestUrl = string.Format("https://{0}/api/v1/services/{1}/items/{2}", aggregatorHostName, dataSourceId, itemId);
+                    string requestUrl = string.Format("{0}://{1}/api/v1/services/{2}/items/{3}", Scheme, aggregatorHostName, dataSourceId, itemId);
 
                     client.DefaultRequestHeaders.Add("X-tortezo-appid", TortezoSettings.ApplicationId.ToString());
                     client.DefaultRequestHeaders.Add("Accept-Language", "fr");

@@ -1,4 +1,4 @@
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -20,7 +20,7 @@ namespace Tortezo.Mobile
         public override async Task<List<Dictionary<string, object>>> LoadAsync(bool forceRefresh)
         {
             // forceRefresh is passed to the cache so it can skip stored results.
-            return await AggregatorCache.GetDataSourceItemsAsync(TortezoMobile.Application.AggregatorHostName, _dataSource.DataSourceId, forceRefresh);
+            return await Services.AggregatorCache.GetDataSourceItemsAsync(TortezoMobile.Application.AggregatorHostName, _dataSource.DataSourceId, forceRefresh);
         }
     }
 }

@@ -10,7 +10,7 @@ namespace Tortezo.Mobile
 		bool _propertyChangedEnabled = true;
 
 		public event PropertyChangedEventHandler PropertyChanged;
-		protected virtual void OnPropertyChanged(string propertyName)
+		protected virtual void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
 		{
 			// While disabled, change notices are dropped, not queued; enabling again does not
 			// replay the ones missed.

@@ -34,7 +34,7 @@ namespace Tortezo.Mobile
         {
             // Only CarouselView and V2Carousel parents are handled; any other result leaves the
             // indicator empty.
-            var parent = ViewModel.CarouselControlReference.GetControl(parent: this.Parent);
+            var parent = ViewModel.CarouselControlReference.GetControl(page: this.Parent);
 
             if (parent is CarouselView)
             {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using Xamarin.Forms;
 
 namespace Tortezo.Mobile
@@ -14,9 +14,9 @@ namespace Tortezo.Mobile
     {
         private CarouselXamView _carousel;
 
-        private ActivityIndicator _loader;
+        private Xamarin.Forms.ActivityIndicator _loader;
 
-        private Label _statusLabel;
+        private Xamarin.Forms.Label _statusLabel;
 
         private RelativeLayout _layout;
 
@@ -38,10 +38,10 @@ namespace Tortezo.Mobile
 
             _layout = new RelativeLayout();
 
-            _loader = new ActivityIndicator();
+            _loader = new Xamarin.Forms.ActivityIndicator();
             _loader.IsRunning = true;
 
-            _statusLabel = new Label();
+            _statusLabel = new Xamarin.Forms.Label();
             // Any failure while parsing the bar text colour is swallowed, leaving the label with
             // its default colour.
             try
@@ -150,7 +150,7 @@ namespace Tortezo.Mobile
             _loader.BindingContext = carouselVM;
             _loader.SetBinding(VisualElement.IsVisibleProperty, "ShowLoader");
             _statusLabel.BindingContext = carouselVM;
-            _statusLabel.SetBinding(Label.TextProperty, "Status");
+            _statusLabel.SetBinding(Xamarin.Forms.Label.TextProperty, "Status");
             _statusLabel.SetBinding(VisualElement.IsVisibleProperty, "ShowStatus");
         }
 

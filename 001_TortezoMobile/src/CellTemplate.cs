@@ -21,7 +21,7 @@ namespace Tortezo.Mobile
         public List<Control> Controls { get; set; }
         public object Context { get; set; }
         public Color BackgroundColor { get;  set; }
-        public Page ComponentsPage { get; set; }
+        public Components.Page ComponentsPage { get; set; }
 
         public CellTemplate(object context)
         {
@@ -34,7 +34,7 @@ namespace Tortezo.Mobile
         /// Takes the page's control list by reference, not a copy; Clone builds separate lists for
         /// each cell.
         /// </summary>
-        public CellTemplate(object context, Page page, Rectangle bounds)
+        public CellTemplate(object context, Components.Page page, Rectangle bounds)
         {
             Bounds = bounds;
             Context = context;

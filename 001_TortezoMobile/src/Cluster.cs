@@ -13,7 +13,7 @@ namespace Tortezo.Mobile
         public List<object> Items { get; set; }
         public CustomPin CustomPin { get; set; }
         public int Count { get; set; }
-        public Action Clicked { get; set; }
+        public System.Action Clicked { get; set; }
         public Position Position { get; set; }
         public string Title { get; set; }
         public Guid Id { get; set; }

@@ -1,6 +1,5 @@
 using Tortezo.Mobile.Components;
-using Tortezo.Mobile.Components.Actions;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -286,7 +285,7 @@ namespace Tortezo.Mobile
                     Context = context,
                     ComponentsPage = page,
                     XamarinPage = null
-                });
+                }, null);
             }
 
             public void ForceLayout()

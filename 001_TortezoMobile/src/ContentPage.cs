@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Tortezo.Mobile.Attributes;
 using Tortezo.Mobile.Components;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using Xamarin.Forms;
 
 namespace Tortezo.Mobile

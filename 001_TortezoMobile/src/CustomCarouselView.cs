@@ -1,5 +1,4 @@
 using Tortezo.Mobile.Components;
-using Tortezo.Mobile.Components.Actions;
 using System;
 using Xamarin.Forms;
 

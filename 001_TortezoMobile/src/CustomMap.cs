@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using GoogleMaps.Net.Clustering.Data.Geometry;
 using GoogleMaps.Net.Clustering.Data.Params;
 using GoogleMaps.Net.Clustering.Infrastructure;
@@ -154,7 +154,7 @@ namespace Tortezo.Mobile
             {
                 // A fresh key per call, from the current UTC time, makes the point collection
                 // below be built from the current pins.
-                string mapClusterCacheKey = $"points_{DateTime.UtcNow}";
+                string mapClusterCacheKey = $"points_{DateTime.UtcNow.Ticks}";
                 PointCollection pointsCollection = GetClusterPointCollection(mapClusterCacheKey);
                 _clusterService = new ClusterService(pointsCollection);
                 _mapClusterCacheKey = mapClusterCacheKey;

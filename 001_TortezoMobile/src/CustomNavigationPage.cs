@@ -8,6 +8,6 @@ namespace Tortezo.Mobile
     public class CustomNavigationPage : NavigationPage
     {
         public CustomNavigationPage() : base() { }
-        public CustomNavigationPage(Page root) : base(root) { }
+        public CustomNavigationPage(Xamarin.Forms.Page root) : base(root) { }
     }
 }

@@ -12,7 +12,7 @@ namespace Tortezo.Mobile
         public Pin Pin { set; get; }
         public object Context { get; set; }
         public ImageSource Icon { get; set; }
-        public Action Clicked { get; set; }
-        public Action Selected { get; set; }
+        public System.Action Clicked { get; set; }
+        public System.Action Selected { get; set; }
     }
 }

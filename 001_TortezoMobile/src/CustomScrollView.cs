@@ -5,7 +5,7 @@ namespace Tortezo.Mobile
     /// <summary>
     /// Empty subclass, a hook for platform renderers.
     /// </summary>
-    public class CustomScrollView : ScrollView
+    public class CustomScrollView : Xamarin.Forms.ScrollView
     {
         public CustomScrollView()
         {

@@ -6,7 +6,7 @@ namespace Tortezo.Mobile
     /// <summary>
     /// Empty subclass, a hook for platform renderers.
     /// </summary>
-    public class CustomTabbedPage : TabbedPage
+    public class CustomTabbedPage : Xamarin.Forms.TabbedPage
     {
         public CustomTabbedPage() : base()
         {

@@ -1,10 +1,10 @@
 using System;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using Xamarin.Forms;
 
 namespace Tortezo.Mobile
 {
-    public class CustomWebView : WebView
+    public class CustomWebView : Xamarin.Forms.WebView
     {
         bool _isFirstTime = true;
         string _currentNavigateUrl = "";

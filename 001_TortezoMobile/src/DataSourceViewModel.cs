@@ -56,7 +56,7 @@ namespace Tortezo.Mobile
 			Status = ItemsStatus.None;
 		}
 
-		public async Task LoadAsync(bool forceRefresh)
+		public async Task LoadAsync(bool forceRefresh = false)
 		{
 			// A call during a load, or with no data source as after the parameterless constructor,
 			// does nothing.

@@ -1,5 +1,5 @@
 using Tortezo.Mobile.Attributes;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using Xamarin.Forms;
 
 namespace Tortezo.Mobile

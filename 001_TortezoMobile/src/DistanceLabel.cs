@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using Tortezo.Mobile.Attributes;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using Xamarin.Forms;
 
 namespace Tortezo.Mobile

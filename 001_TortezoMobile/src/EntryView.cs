@@ -6,7 +6,7 @@ namespace Tortezo.Mobile
     /// Entry with an optional icon and a configurable return key, all held as bindable properties
     /// so they can be data-bound.
     /// </summary>
-    public class EntryView : Entry
+    public class EntryView : Xamarin.Forms.Entry
     {
         #region IconImageResource
 

@@ -1,5 +1,5 @@
 using System;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Maps;
 

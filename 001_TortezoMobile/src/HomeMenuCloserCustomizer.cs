@@ -8,7 +8,7 @@ namespace Tortezo.Mobile
 		public void CustomizePage(Tortezo.Mobile.Components.Page componentsPage, Page tortezoPage, Xamarin.Forms.Page xamarinPage)
 		{
 			// Does nothing unless the main page is a MasterDetailPage.
-			var mainPage = Application.Current.MainPage as MasterDetailPage;
+			var mainPage = Xamarin.Forms.Application.Current.MainPage as Xamarin.Forms.MasterDetailPage;
 			if (mainPage != null)
 				Device.BeginInvokeOnMainThread(() =>
 				{

@@ -30,7 +30,7 @@ namespace Tortezo.Mobile
         List<string> EnumerateFiles(string dirPath);
 
         /// <summary>
-        /// FileInfo here is the System.IO type.
+        /// FileInfo here is Tortezo.Mobile.FileInfo (name, size, creation time).
         /// </summary>
         FileInfo GetFileInfo(string path);
     }

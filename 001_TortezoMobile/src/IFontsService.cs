@@ -5,7 +5,7 @@ namespace Tortezo.Mobile
     /// </summary>
     public interface IFontsService
     {
-        string GetFont(bool bold, bool italic);
+        string GetFont(bool bold = false, bool italic = false);
         string GetHttpFont(bool bold, bool italic);
     }
 }

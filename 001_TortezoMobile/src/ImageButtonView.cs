@@ -8,7 +8,7 @@ namespace Tortezo.Mobile
     /// Image subclass holding three image sources; this class never swaps them itself, so any
     /// switching between normal, pressed and disabled must be done by whatever renders it.
     /// </summary>
-    public class ImageButtonView : Image
+    public class ImageButtonView : Xamarin.Forms.Image
     {
         public static readonly BindableProperty NormalImageProperty = BindableProperty.Create<ImageButtonView, ImageSource>(p => p.NormalImage, null);
 
@@ -20,7 +20,7 @@ namespace Tortezo.Mobile
         /// Plain delegate, not an event: assigning replaces any earlier handler, and it may be
         /// null.
         /// </summary>
-        public Action Clicked { get; set; }
+        public System.Action Clicked { get; set; }
 
         public ImageButtonView()
         {

@@ -1,7 +1,7 @@
 namespace Tortezo.Mobile
 {
     /// <summary>
-    /// Left is 0, the default; Center is the last member, value 4.
+    /// Left is 0, the default; ImageTop is another name for Top, and LeftTop is value 5.
     /// </summary>
     public enum ImageOrientation
     {
@@ -9,6 +9,8 @@ namespace Tortezo.Mobile
         Top,
         Right,
         Bottom,
-        Center
+        Center,
+        LeftTop,
+        ImageTop = Top
     }
 }

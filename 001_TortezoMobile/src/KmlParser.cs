@@ -1,4 +1,4 @@
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using Newtonsoft.Json;
 
 using SharpKml.Base;
@@ -113,7 +113,7 @@ namespace Tortezo.Mobile
             var response = await client.GetAsync(kmlURL);
             response.EnsureSuccessStatusCode();
             kmlStr = await response.Content.ReadAsStringAsync();
-            var cachePath = Files.CachePathFromUrl(kmlURL);
+            var cachePath = Services.Files.CachePathFromUrl(kmlURL);
             Services.FileIOSync.WriteAllText(cachePath, kmlStr);
             SetDownloadKMLDate(kmlURL);
             return kmlStr;
@@ -122,7 +122,7 @@ namespace Tortezo.Mobile
         private static string LoadKMLFromCache(string kmlURL)
         {
             string kmlStr = null;
-            var cachePath = Files.CachePathFromUrl(kmlURL);
+            var cachePath = Services.Files.CachePathFromUrl(kmlURL);
             if(Services.FileIOSync.FileExists(cachePath))
             {
                 kmlStr = Services.FileIOSync.ReadAllText(cachePath);
@@ -133,7 +133,7 @@ namespace Tortezo.Mobile
         private static DateTime GetDownloadKMLDate(string kmlURL)
         {
             var dateFile = Path.Combine(DIR_KMLS, Cryptography.Hash(kmlURL) + ".date");
-            var cachePath = Files.CachePathFromUrl(kmlURL);
+            var cachePath = Services.Files.CachePathFromUrl(kmlURL);
 
             if (Services.FileIOSync.FileExists(dateFile) && Services.FileIOSync.FileExists(cachePath))
             {

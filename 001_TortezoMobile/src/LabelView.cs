@@ -5,7 +5,7 @@ namespace Tortezo.Mobile
     /// <summary>
     /// Label carrying extra Underline and Html values alongside the normal text.
     /// </summary>
-    public class LabelView : Label
+    public class LabelView : Xamarin.Forms.Label
     {
         /// <summary>
         /// Defaults to false, so text is not underlined unless set.

@@ -2,8 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using Services;
-using Tracking;
+using static Tortezo.Mobile.Services;
 
 namespace Tortezo.Mobile
 {
@@ -17,9 +16,9 @@ namespace Tortezo.Mobile
 
 		protected RelativeLayout _layout;
 
-		protected ActivityIndicator _loader;
+		protected Xamarin.Forms.ActivityIndicator _loader;
 
-		protected Label _statusLabel;
+		protected Xamarin.Forms.Label _statusLabel;
 
 		protected CellTemplate _cellTemplate { get; set; }
 
@@ -31,10 +30,10 @@ namespace Tortezo.Mobile
             _layout = new RelativeLayout();
 
             // create the loader
-            _loader = new ActivityIndicator();
+            _loader = new Xamarin.Forms.ActivityIndicator();
 
             // create the status label
-            _statusLabel = new Label();
+            _statusLabel = new Xamarin.Forms.Label();
 
 			try
 			{
@@ -229,7 +228,7 @@ namespace Tortezo.Mobile
 				_listview.SelectedItem = null;
 			};
 
-			_cellTemplate = new CellTemplate(context, viewmodel.CellPageReference.GetPage());
+			_cellTemplate = new CellTemplate(context, viewmodel.CellPageReference.GetPage(), new Rectangle());
 
 			_listview.ItemTemplate = new DataTemplate(() =>
 			{   
@@ -242,7 +241,7 @@ namespace Tortezo.Mobile
 			_loader.SetBinding(VisualElement.IsVisibleProperty, "ShowLoader");
 
 			_statusLabel.BindingContext = viewmodel;
-			_statusLabel.SetBinding(Label.TextProperty, "Status");
+			_statusLabel.SetBinding(Xamarin.Forms.Label.TextProperty, "Status");
 			_statusLabel.SetBinding(VisualElement.IsVisibleProperty, "ShowStatus");
 
         }

@@ -22,7 +22,7 @@ namespace Tortezo.Mobile
 			_button.NormalImage = ViewModel.NormalImageResource.ToImageSource();
 			_button.PressedImage = ViewModel.PressedImageResource.ToImageSource();
 			// Both the view's own click callback and a tap gesture route to the same picker call.
-			_button.Clicked = new Action(() => { Click(); });
+			_button.Clicked = new System.Action(() => { Click(); });
 			var tapCommand = new Command(() => { Click(); });
 			_button.GestureRecognizers.Add(new TapGestureRecognizer { Command = tapCommand });
 

@@ -11,7 +11,7 @@ namespace Tortezo.Mobile
 	public class ObjectsMapView : Control
 	{
 		CustomMap _map;
-		ActivityIndicator _loader;
+		Xamarin.Forms.ActivityIndicator _loader;
 
         [ViewModel] public ObjectsMapViewModel ViewModel { get; set; }
 
@@ -27,7 +27,7 @@ namespace Tortezo.Mobile
 			_map.IsShowingUser = true;
 			_map.ClusterClicked += _map_ClusterClicked;
 
-			_loader = new ActivityIndicator();
+			_loader = new Xamarin.Forms.ActivityIndicator();
 
 			layout.Children.Add(_map, Constraint.Constant(0), Constraint.Constant(0), Constraint.RelativeToParent(p => p.Width), Constraint.RelativeToParent(p => p.Height));
 			layout.Children.Add(_loader, Constraint.RelativeToParent(p => p.Width * 0.5 - 22), Constraint.RelativeToParent(p => p.Height * 0.5 - 22), Constraint.Constant(44), Constraint.Constant(44));

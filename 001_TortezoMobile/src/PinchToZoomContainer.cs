@@ -15,14 +15,14 @@ namespace Tortezo.Mobile
 
         double _startScale, _lastScale;
         double _startX, _startY;
-        BoxView _gesturesView;
+        Xamarin.Forms.BoxView _gesturesView;
         private View _view;
         bool _disablePan;
 
         public PinchToZoomContainer(View view)
         {
             this._view = view;
-            this._gesturesView = new BoxView { BackgroundColor = Color.Transparent };
+            this._gesturesView = new Xamarin.Forms.BoxView { BackgroundColor = Color.Transparent };
 
             var pinchGesture = new PinchGestureRecognizer();
             pinchGesture.PinchUpdated += OnPinchUpdated;

@@ -4,6 +4,7 @@ using Tortezo.Mobile.Components;
 using Xamarin.Forms;
 using Xamarin.Forms.Maps;
 using System.Linq;
+using ConstraintType = Tortezo.Mobile.Components.ConstraintType;
 
 namespace Tortezo.Mobile
 {
@@ -43,7 +44,7 @@ namespace Tortezo.Mobile
             }
         }
 
-        private ComputedConstraints PreComputeControl(double parentWidth, double parentHeight, Components.Page page, Control control)
+        private ComputedConstraints PreComputeControl(double parentWidth, double parentHeight, Components.Page page, Components.Control control)
         {
             ComputedConstraints computedConstraint = null;
             // The cache check also ends the recursion for controls that several others depend on.
@@ -69,7 +70,7 @@ namespace Tortezo.Mobile
             return computedConstraint;
         }
 
-        public double PreComputeConstraint(double parentWidth, double parentHeight, Components.Page page, Control control, ConstraintType type)
+        public double PreComputeConstraint(double parentWidth, double parentHeight, Components.Page page, Components.Control control, ConstraintType type)
         {
             // The -1 default survives only if the type matches no case, and in that case
             // constraint stays null and the HasValue check throws.
@@ -93,7 +94,7 @@ namespace Tortezo.Mobile
             if (constraint.RelativeToControlId.HasValue)
             {
                 // First throws if the referenced control is not on the same page.
-                Control relativeToControl = page.Controls.First(c => c.Id == constraint.RelativeToControlId.Value);
+                Components.Control relativeToControl = page.Controls.First(c => c.Id == constraint.RelativeToControlId.Value);
                 var relativeToControlComputed = PreComputeControl(parentWidth, parentHeight, page, relativeToControl);
 
 
@@ -108,14 +109,14 @@ namespace Tortezo.Mobile
                         constraintValue += relativeToControlComputed.X;
                         // RIGHT anchors to the reference control's right edge. For example, a
                         // reference at X 50 with Width 100 adds 150 to the value.
-                        if (constraint.HorizontalPosition == HorizontalPosition.RIGHT)
+                        if (constraint.HorizontalPosition == HorizontalPosition.Right)
                         {
                             constraintValue += relativeToControlComputed.Width;
                         }
                         break;
                     case ConstraintType.Y:
                         constraintValue += relativeToControlComputed.Y;
-                        if (constraint.VerticalPosition == VerticalPosition.BOTTOM)
+                        if (constraint.VerticalPosition == VerticalPosition.Bottom)
                         {
                             constraintValue += relativeToControlComputed.Height;
                         }

@@ -4,7 +4,7 @@ using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Runtime.Serialization;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 
 namespace Tortezo.Mobile
 {
@@ -14,7 +14,7 @@ namespace Tortezo.Mobile
     /// </summary>
     public class EPNSClient
     {
-        private const string API_URL = @"https://notifications.example";
+        public static string API_URL = @"https://notifications.example";
         private const string API_VERSION = @"v1";
         private readonly HttpClientHandler _httpClientHandler;
 

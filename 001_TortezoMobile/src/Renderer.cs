@@ -1,6 +1,6 @@
 using Tortezo.Mobile.Attributes;
 using Tortezo.Mobile.Components;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using FFImageLoading.Forms;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -331,7 +331,7 @@ namespace Tortezo.Mobile
                             case ConstraintType.X:
                                 var XConstraint = ComputeConstraint(parentControl.ComponentsControl.XConstraint, parentControl, ConstraintType.X);
                                 controlConstraint += XConstraint;
-                                if (constraint.HorizontalPosition == HorizontalPosition.right)
+                                if (constraint.HorizontalPosition == HorizontalPosition.Right)
                                 {
                                     // Anchoring to the right adds the sibling's width, placing the
                                     // value at the sibling's right edge.
@@ -346,7 +346,7 @@ namespace Tortezo.Mobile
                                 constraintX = 0;
                                 controlConstraint += YConstraint;
 
-                                if (constraint.VerticalPosition == VerticalPosition.bottom)
+                                if (constraint.VerticalPosition == VerticalPosition.Bottom)
                                 {
                                     controlConstraint += parentHeightConstraint;
                                 }

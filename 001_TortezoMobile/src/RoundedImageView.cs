@@ -7,7 +7,7 @@ using FFImageLoading.Forms;
 
 namespace Tortezo.Mobile
 {
-    public class RoundedImageView : Image
+    public class RoundedImageView : Xamarin.Forms.Image
     {
         private bool _ignorePropChanged = false;
 

@@ -1,4 +1,4 @@
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using System;
 using Tortezo.Mobile.Attributes;
 using Xamarin.Forms;
@@ -18,7 +18,7 @@ namespace Tortezo.Mobile
 
         private RelativeLayout _layout;
         private ButtonView _recordButton;
-        private Label _timeLabel;
+        private Xamarin.Forms.Label _timeLabel;
         private ButtonView _deleteButton;
 
         [ViewModel]
@@ -38,7 +38,7 @@ namespace Tortezo.Mobile
                 
             };
 
-            this._timeLabel = new Label
+            this._timeLabel = new Xamarin.Forms.Label
             {
                 TextColor = Color.Black,
                 BackgroundColor = Color.Transparent,
@@ -84,13 +84,13 @@ namespace Tortezo.Mobile
 
             // Bindings use property names on the view model, so renaming those properties silently
             // breaks them.
-            this._timeLabel.SetBinding(Label.TextProperty, "TimeStr", BindingMode.TwoWay);
+            this._timeLabel.SetBinding(Xamarin.Forms.Label.TextProperty, "TimeStr", BindingMode.TwoWay);
 
             this._recordButton.SetBinding(ButtonView.SourceProperty, "RecordButtonImage", BindingMode.TwoWay);
 
             this._deleteButton.SetBinding(VisualElement.IsVisibleProperty, "ShowDeleteButton", BindingMode.TwoWay);
 
-            this._timeLabel.SetBinding(Label.TextColorProperty, "TextColor", BindingMode.TwoWay);
+            this._timeLabel.SetBinding(Xamarin.Forms.Label.TextColorProperty, "TextColor", BindingMode.TwoWay);
         }
 
         public override void OnBoundsChanged()

@@ -1,5 +1,5 @@
 using Tortezo.Mobile.Components;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using System;
 using System.IO;
 using System.Linq;
@@ -97,7 +97,7 @@ namespace Tortezo.Mobile
                     // store last download date
                     _fileIO.WriteAllText(lastDownloadMobileDateFile, JsonConvert.SerializeObject(DateTime.UtcNow));
                     _fileIO.WriteAllText(lastDownloadServerDateFile, JsonConvert.SerializeObject(sdate));
-                    _fileIO.WriteAllText(stableVersionFile, versionStr);
+                    _fileIO.WriteAllText(stableVersionFile, version.ToString());
                     Logger.Log(LogLevel.Info, "Requested " + uri);
                     return true;
                 }

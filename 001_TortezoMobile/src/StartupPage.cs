@@ -9,7 +9,7 @@ using Xamarin.Forms;
 
 namespace Tortezo.Mobile
 {
-	public class StartupPage : ContentPage, IControlParent
+	public class StartupPage : Xamarin.Forms.ContentPage, IControlParent
 	{
         private StartupPageViewModel _viewmodel;
 

@@ -53,8 +53,8 @@ namespace Tortezo.Mobile
             // Type d'appareil
             var deviceType = Device.Idiom;
             var OS = Device.OS;
-            var currentScreenWidth = Application.Current.MainPage.Width;
-            var currentScreenHeight = Application.Current.MainPage.Height;
+            var currentScreenWidth = Xamarin.Forms.Application.Current.MainPage.Width;
+            var currentScreenHeight = Xamarin.Forms.Application.Current.MainPage.Height;
 
             if (deviceType == TargetIdiom.Phone)
             {

@@ -1,5 +1,5 @@
 using Tortezo.Mobile.Components;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -129,7 +129,7 @@ namespace Tortezo.Mobile
                 bool forceRefresh = uri.GetParameter<bool>("force_refresh", false);
                 bool replaceCurrentScreen = uri.GetParameter<bool>("replace_current_screen", false);
 
-                var itemJson = await AggregatorCache.GetItemAsync(TortezoMobile.Application.AggregatorHostName, serviceId, itemId, forceRefresh);
+                var itemJson = await Services.AggregatorCache.GetItemAsync(TortezoMobile.Application.AggregatorHostName, serviceId, itemId, forceRefresh);
 
                 RouteToItem(itemJson, replaceCurrentScreen);
             }
@@ -193,16 +193,16 @@ namespace Tortezo.Mobile
         }
     }
 
-    public class UriHandler
+    public static class UriHandler
     {
-        Dictionary<string, List<Func<string, object, Task<bool>>>> _actionsForSchemes = new Dictionary<string, List<Func<string, object, Task<bool>>>>();
+        static Dictionary<string, List<Func<string, object, Task<bool>>>> _actionsForSchemes = new Dictionary<string, List<Func<string, object, Task<bool>>>>();
 
-        public UriHandler()
+        static UriHandler()
         {
             RegisterScheme("tortezo", TortezoUriHandler.HandleTortezoUriAsync);
         }
 
-        public void RegisterScheme(string scheme, Func<string, object, Task<bool>> action)
+        public static void RegisterScheme(string scheme, Func<string, object, Task<bool>> action)
         {
             if (!_actionsForSchemes.ContainsKey(scheme))
                 _actionsForSchemes.Add(scheme, new List<Func<string, object, Task<bool>>>());
@@ -210,7 +210,7 @@ namespace Tortezo.Mobile
             _actionsForSchemes[scheme].Add(action);
         }
 
-        public async Task<bool> HandleUriAsync(string uriStr, object context)
+        public static async Task<bool> HandleUriAsync(string uriStr, object context = null)
         {
             Logger.Log(LogLevel.Info, "Handle URI " + uriStr);
             bool handledInApp = false;

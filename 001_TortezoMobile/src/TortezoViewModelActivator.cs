@@ -16,7 +16,7 @@ namespace Tortezo.Mobile
 
                     if (context == null || !viewModelTypeObj.IsAssignableFrom(context.GetType()))
                     {
-                        Services.Logger.Log(Services.LogLevel.Info, "Instanciate PageViewModel : " + viewModelType);
+                        Services.Logger.Log(LogLevel.Info, "Instanciate PageViewModel : " + viewModelType);
 
                         try
                         {
@@ -24,7 +24,7 @@ namespace Tortezo.Mobile
                         }
                         catch (Exception ex)
                         {
-                            Services.Logger.Log(Services.LogLevel.Warning, "Instanciate PageViewModel failed : " + ex.Message);
+                            Services.Logger.Log(LogLevel.Warning, "Instanciate PageViewModel failed : " + ex.Message);
                         }
                     }
                 }

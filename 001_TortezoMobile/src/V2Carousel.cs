@@ -15,8 +15,8 @@ namespace Tortezo.Mobile
 
         protected RelativeLayout _layout;
         protected CarouselXamView _carousel;
-        protected ActivityIndicator _loader;
-        protected Label _statusLabel;
+        protected Xamarin.Forms.ActivityIndicator _loader;
+        protected Xamarin.Forms.Label _statusLabel;
 
         /// <summary>
         /// Only the container is built here; the carousel itself is created once a context arrives.
@@ -25,10 +25,10 @@ namespace Tortezo.Mobile
         {
             _layout = new RelativeLayout();
 
-            _loader = new ActivityIndicator();
+            _loader = new Xamarin.Forms.ActivityIndicator();
             _loader.IsRunning = true;
 
-            _statusLabel = new Label();
+            _statusLabel = new Xamarin.Forms.Label();
             _statusLabel.HorizontalTextAlignment = TextAlignment.Center;
             _statusLabel.VerticalTextAlignment = TextAlignment.Center;
             // The font size is set through the main-thread queue, so it may apply after this
@@ -82,11 +82,11 @@ namespace Tortezo.Mobile
             _carousel.ItemTapped -= _carousel_ItemTapped;
             _carousel.ItemTapped += _carousel_ItemTapped;
 
-            SetBinding(_loader, IsVisibleProperty, nameof(ViewModel.ShowLoader), BindingMode.OneWay);
-            SetBinding(_loader, ActivityIndicator.ColorProperty, nameof(ViewModel.LoaderColor), BindingMode.OneWay);
-            SetBinding(_statusLabel, IsVisibleProperty, nameof(ViewModel.ShowStatus), BindingMode.OneWay);
-            SetBinding(_statusLabel, Label.TextProperty, nameof(ViewModel.Status), BindingMode.OneWay);
-            SetBinding(_statusLabel, Label.TextColorProperty, nameof(ViewModel.StatusColor), BindingMode.OneWay);
+            SetBinding(_loader, VisualElement.IsVisibleProperty, nameof(ViewModel.ShowLoader), BindingMode.OneWay);
+            SetBinding(_loader, Xamarin.Forms.ActivityIndicator.ColorProperty, nameof(ViewModel.LoaderColor), BindingMode.OneWay);
+            SetBinding(_statusLabel, VisualElement.IsVisibleProperty, nameof(ViewModel.ShowStatus), BindingMode.OneWay);
+            SetBinding(_statusLabel, Xamarin.Forms.Label.TextProperty, nameof(ViewModel.Status), BindingMode.OneWay);
+            SetBinding(_statusLabel, Xamarin.Forms.Label.TextColorProperty, nameof(ViewModel.StatusColor), BindingMode.OneWay);
         }
 
         public override void OnBoundsChanged()

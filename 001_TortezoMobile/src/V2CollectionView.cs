@@ -15,17 +15,17 @@ namespace Tortezo.Mobile
 
         protected RelativeLayout _layout;
         protected CollectionView _collectionView;
-        protected ActivityIndicator _loader;
-        protected Label _statusLabel;
+        protected Xamarin.Forms.ActivityIndicator _loader;
+        protected Xamarin.Forms.Label _statusLabel;
 
         protected override View CreateView()
         {
             _layout = new RelativeLayout();
 
-            _loader = new ActivityIndicator();
+            _loader = new Xamarin.Forms.ActivityIndicator();
             _loader.IsRunning = true;
 
-            _statusLabel = new Label();
+            _statusLabel = new Xamarin.Forms.Label();
             _statusLabel.HorizontalTextAlignment = TextAlignment.Center;
             _statusLabel.VerticalTextAlignment = TextAlignment.Center;
             Device.BeginInvokeOnMainThread(() =>
@@ -75,11 +75,11 @@ namespace Tortezo.Mobile
                 return new CellTemplate.TemplateViewCell(renderer, Context);
             });
 
-            SetBinding(_loader, IsVisibleProperty, nameof(ViewModel.ShowLoader), BindingMode.OneWay);
-            SetBinding(_loader, ActivityIndicator.ColorProperty, nameof(ViewModel.LoaderColor), BindingMode.OneWay);
-            SetBinding(_statusLabel, IsVisibleProperty, nameof(ViewModel.ShowStatus), BindingMode.OneWay);
-            SetBinding(_statusLabel, Label.TextProperty, nameof(ViewModel.Status), BindingMode.OneWay);
-            SetBinding(_statusLabel, Label.TextColorProperty, nameof(ViewModel.StatusColor), BindingMode.OneWay);
+            SetBinding(_loader, VisualElement.IsVisibleProperty, nameof(ViewModel.ShowLoader), BindingMode.OneWay);
+            SetBinding(_loader, Xamarin.Forms.ActivityIndicator.ColorProperty, nameof(ViewModel.LoaderColor), BindingMode.OneWay);
+            SetBinding(_statusLabel, VisualElement.IsVisibleProperty, nameof(ViewModel.ShowStatus), BindingMode.OneWay);
+            SetBinding(_statusLabel, Xamarin.Forms.Label.TextProperty, nameof(ViewModel.Status), BindingMode.OneWay);
+            SetBinding(_statusLabel, Xamarin.Forms.Label.TextColorProperty, nameof(ViewModel.StatusColor), BindingMode.OneWay);
         }
 
         private void _collectionView_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -5,23 +5,6 @@ using System.Collections;
 namespace Tortezo.Mobile
 {
     /// <summary>
-    /// Visual style of each option button.
-    /// </summary>
-    public enum DisplayMode
-    {
-        Button,  // old style rounded picker
-        Rect     // new look rect background
-    }
-    /// <summary>
-    /// How the width is split among option buttons.
-    /// </summary>
-    public enum LayoutMode
-    {
-        Static,      // picker button are spaced equally, occupied the maximum width allocated by the container picker
-        Dynamic,     // picker button are spaced proportional to their content
-        Fixed        // picker button are spaced equally, occupied a fixed witdh, defined by the user
-    }
-    /// <summary>
     /// Settings for a combo box shown as a row of buttons, one per item.
     /// </summary>
     public class V2ComboBoxButtonsViewModel : ControlViewModel

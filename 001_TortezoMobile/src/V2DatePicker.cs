@@ -9,13 +9,13 @@ namespace Tortezo.Mobile
     [Control("tortezo.v2.datepicker", 1, "V2 - DatePicker", true, "#756984")]
     public class V2DatePicker : Control
     {
-        private DatePicker _datePicker;
+        private Xamarin.Forms.DatePicker _datePicker;
 
         [ViewModel] public V2DatePickerViewModel ViewModel { get; set; }
 
         protected override View CreateView()
         {
-            _datePicker = new DatePicker();
+            _datePicker = new Xamarin.Forms.DatePicker();
             return _datePicker;
         }
 
@@ -24,8 +24,8 @@ namespace Tortezo.Mobile
             // Text colour is copied once, so it does not follow later view model changes, unlike
             // Date and FontSize.
             _datePicker.TextColor = ViewModel.TextColor;
-            SetBinding(_datePicker, DatePicker.DateProperty, "Date");
-            SetBinding(_datePicker, DatePicker.FontSizeProperty, "FontSize");
+            SetBinding(_datePicker, Xamarin.Forms.DatePicker.DateProperty, "Date");
+            SetBinding(_datePicker, Xamarin.Forms.DatePicker.FontSizeProperty, "FontSize");
 
             _datePicker.FontFamily = Services.FontsService.GetFont();
         }

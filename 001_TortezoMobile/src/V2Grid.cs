@@ -13,19 +13,19 @@ namespace Tortezo.Mobile
         protected RelativeLayout _layout;
         protected GridView _gridview;
 
-        protected ActivityIndicator _loader;
-        protected Label _statusLabel;
+        protected Xamarin.Forms.ActivityIndicator _loader;
+        protected Xamarin.Forms.Label _statusLabel;
 
         [ViewModel] public V2GridViewModel ViewModel { get; set; }
 
         protected override View CreateView()
         {
             _layout = new RelativeLayout();
-            _loader = new ActivityIndicator();
+            _loader = new Xamarin.Forms.ActivityIndicator();
             // The spinner is always running; only its visibility, bound to ShowLoader, decides
             // whether it is seen.
             _loader.IsRunning = true;
-            _statusLabel = new Label();
+            _statusLabel = new Xamarin.Forms.Label();
             _statusLabel.HorizontalTextAlignment = TextAlignment.Center;
             _statusLabel.VerticalTextAlignment = TextAlignment.Center;
             // Posted to the main thread, so the font size is applied after CreateView returns.
@@ -77,10 +77,10 @@ namespace Tortezo.Mobile
             _gridview.ItemTapped += _gridview_ItemTapped;
 
             SetBinding(_loader, VisualElement.IsVisibleProperty, "ShowLoader");
-            SetBinding(_loader, ActivityIndicator.ColorProperty, "LoaderColor");
+            SetBinding(_loader, Xamarin.Forms.ActivityIndicator.ColorProperty, "LoaderColor");
             SetBinding(_statusLabel, VisualElement.IsVisibleProperty, "ShowStatus");
-            SetBinding(_statusLabel, Label.TextProperty, "Status");
-            SetBinding(_statusLabel, Label.TextColorProperty, "StatusColor");
+            SetBinding(_statusLabel, Xamarin.Forms.Label.TextProperty, "Status");
+            SetBinding(_statusLabel, Xamarin.Forms.Label.TextColorProperty, "StatusColor");
             SetBinding(_gridview, VisualElement.IsVisibleProperty, "IsVisible");
         }
 

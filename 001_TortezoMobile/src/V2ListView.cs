@@ -13,18 +13,18 @@ namespace Tortezo.Mobile
         protected RelativeLayout _layout;
         protected V2CustomListView _listview;
 
-        protected ActivityIndicator _loader;
-        protected Label _statusLabel;
+        protected Xamarin.Forms.ActivityIndicator _loader;
+        protected Xamarin.Forms.Label _statusLabel;
 
         [ViewModel] public V2ListViewViewModel ViewModel { get; set; }
 
         protected override View CreateView()
         {
             _layout = new RelativeLayout();
-            _loader = new ActivityIndicator();
+            _loader = new Xamarin.Forms.ActivityIndicator();
             _loader.IsRunning = true;
 
-            _statusLabel = new Label();
+            _statusLabel = new Xamarin.Forms.Label();
             _statusLabel.HorizontalTextAlignment = TextAlignment.Center;
             _statusLabel.VerticalTextAlignment = TextAlignment.Center;
             Device.BeginInvokeOnMainThread(() => _statusLabel.FontSize = 14);
@@ -83,11 +83,11 @@ namespace Tortezo.Mobile
             _listview.ItemTapped += _listview_ItemTapped;
 
             SetBinding(_loader, VisualElement.IsVisibleProperty, "ShowLoader");
-            SetBinding(_loader, ActivityIndicator.ColorProperty, "LoaderColor");
+            SetBinding(_loader, Xamarin.Forms.ActivityIndicator.ColorProperty, "LoaderColor");
 
             SetBinding(_statusLabel, VisualElement.IsVisibleProperty, "ShowStatus");
-            SetBinding(_statusLabel, Label.TextProperty, "Status");
-            SetBinding(_statusLabel, Label.TextColorProperty, "StatusColor");
+            SetBinding(_statusLabel, Xamarin.Forms.Label.TextProperty, "Status");
+            SetBinding(_statusLabel, Xamarin.Forms.Label.TextColorProperty, "StatusColor");
         }
         
         public override void OnBoundsChanged()

@@ -15,7 +15,7 @@ namespace Tortezo.Mobile
     public class V2Map : Control
     {
         private V2MapView _map;
-        private ActivityIndicator _loader;
+        private Xamarin.Forms.ActivityIndicator _loader;
         private ButtonView _androidGeolocButton;
 
         [ViewModel] public V2MapViewModel ViewModel { get; set; }
@@ -31,7 +31,7 @@ namespace Tortezo.Mobile
             _map.OnClusterClicked += _map_OnClusterClicked;
             _map.OnMapClicked += _map_OnMapClicked;
             _map.OnMapLongClicked += _map_OnMapLongClicked;
-            _loader = new ActivityIndicator();
+            _loader = new Xamarin.Forms.ActivityIndicator();
 
             layout.Children.Add(_map,
                 Constraint.Constant(0),

@@ -537,7 +537,7 @@ namespace Tortezo.Mobile
 
             // This key is passed both to the point collection and, as PointType, to the marker
             // query, so both use the same stored point set.
-            _mapClusterCacheKey = "points_" + DateTime.UtcNow.ToString();
+            _mapClusterCacheKey = "points_" + DateTime.UtcNow.Ticks;
 
             var pointCollection = GetClusterPointCollection(pins, _mapClusterCacheKey);
             _clusterService = new GoogleMaps.Net.Clustering.Services.ClusterService(pointCollection);

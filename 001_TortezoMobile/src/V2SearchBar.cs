@@ -23,10 +23,10 @@ namespace Tortezo.Mobile
         protected override void OnContextChanged(object context)
         {
             // Two-way so that typed text is written back to the view model's Text.
-            SetBinding(_searchBar, SearchBar.TextProperty, "Text", BindingMode.TwoWay);
-            SetBinding(_searchBar, SearchBar.TextColorProperty, "TextColor");
-            SetBinding(_searchBar, SearchBar.CancelButtonColorProperty, "CancelButtonColor");
-            SetBinding(_searchBar, SearchBar.PlaceholderColorProperty, "PlaceholderColor");
+            SetBinding(_searchBar, Xamarin.Forms.SearchBar.TextProperty, "Text", BindingMode.TwoWay);
+            SetBinding(_searchBar, Xamarin.Forms.SearchBar.TextColorProperty, "TextColor");
+            SetBinding(_searchBar, Xamarin.Forms.SearchBar.CancelButtonColorProperty, "CancelButtonColor");
+            SetBinding(_searchBar, Xamarin.Forms.SearchBar.PlaceholderColorProperty, "PlaceholderColor");
             SetBinding(_searchBar, V2SearchBarView.IconColorProperty, "IconColor");
 
             // An empty or null placeholder gives an empty string and is never sent for

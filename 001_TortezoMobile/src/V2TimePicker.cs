@@ -1,5 +1,5 @@
 using Tortezo.Mobile.Attributes;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using Xamarin.Forms;
 
 namespace Tortezo.Mobile
@@ -16,22 +16,22 @@ namespace Tortezo.Mobile
 		[ViewModel]
 		public V2TimePickerViewModel ViewModel { get; set; }
 
-		TimePicker _picker;
+		Xamarin.Forms.TimePicker _picker;
 
 		/// <summary>
 		/// The picker is created once and rebound on each context change.
 		/// </summary>
 		protected override View CreateView()
 		{
-			_picker = new TimePicker();
+			_picker = new Xamarin.Forms.TimePicker();
 			return _picker;
 		}
 
 		protected override void OnContextChanged(object context)
 		{
-			SetBinding(_picker, TimePicker.TimeProperty, "TimeSpan");
-			SetBinding(_picker, TimePicker.TextColorProperty, "TextColor");
-			SetBinding(_picker, TimePicker.FontSizeProperty, "FontSize");
+			SetBinding(_picker, Xamarin.Forms.TimePicker.TimeProperty, "TimeSpan");
+			SetBinding(_picker, Xamarin.Forms.TimePicker.TextColorProperty, "TextColor");
+			SetBinding(_picker, Xamarin.Forms.TimePicker.FontSizeProperty, "FontSize");
 
 			// Uses the regular, non-bold, non-italic font regardless of the view model.
 			_picker.FontFamily = FontsService.GetFont(false, false);

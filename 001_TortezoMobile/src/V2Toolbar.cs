@@ -1,5 +1,5 @@
 using Tortezo.Mobile.Attributes;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using FFImageLoading.Forms;
 using FFImageLoading.Transformations;
 using System;
@@ -100,9 +100,9 @@ namespace Tortezo.Mobile
 						Constraint.Constant(_navBarHeight - 8));
 				}
 
-			SetBinding(_buttonLeft, Button.FontSizeProperty, "FontSize", BindingMode.TwoWay);
-			SetBinding(_buttonLeft, Button.TextColorProperty, "TextColor", BindingMode.TwoWay);
-			SetBinding(_buttonLeft, Button.TextProperty, "ButtonLeftText", BindingMode.Default, new i18nStringConverter(ViewModel.Case));
+			SetBinding(_buttonLeft, Xamarin.Forms.Button.FontSizeProperty, "FontSize", BindingMode.TwoWay);
+			SetBinding(_buttonLeft, Xamarin.Forms.Button.TextColorProperty, "TextColor", BindingMode.TwoWay);
+			SetBinding(_buttonLeft, Xamarin.Forms.Button.TextProperty, "ButtonLeftText", BindingMode.Default, new i18nStringConverter(ViewModel.Case));
 			SetBinding(_buttonLeft, ButtonView.AppResourceReferenceProperty, "ButtonLeftImage", BindingMode.TwoWay);
 			_buttonLeft.Orientation = ImageOrientation.Left;
 			_buttonLeft.ImageHeightRequest = (int)(_navBarHeight - 8);
@@ -120,17 +120,17 @@ namespace Tortezo.Mobile
 
 			_converter = new i18nStringConverter(ViewModel.Case);
 
-			SetBinding(_titleLabel, Label.TextProperty, "Title", BindingMode.Default, _converter);
-			SetBinding(_titleLabel, Label.TextColorProperty, "TextColor", BindingMode.Default);
-			SetBinding(_titleLabel, Label.FontSizeProperty, "FontSize", BindingMode.Default);
+			SetBinding(_titleLabel, Xamarin.Forms.Label.TextProperty, "Title", BindingMode.Default, _converter);
+			SetBinding(_titleLabel, Xamarin.Forms.Label.TextColorProperty, "TextColor", BindingMode.Default);
+			SetBinding(_titleLabel, Xamarin.Forms.Label.FontSizeProperty, "FontSize", BindingMode.Default);
 			_titleLabel.VerticalTextAlignment = TextAlignment.Center;
 			_titleLabel.HorizontalTextAlignment = TextAlignment.Center;
 			// A font family from the view model takes priority over the bold/italic font lookup.
 			if (ViewModel.FontFamily == null)
 				_titleLabel.FontFamily = FontsService.GetFont(ViewModel.Bold, ViewModel.Italic);
-			else SetBinding(_titleLabel, Label.FontFamilyProperty, "FontFamily", BindingMode.Default);
+			else SetBinding(_titleLabel, Xamarin.Forms.Label.FontFamilyProperty, "FontFamily", BindingMode.Default);
 
-			SetBinding(_logoImage, Image.SourceProperty, "Logo", BindingMode.TwoWay, new AppResSourceValueConverter());
+			SetBinding(_logoImage, Xamarin.Forms.Image.SourceProperty, "Logo", BindingMode.TwoWay, new AppResSourceValueConverter());
 			_logoImage.Aspect = Aspect.AspectFit;
 		}
 
@@ -140,9 +140,9 @@ namespace Tortezo.Mobile
 		/// </summary>
 		public void SetBindingButton(ButtonView button, ToolbarButtonViewModel model)
 		{
-			SetBinding(button, Button.FontSizeProperty, "FontSize", BindingMode.TwoWay);
-			SetBinding(button, Button.TextColorProperty, "TextColor", BindingMode.TwoWay);
-			SetBinding(button, Button.TextProperty, "Text", BindingMode.Default, new i18nStringConverter(ViewModel.Case));
+			SetBinding(button, Xamarin.Forms.Button.FontSizeProperty, "FontSize", BindingMode.TwoWay);
+			SetBinding(button, Xamarin.Forms.Button.TextColorProperty, "TextColor", BindingMode.TwoWay);
+			SetBinding(button, Xamarin.Forms.Button.TextProperty, "Text", BindingMode.Default, new i18nStringConverter(ViewModel.Case));
 			SetBinding(button, ButtonView.AppResourceReferenceProperty, "Image", BindingMode.TwoWay);
 			button.Orientation = ImageOrientation.Left;
 			button.ImageHeightRequest = (int)(_navBarHeight - 8);

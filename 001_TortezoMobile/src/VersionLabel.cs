@@ -1,5 +1,5 @@
 using Tortezo.Mobile.Attributes;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using Xamarin.Forms;
 using System;
 
@@ -29,14 +29,14 @@ namespace Tortezo.Mobile
             _converter = new i18nStringConverter(ViewModel.Case);
 
             // Text
-            SetBinding(_label, Label.TextColorProperty, "TextColor", BindingMode.Default, null, null);
+            SetBinding(_label, Xamarin.Forms.Label.TextColorProperty, "TextColor", BindingMode.Default, null, null);
 
 
-            SetBinding(_label, Label.FontSizeProperty, "FontSize", BindingMode.Default, null, null);
+            SetBinding(_label, Xamarin.Forms.Label.FontSizeProperty, "FontSize", BindingMode.Default, null, null);
 
-            SetBinding(_label, Label.VerticalTextAlignmentProperty, "VerticalTextAlignment", BindingMode.Default, null, null);
+            SetBinding(_label, Xamarin.Forms.Label.VerticalTextAlignmentProperty, "VerticalTextAlignment", BindingMode.Default, null, null);
 
-            SetBinding(_label, Label.HorizontalTextAlignmentProperty, "HorizontalTextAlignment", BindingMode.Default, null, null);
+            SetBinding(_label, Xamarin.Forms.Label.HorizontalTextAlignmentProperty, "HorizontalTextAlignment", BindingMode.Default, null, null);
 
             // Set once per context change, so a later change of version or channel shows only
             // after the next context change.
@@ -51,7 +51,7 @@ namespace Tortezo.Mobile
             }
             else
             {
-                SetBinding(_label, Label.FontFamilyProperty, "FontFamily", BindingMode.Default, null, null);
+                SetBinding(_label, Xamarin.Forms.Label.FontFamilyProperty, "FontFamily", BindingMode.Default, null, null);
             }
 
             _label.Lines = ViewModel.Lines;
