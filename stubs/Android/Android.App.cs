@@ -1,0 +1,220 @@
+// Stand-in for the Android host: Android.App (activities, services, notifications and the manifest
+// attributes).
+using System;
+using Android.Content;
+using Android.Content.PM;
+using Android.Content.Res;
+using Android.OS;
+using Android.Views;
+using Java.Lang;
+
+namespace Android.App
+{
+    public class Activity : ContextThemeWrapper
+    {
+        public ActionBar ActionBar => default;
+
+        /// <summary>
+        /// The intent that started the activity; never null.
+        /// </summary>
+        public Intent Intent { get; set; } = new Intent();
+
+        public ScreenOrientation RequestedOrientation { get; set; }
+
+        public IWindowManager WindowManager => default;
+
+        public void Finish()
+        {
+        }
+
+        protected virtual void OnCreate(Bundle savedInstanceState)
+        {
+        }
+
+        protected virtual void OnNewIntent(Intent intent)
+        {
+        }
+
+        public virtual void OnConfigurationChanged(Configuration newConfig)
+        {
+        }
+
+        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
+        {
+        }
+    }
+
+    public class ActionBar : Java.Lang.Object
+    {
+        public ICharSequence TitleFormatted { get; set; }
+    }
+
+    public class Application : ContextWrapper
+    {
+        /// <summary>
+        /// The application context; null until the host sets it.
+        /// </summary>
+        public static Context Context { get; internal set; }
+    }
+
+    public abstract class Service : ContextWrapper
+    {
+        public abstract IBinder OnBind(Intent intent);
+
+        public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) => default;
+
+        public virtual void OnTaskRemoved(Intent rootIntent)
+        {
+        }
+
+        public virtual void OnDestroy()
+        {
+        }
+
+        public void StartForeground(int id, Notification notification)
+        {
+        }
+
+        public void StopForeground(bool removeNotification)
+        {
+        }
+    }
+
+    public class Notification : Java.Lang.Object
+    {
+        public NotificationFlags Flags { get; set; }
+
+        public class Builder : Java.Lang.Object
+        {
+            public Builder(Context context, string channelId)
+            {
+            }
+
+            public Builder SetContentTitle(string title) => this;
+
+            public Builder SetContentText(string text) => this;
+
+            public Builder SetContentIntent(PendingIntent intent) => this;
+
+            public Builder SetSmallIcon(int icon) => this;
+
+            public Builder SetColor(int argb) => this;
+
+            public Builder SetStyle(Style style) => this;
+
+            public Notification Build() => new Notification();
+        }
+
+        public abstract class Style : Java.Lang.Object
+        {
+        }
+
+        public class BigTextStyle : Style
+        {
+            public BigTextStyle BigText(string text) => this;
+        }
+    }
+
+    public class NotificationChannel : Java.Lang.Object
+    {
+        public NotificationChannel(string id, string name, NotificationImportance importance)
+        {
+        }
+
+        public void EnableVibration(bool vibration)
+        {
+        }
+
+        public void SetVibrationPattern(long[] pattern)
+        {
+        }
+    }
+
+    public class NotificationManager : Java.Lang.Object
+    {
+        public void CreateNotificationChannel(NotificationChannel channel)
+        {
+        }
+
+        public void Notify(int id, Notification notification)
+        {
+        }
+
+        public void Cancel(int id)
+        {
+        }
+    }
+
+    public sealed class PendingIntent : Java.Lang.Object, IParcelable
+    {
+        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => default;
+
+        public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => default;
+    }
+
+    [Flags]
+    public enum NotificationFlags
+    {
+        AutoCancel = 16
+    }
+
+    public enum NotificationImportance
+    {
+        Min = 1,
+        Default = 3
+    }
+
+    [Flags]
+    public enum PendingIntentFlags
+    {
+        UpdateCurrent = 134217728,
+        CancelCurrent = 268435456
+    }
+
+    public enum StartCommandResult
+    {
+        Sticky = 1
+    }
+
+    [Flags]
+    public enum StartCommandFlags
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ActivityAttribute : Attribute
+    {
+        public string Label { get; set; }
+
+        public string Theme { get; set; }
+
+        public bool MainLauncher { get; set; }
+
+        public ConfigChanges ConfigurationChanges { get; set; }
+
+        public bool ClearTaskOnLaunch { get; set; }
+
+        public LaunchMode LaunchMode { get; set; }
+
+        public bool NoHistory { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ServiceAttribute : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class IntentFilterAttribute : Attribute
+    {
+        public IntentFilterAttribute(string[] actions)
+        {
+        }
+
+        public string[] Categories { get; set; }
+
+        public string[] DataSchemes { get; set; }
+
+        public string DataPath { get; set; }
+    }
+}

@@ -1,0 +1,257 @@
+// Stand-in for the Android host: Android.Content (contexts, intents, receivers, service
+// connections) with Android.Content.PM and Android.Content.Res.
+using System;
+using System.Collections.Generic;
+using Android.Content.PM;
+using Android.Content.Res;
+using Android.OS;
+using Android.Util;
+
+namespace Android.Content
+{
+    /// <summary>
+    /// What every activity, service and application can reach. Each context holds its own
+    /// Resources.
+    /// </summary>
+    public abstract class Context : Java.Lang.Object
+    {
+        public const string BluetoothService = "bluetooth";
+        public const string LocationService = "location";
+        public const string NotificationService = "notification";
+        public const string SensorService = "sensor";
+        public const string VibratorService = "vibrator";
+
+        public virtual Resources Resources { get; } = new Resources();
+
+        public virtual AssetManager Assets => default;
+
+        public virtual PackageManager PackageManager => default;
+
+        public virtual string PackageName => default;
+
+        public virtual ContentResolver ContentResolver => default;
+
+        /// <summary>
+        /// The system service registered under name (LocationService, NotificationService, ...).
+        /// </summary>
+        public virtual Java.Lang.Object GetSystemService(string name) => default;
+
+        public virtual void StartActivity(Intent intent)
+        {
+        }
+
+        public virtual ComponentName StartService(Intent service) => default;
+
+        public virtual ComponentName StartForegroundService(Intent service) => default;
+
+        public virtual bool BindService(Intent service, IServiceConnection conn, Bind flags) => default;
+    }
+
+    public class ContextWrapper : Context
+    {
+    }
+
+    /// <summary>
+    /// An action, an optional data URI and extras kept in a Bundle.
+    /// </summary>
+    public class Intent : Java.Lang.Object
+    {
+        public const string ActionInsert = "android.intent.action.INSERT";
+        public const string ActionSend = "android.intent.action.SEND";
+        public const string ActionView = "android.intent.action.VIEW";
+        public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
+        public const string CategoryDefault = "android.intent.category.DEFAULT";
+        public const string ExtraSubject = "android.intent.extra.SUBJECT";
+        public const string ExtraText = "android.intent.extra.TEXT";
+
+        private Bundle _extras;
+
+        public Intent()
+        {
+        }
+
+        public Intent(string action)
+        {
+            Action = action;
+        }
+
+        public Intent(Context packageContext, Type type)
+        {
+            ComponentType = type;
+        }
+
+        public string Action { get; set; }
+
+        public Android.Net.Uri Data { get; private set; }
+
+        /// <summary>
+        /// Null until an extra is put, as on Android.
+        /// </summary>
+        public Bundle Extras => _extras;
+
+        /// <summary>
+        /// The component class given to the (Context, Type) constructor.
+        /// </summary>
+        internal Type ComponentType { get; }
+
+        public Intent SetAction(string action)
+        {
+            Action = action;
+            return this;
+        }
+
+        public Intent SetData(Android.Net.Uri data)
+        {
+            Data = data;
+            return this;
+        }
+
+        public Intent SetPackage(string packageName) => this;
+
+        public Intent SetType(string type) => this;
+
+        public Intent AddFlags(ActivityFlags flags) => this;
+
+        public Intent PutExtra(string name, string value) => Put(name, value);
+
+        public Intent PutExtra(string name, long value) => Put(name, value);
+
+        public Intent PutExtra(string name, IParcelable value) => Put(name, value);
+
+        public bool HasExtra(string name)
+        {
+            return _extras != null && _extras.Values.ContainsKey(name);
+        }
+
+        public static Intent CreateChooser(Intent target, string title) => default;
+
+        private Intent Put(string name, object value)
+        {
+            if (_extras == null)
+                _extras = new Bundle();
+            _extras.Values[name] = value;
+            return this;
+        }
+    }
+
+    public abstract class BroadcastReceiver : Java.Lang.Object
+    {
+        public abstract void OnReceive(Context context, Intent intent);
+    }
+
+    public interface IServiceConnection
+    {
+        void OnServiceConnected(ComponentName name, IBinder service);
+
+        void OnServiceDisconnected(ComponentName name);
+    }
+
+    public sealed class ComponentName : Java.Lang.Object
+    {
+    }
+
+    public class ContentResolver : Java.Lang.Object
+    {
+    }
+
+    [Flags]
+    public enum ActivityFlags
+    {
+        ClearTop = 67108864
+    }
+
+    [Flags]
+    public enum Bind
+    {
+        AutoCreate = 1
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class BroadcastReceiverAttribute : Attribute
+    {
+    }
+}
+
+namespace Android.Content.PM
+{
+    public enum Permission
+    {
+        Denied = -1,
+        Granted = 0
+    }
+
+    [Flags]
+    public enum ConfigChanges
+    {
+        Orientation = 128,
+        ScreenSize = 1024
+    }
+
+    public enum LaunchMode
+    {
+        SingleTop = 1,
+        SingleInstance = 3
+    }
+
+    public enum ScreenOrientation
+    {
+        Portrait = 1
+    }
+
+    public class PackageManager : Java.Lang.Object
+    {
+        public Intent GetLaunchIntentForPackage(string packageName) => default;
+
+        public PackageInfo GetPackageInfo(string packageName, int flags) => default;
+    }
+
+    public class PackageInfo : Java.Lang.Object
+    {
+        public int VersionCode { get; set; }
+    }
+}
+
+namespace Android.Content.Res
+{
+    /// <summary>
+    /// Resources of a context: its display metrics and configuration, and lookups by id or name.
+    /// </summary>
+    public class Resources : Java.Lang.Object
+    {
+        public DisplayMetrics DisplayMetrics { get; } = new DisplayMetrics();
+
+        public Configuration Configuration { get; } = new Configuration();
+
+        /// <summary>
+        /// 0 when no resource has that name.
+        /// </summary>
+        public int GetIdentifier(string name, string defType, string defPackage) => default;
+
+        public int GetDimensionPixelSize(int id) => default;
+
+        public bool GetBoolean(int id) => default;
+
+        public class Theme : Java.Lang.Object
+        {
+            /// <summary>
+            /// False when the theme does not define the attribute.
+            /// </summary>
+            public bool ResolveAttribute(int resid, TypedValue outValue, bool resolveRefs) => default;
+        }
+    }
+
+    public class Configuration : Java.Lang.Object
+    {
+        public Orientation Orientation { get; set; }
+    }
+
+    public enum Orientation
+    {
+        Portrait = 1,
+        Landscape = 2
+    }
+
+    public class AssetManager : Java.Lang.Object
+    {
+    }
+}
