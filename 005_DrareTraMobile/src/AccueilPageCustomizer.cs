@@ -1,8 +1,9 @@
 using Tortezo.Mobile;
 using Tortezo.Mobile.Components;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using System.Collections.Generic;
 using Xamarin.Forms;
+using MasterDetailPage = Xamarin.Forms.MasterDetailPage;
 
 namespace DrareTra.Mobile
 {

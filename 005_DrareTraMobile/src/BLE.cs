@@ -6,6 +6,8 @@ using Tortezo.Mobile;
 using static Tortezo.Mobile.Services;
 using Newtonsoft.Json;
 using Xamarin.Forms;
+using Page = Xamarin.Forms.Page;
+using Files = Tortezo.Mobile.Files;
 
 namespace DrareTra.Mobile
 {

@@ -1,5 +1,6 @@
 using Tortezo.Mobile;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
+using Files = Tortezo.Mobile.Files;
 using Newtonsoft.Json;
 using System.IO;
 

@@ -1,5 +1,5 @@
 using Tortezo.Mobile;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using Ids.phoneandroidios320568;
 using System;
 using System.Threading.Tasks;

@@ -1,5 +1,5 @@
 using Tortezo.Mobile;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using Ids.phoneandroidios320568;
 using System;
 using System.Linq;
@@ -53,12 +53,11 @@ namespace DrareTra.Mobile
                 }
                 else if (vmTerminees != null)
                 {
-                    TortezoMobile.Navigate(MessortiesDetailTermineeScrollview.Id, new VMSortieReponse(vmTerminees.Model), true);
+                    TortezoMobile.Navigate(MessortiesDetailTermineeScrollview.Id, new VMSortieDetailTerminee(vmTerminees.Model), true);
                 }
                 else if (vmAvenir != null)
                 {
-                    // An upcoming ride opens the finished detail page with a response model.
-                    TortezoMobile.Navigate(MessortiesDetailTermineeScrollview.Id, new VMSortieReponse(vmAvenir.Model), true);
+                    TortezoMobile.Navigate(MessortiesDetailAVenirScrollview.Id, new VMSortieDetailAVenir(vmAvenir.Model), true);
                 }
                 else
                 {

@@ -3,7 +3,7 @@ namespace DrareTra.Mobile {
     using System.IO;
     using System.Threading;
     using Tortezo.Mobile;
-    using Tortezo.Mobile.Services;
+    using static Tortezo.Mobile.Services;
     using DrareTra.Web.Client;
     using Newtonsoft.Json;
     using Timer = System.Timers.Timer;

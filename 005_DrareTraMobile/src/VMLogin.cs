@@ -12,6 +12,7 @@ using static Tortezo.Mobile.Services;
 using Newtonsoft.Json;
 using Xamarin.Forms;
 using Action = Tortezo.Mobile.Action;
+using Page = Xamarin.Forms.Page;
 
 namespace DrareTra.Mobile
 {
@@ -23,6 +24,11 @@ namespace DrareTra.Mobile
     [PageViewModel]
     public class VMLogin : BaseViewModel
     {
+        /// <summary>
+        /// Google profile address; the access token is appended.
+        /// </summary>
+        public static string GoogleProfileUrl = "https://www.googleapis.com/plus/v1/people/me?access_token=";
+
         private string _email;
         private string _password;
         private bool _showLoader;
@@ -403,7 +409,7 @@ namespace DrareTra.Mobile
                     AccountBusiness.LoadUserInfos();
 
                     string url =
-                        "https://www.googleapis.com/plus/v1/people/me?access_token=" +
+                        GoogleProfileUrl +
                         result.AccessParams.GoogleParams.AccessToken;
 
                     using (WebClient w = new WebClient())

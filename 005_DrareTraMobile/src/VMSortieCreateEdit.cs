@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Tortezo.Mobile.Attributes;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using System;
 using System.Linq;
 using DrareTra.Web.Client;

@@ -5,7 +5,7 @@ using Xamarin.Forms.Xaml;
 using DrareTra.Web.Client;
 using Tortezo.Mobile;
 using Tortezo.Mobile.Attributes;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using System.Linq;
 using Action = Tortezo.Mobile.Action;
 

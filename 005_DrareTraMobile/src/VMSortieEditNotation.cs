@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Xamarin.Forms;
 using Tortezo.Mobile;
 using Tortezo.Mobile.Attributes;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using System.Linq;
 using DrareTra.Web.Client;
 using Action = Tortezo.Mobile.Action;

@@ -182,10 +182,10 @@ namespace DrareTra.Mobile
                         StateDisplay = "STOPPED " + json;
                         Tortezo.Mobile.Services.Logger.Debug(json);
 
-                        VMSortieEditNotation pageViewModel = new VMSortieEditNotation(sortie, dataResult, emitSortieFinie: true);
+                        VMSortieEditNotation pageViewModel = new VMSortieEditNotation(sortie, dataResult, first: true);
                         TortezoMobile.Navigate(
                             Ids.phoneandroidios320568.MessortiesEditNotationScrollview.Id,
-                            pageViewModel, addPopAction: true);
+                            pageViewModel, replaceCurrentScreen: true);
                     }
                 });
             });

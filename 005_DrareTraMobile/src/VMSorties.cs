@@ -7,7 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using Action = Tortezo.Mobile.Action;
 
 namespace DrareTra.Mobile

@@ -6,22 +6,17 @@ using Xamarin.Forms;
 using Tortezo.Mobile;
 using Tortezo.Mobile.Auth;
 using Tortezo.Mobile.Attributes;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
 using Tortezo.Mobile.Components;
-using Tortezo.Mobile.Components.Controls.ContentViews;
-
-using DrareTra.Mobile.Ids;
-using DrareTra.Mobile.ViewModels.Guide;
-using DrareTra.Mobile.Pages.Profile;
-using DrareTra.Mobile.Components.Controls.ContentViews;
 
 using Newtonsoft.Json;
 
-using Web = DrareTra.Web.Client;
 using DrareTra.Web.Client;
 
 namespace DrareTra.Mobile
 {
+    using Web = DrareTra.Web.Client;
+
     /// <summary>
     /// View model for one saved bike: flattens the Web.Velo into display strings and flags, and
     /// drives deletion and opening the edit screen.
@@ -124,7 +119,7 @@ namespace DrareTra.Mobile
 
                 // VignetteUrl always ends up non-empty: the remote URL or the resource key.
                 this.VignetteUrl = resourceKey;
-                this.VignetteImageSource = ImageSource.FromFile(Files.AppResourceFilePath(resourceKey));
+                this.VignetteImageSource = ImageSource.FromFile(Services.Files.AppResourceFilePath(resourceKey));
             }
 
             if (v.PneuAvant != null)

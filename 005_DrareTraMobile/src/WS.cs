@@ -7,11 +7,17 @@ namespace DrareTra.Mobile
 	public static class WS
 	{
 		/// <summary>
+		/// Address of the backend every client calls; a host name may carry a port.
+		/// </summary>
+		public static string Scheme = "https";
+		public static string Hostname = "backend-service.example";
+
+		/// <summary>
 		/// Each call returns a new client, so callers never share one instance.
 		/// </summary>
 		public static GarsatraWebClient NewClient()
 		{
-			return new GarsatraWebClient("https", "backend-service.example");
+			return new GarsatraWebClient(Scheme, Hostname);
 		}
 
 		public static void ShowErrorPopup()

@@ -12,5 +12,6 @@ namespace DrareTra.Web.Client
         MailNotSend,
         AddressMailNotValid,
         WeightNotValid,
+        UnhandledServerError,
     }
 }

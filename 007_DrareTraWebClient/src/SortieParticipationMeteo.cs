@@ -10,6 +10,10 @@ namespace DrareTra.Web.Client
         Nuage,
         Pluie,
         Orage,
-        Neige
+        Neige,
+
+        // The name the rating page filters out. Declared last, so ToString() of 0 stays "None"
+        // (the icon file name).
+        Erreur = None
     }
 }

@@ -7,6 +7,15 @@ namespace DrareTra.Web.Client
     {
         EnAttente,
         Accepte,
-        Refuse
+        Refuse,
+
+        // Names the app reads. Declared after the originals, so ToString() keeps the first names.
+        WaitingForResponse = EnAttente,
+        PENDING = EnAttente,
+        Accepted = Accepte,
+        ACCEPTED = Accepte,
+        Confirmed = Accepte,
+        Refused = Refuse,
+        REFUSED = Refuse
     }
 }

@@ -10,6 +10,10 @@ namespace DrareTra.Web.Client
         Sec,
         Rocailleux,
         Humide,
-        Mixte
+        Mixte,
+
+        // The name the rating page filters out. Declared last, so ToString() of 0 stays "None"
+        // (the icon file name).
+        Erreur = None
     }
 }

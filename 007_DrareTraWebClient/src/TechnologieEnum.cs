@@ -5,6 +5,10 @@ namespace DrareTra.Web.Client
     /// </summary>
     public enum TechnologieEnum
     {
-        Tubeless, Tubetype
+        Tubeless, Tubetype,
+
+        // The name the finished-ride page compares with. Declared last, so ToString() of 0 stays
+        // "Tubeless", the translation key VMVelo sends.
+        TubelessReady = Tubeless
     }
 }

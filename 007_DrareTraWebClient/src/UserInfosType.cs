@@ -8,6 +8,13 @@ namespace DrareTra.Web.Client
         InProgress,
         IsFriend,
         IsPending,
-        No
+        No,
+
+        // Names the app reads: INVITE = a request the caller sent, AMI = a friend, INVITATION = a
+        // request the caller received (it carries InvitationId), AUCUN = no relation.
+        INVITE = InProgress,
+        AMI = IsFriend,
+        INVITATION = IsPending,
+        AUCUN = No
     }
 }

@@ -6,7 +6,8 @@ using System.Net.Http;
 using Tortezo.Mobile;
 using Tortezo.Mobile.Attributes;
 using Tortezo.Mobile.Components;
-using Tortezo.Mobile.Services;
+using static Tortezo.Mobile.Services;
+using Files = Tortezo.Mobile.Files;
 using Newtonsoft.Json;
 using Xamarin.Forms;
 
