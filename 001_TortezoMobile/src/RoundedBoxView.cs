@@ -65,7 +65,10 @@ namespace Tortezo.Mobile
         {
             Down,
             Up,
-            Cancel
+            Cancel,
+            Touch = Down,
+            Touchup = Up,
+            Touchcancel = Cancel
         };
     }
 }

@@ -11,6 +11,7 @@ using Xamarin.Forms.Maps;
 using Xamarin.Forms.Maps.Android;
 using Xamarin.Forms.Platform.Android;
 using Color = Android.Graphics.Color;
+using Rect = Android.Graphics.Rect;
 
 namespace Tortezo.Mobile
 {

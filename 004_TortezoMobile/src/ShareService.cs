@@ -1,7 +1,6 @@
 using Android.Content;
 using Tortezo.Mobile;
 using Tortezo.Mobile.Droid;
-using Tortezo.Resources.Languages;
 using Xamarin.Forms;
 
 namespace Tortezo.Mobile

@@ -165,7 +165,7 @@ namespace Tortezo.Mobile.Droid
                 {
                     byte[] uuidraw = new byte[16];
                     Array.Copy(scanResult, 9, uuidraw, 0, 16);
-                    Guid ID = new Guid(uuidraw);
+                    Guid ID = new Guid(Convert.ToHexString(uuidraw));
 
                     int _major = ((scanResult[25] & 0xff) * 0x100) + (scanResult[26] & 0xff);
                     int _minor = ((scanResult[27] & 0xff) * 0x100) + (scanResult[28] & 0xff);

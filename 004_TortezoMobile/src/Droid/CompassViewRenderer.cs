@@ -7,6 +7,7 @@ using System;
 using System.ComponentModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+using Rect = Android.Graphics.Rect;
 
 namespace Tortezo.Mobile.Droid
 {

@@ -9,7 +9,6 @@ using static Android.Gms.Common.Apis.Api;
 using Xamarin.Forms.Platform.Android;
 using Android.Views;
 using Page = Xamarin.Forms.Page;
-using Handheld.Caching.Identity;
 using System.ComponentModel;
 
 namespace Tortezo.Mobile.Droid

@@ -10,6 +10,7 @@ using Android.Widget;
 using Android.Views;
 
 using Tortezo.Mobile.Droid;
+using Tortezo.Mobile;
 
 [assembly: ExportRenderer(typeof(CustomScrollView), typeof(CustomScrollViewRenderer))]
 namespace Tortezo.Mobile.Droid

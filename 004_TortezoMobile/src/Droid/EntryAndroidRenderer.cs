@@ -6,6 +6,7 @@ using Android.Widget;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Tortezo.Mobile.Droid;
+using Tortezo.Mobile;
 
 using AndroidX.AppCompat.Widget;
 using System.ComponentModel;
@@ -27,7 +28,7 @@ namespace Tortezo.Mobile.Droid
             
         }
 
-        protected override void OnElementChanged(ElementChangedEventArgs<Entry> e)
+        protected override void OnElementChanged(ElementChangedEventArgs<Xamarin.Forms.Entry> e)
         {
             base.OnElementChanged(e);
 

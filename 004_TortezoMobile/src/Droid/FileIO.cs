@@ -3,7 +3,6 @@ using System.Text;
 using System.IO;
 using System.Threading.Tasks;
 using System.Runtime.CompilerServices;
-using Tortezo.Mobile.Services;
 using System.IO.Compression;
 using Environment = System.Environment;
 

@@ -9,7 +9,6 @@ using static Android.Manifest;
 using System.Threading.Tasks;
 using Permission = Android.Content.PM.Permission;
 using Os = Android.OS.Build;
-using Tortezo.Mobile.Services;
 
 namespace Tortezo.Mobile.Droid
 {

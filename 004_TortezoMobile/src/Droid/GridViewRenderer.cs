@@ -10,7 +10,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
 using Tortezo.Mobile.Droid;
-using Interface.Shared;
 using Font = Xamarin.Forms.Font;
 using SupportVectorDrawable = AndroidX.Vectordrawable.Graphics.Drawable.VectorDrawableCompat;
 using TextAlignment = Android.Views.TextAlignment;

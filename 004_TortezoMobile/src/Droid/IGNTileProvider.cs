@@ -3,7 +3,6 @@ using Android.Gms.Maps.Model;
 using Java.Lang;
 using Java.Net;
 
-using Tortezo.Mobile.Services;
 using System.Net.Http;
 using System.IO;
 

@@ -3,7 +3,6 @@ using System.IO;
 using Android.Graphics;
 using Android.Media;
 using Android.Provider;
-using Tortezo.Mobile.Services;
 using Xamarin.Forms;
 using System.Threading.Tasks;
 using Xamarin.Forms.Platform.Android;

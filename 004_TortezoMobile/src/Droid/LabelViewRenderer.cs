@@ -8,6 +8,7 @@ using Tortezo.Mobile.Components;
 
 using Graphics = Android.Graphics;
 using Tortezo.Mobile.Droid;
+using Tortezo.Mobile;
 using Xamarin.Forms;
 using Android.Text;
 using Android.Graphics;
@@ -25,7 +26,7 @@ namespace Tortezo.Mobile.Droid
             
         }
 
-        protected override void OnElementChanged(ElementChangedEventArgs<Label> e)
+        protected override void OnElementChanged(ElementChangedEventArgs<Xamarin.Forms.Label> e)
         {
             base.OnElementChanged(e);
 

@@ -1,4 +1,3 @@
-using Tortezo.Mobile.Services;
 using Java.Lang;
 using Java.Net;
 using Xamarin.Forms;

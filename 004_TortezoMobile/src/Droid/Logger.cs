@@ -3,12 +3,12 @@ using Java.Net;
 
 namespace Tortezo.Mobile.Droid
 {
-    public class Logger : Services.ILogger
+    public class Logger : ILogger
     {
         /// <summary>
         /// The level is ignored. Every message is written at Debug level under one tag.
         /// </summary>
-        public void Log(Services.LogLevel level, string message)
+        public void Log(LogLevel level, string message)
         {
             Android.Util.Log.Debug("tortezomobile", message);
         }

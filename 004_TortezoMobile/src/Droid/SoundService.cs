@@ -13,7 +13,7 @@ namespace Tortezo.Mobile.Droid
     {
         private MediaRecorder _mediaRecorder;
         private string _outputFile;
-        private MediaPlayer _mediaPlayer;
+        private Android.Media.MediaPlayer _mediaPlayer;
 
         public event EventHandler<EventArgs> PlayCompletion;
 
@@ -62,7 +62,7 @@ namespace Tortezo.Mobile.Droid
             try
             {
                 // A previous player is not released before being replaced.
-                _mediaPlayer = new MediaPlayer();
+                _mediaPlayer = new Android.Media.MediaPlayer();
                 _mediaPlayer.SetDataSource(record.FilePath);
                 _mediaPlayer.Completion += _mediaPlayer_Completion;
                 _mediaPlayer.Prepare();

@@ -16,7 +16,7 @@ namespace Tortezo.Mobile.Droid
         {
         }
 
-        protected override void OnElementChanged(ElementChangedEventArgs<SearchBar> e)
+        protected override void OnElementChanged(ElementChangedEventArgs<Xamarin.Forms.SearchBar> e)
         {
             base.OnElementChanged(e);
 
