@@ -19,7 +19,7 @@ namespace Tortezo.Mobile
         private static string LastDownloadMobileDateFile = Path.Combine(Files.AppDirectory, "update");
         private static string LastDownloadServerDateFile = Path.Combine(Files.AppDirectory, "update_server");
         private static string StableVersionFile = Path.Combine(Files.AppDirectory, "version");
-        private static IFileIOSync _fileIO = Services.FileIOSync;
+        private static IFileIOSync _fileIO => Services.FileIOSync;
 
         public static async Task<bool> DownloadAppAsync(Guid appId, Channel channel, int version, bool forceUpdate, TimeSpan updateDelay, string outputDir)
         {

@@ -21,10 +21,45 @@ namespace Android.App
 
         public ScreenOrientation RequestedOrientation { get; set; }
 
-        public IWindowManager WindowManager => default;
+        public IWindowManager WindowManager { get; } = new WindowManager();
+
+        /// <summary>
+        /// True once Finish has been called: the activity has left the screen.
+        /// </summary>
+        public bool IsFinishing { get; private set; }
 
         public void Finish()
         {
+            IsFinishing = true;
+        }
+
+        /// <summary>
+        /// The back key, when nothing on the screen takes it: the activity finishes.
+        /// </summary>
+        public virtual void OnBackPressed()
+        {
+            Finish();
+        }
+
+        /// <summary>
+        /// What Android does to start the activity (called by the host): the first activity
+        /// becomes the application's context and Forms' context, then OnCreate runs.
+        /// </summary>
+        public void PerformCreate(Bundle savedInstanceState)
+        {
+            if (Application.Context == null)
+                Application.Context = this;
+            if (Xamarin.Forms.Forms.Context == null)
+                Xamarin.Forms.Forms.Context = this;
+            OnCreate(savedInstanceState);
+        }
+
+        /// <summary>
+        /// What Android does when an intent reaches the running activity (called by the host).
+        /// </summary>
+        public void PerformNewIntent(Intent intent)
+        {
+            OnNewIntent(intent);
         }
 
         protected virtual void OnCreate(Bundle savedInstanceState)

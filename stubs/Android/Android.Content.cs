@@ -32,9 +32,25 @@ namespace Android.Content
         public virtual ContentResolver ContentResolver => default;
 
         /// <summary>
-        /// The system service registered under name (LocationService, NotificationService, ...).
+        /// The phone's system services: one of each for the whole process, whichever context asks.
         /// </summary>
-        public virtual Java.Lang.Object GetSystemService(string name) => default;
+        private static readonly Dictionary<string, Java.Lang.Object> SystemServices = new Dictionary<string, Java.Lang.Object>
+        {
+            [BluetoothService] = new Android.Bluetooth.BluetoothManager(),
+            [LocationService] = new Android.Locations.LocationManager(),
+            [NotificationService] = new Android.App.NotificationManager(),
+            [SensorService] = new Android.Hardware.SensorManager(),
+            [VibratorService] = new Vibrator()
+        };
+
+        /// <summary>
+        /// The system service registered under name (LocationService, NotificationService, ...);
+        /// null for another name.
+        /// </summary>
+        public virtual Java.Lang.Object GetSystemService(string name)
+        {
+            return SystemServices.TryGetValue(name, out Java.Lang.Object service) ? service : null;
+        }
 
         public virtual void StartActivity(Intent intent)
         {
@@ -231,12 +247,32 @@ namespace Android.Content.Res
 
         public bool GetBoolean(int id) => default;
 
+        /// <summary>
+        /// The attribute values of the activity's style, as the host packaged them.
+        /// </summary>
         public class Theme : Java.Lang.Object
         {
+            private readonly Dictionary<int, int> _values = new Dictionary<int, int>();
+
+            /// <summary>
+            /// Gives the attribute resid a dimension, as an item of the style does (called by the
+            /// host).
+            /// </summary>
+            public void SetDimension(int resid, int value, ComplexUnitType unit)
+            {
+                _values[resid] = TypedValue.ComplexDimension(value, unit);
+            }
+
             /// <summary>
             /// False when the theme does not define the attribute.
             /// </summary>
-            public bool ResolveAttribute(int resid, TypedValue outValue, bool resolveRefs) => default;
+            public bool ResolveAttribute(int resid, TypedValue outValue, bool resolveRefs)
+            {
+                if (!_values.TryGetValue(resid, out int data))
+                    return false;
+                outValue.Data = data;
+                return true;
+            }
         }
     }
 

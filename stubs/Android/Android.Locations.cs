@@ -5,20 +5,52 @@ using Android.OS;
 
 namespace Android.Locations
 {
+    /// <summary>
+    /// Keeps the listeners of each provider; the host feeds fixes with SetTestProviderLocation.
+    /// </summary>
     public class LocationManager : Java.Lang.Object
     {
         public const string GpsProvider = "gps";
         public const string NetworkProvider = "network";
 
+        private readonly List<(string provider, ILocationListener listener, Looper looper)> _listeners = new List<(string, ILocationListener, Looper)>();
+        private readonly Dictionary<string, Location> _lastKnown = new Dictionary<string, Location>();
+
         public void RequestLocationUpdates(string provider, long minTime, float minDistance, ILocationListener listener, Looper looper)
         {
+            lock (_listeners)
+                _listeners.Add((provider, listener, looper));
         }
 
         public void RemoveUpdates(ILocationListener listener)
         {
+            lock (_listeners)
+                _listeners.RemoveAll(l => l.listener == listener);
         }
 
-        public Location GetLastKnownLocation(string provider) => default;
+        public Location GetLastKnownLocation(string provider)
+        {
+            lock (_listeners)
+                return _lastKnown.TryGetValue(provider, out Location location) ? location : null;
+        }
+
+        /// <summary>
+        /// A fix from provider (called by the host): it becomes the last known location and goes
+        /// to each listener of that provider on the listener's looper. Returns how many listeners
+        /// it went to.
+        /// </summary>
+        public int SetTestProviderLocation(string provider, Location location)
+        {
+            List<(string provider, ILocationListener listener, Looper looper)> listeners;
+            lock (_listeners)
+            {
+                _lastKnown[provider] = location;
+                listeners = _listeners.FindAll(l => l.provider == provider);
+            }
+            foreach (var l in listeners)
+                (l.looper ?? Looper.MainLooper).Post(() => l.listener.OnLocationChanged(location));
+            return listeners.Count;
+        }
     }
 
     /// <summary>
@@ -28,7 +60,10 @@ namespace Android.Locations
     {
         public Location(string provider)
         {
+            Provider = provider;
         }
+
+        public string Provider { get; }
 
         public double Latitude { get; set; }
 

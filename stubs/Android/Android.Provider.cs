@@ -16,6 +16,11 @@ namespace Android.Net
             _text = text;
         }
 
+        public static Uri Parse(string uriString)
+        {
+            return new Uri(uriString);
+        }
+
         public override string ToString()
         {
             return _text;

@@ -168,10 +168,24 @@ namespace Android.Views
         Display DefaultDisplay { get; }
     }
 
+    /// <summary>
+    /// The window manager of an activity: its display is the phone's screen.
+    /// </summary>
+    internal sealed class WindowManager : Java.Lang.Object, IWindowManager
+    {
+        public Display DefaultDisplay { get; } = new Display();
+    }
+
+    /// <summary>
+    /// The phone's screen: 640 × 1136 pixels, a 320 × 568 dp phone at density 2 (see
+    /// DisplayMetrics).
+    /// </summary>
     public class Display : Java.Lang.Object
     {
         public void GetRealSize(Point outSize)
         {
+            outSize.X = 640;
+            outSize.Y = 1136;
         }
     }
 

@@ -15,10 +15,21 @@ namespace AndroidX.Core.App
     public static class ActivityCompat
     {
         /// <summary>
-        /// The answer comes later through the activity's OnRequestPermissionsResult.
+        /// The person grants every permission asked: the answer comes after this call returns,
+        /// from the main looper, through the activity's OnRequestPermissionsResult.
         /// </summary>
         public static void RequestPermissions(Activity activity, string[] permissions, int requestCode)
         {
+            Android.OS.Looper.MainLooper.Post(() =>
+            {
+                var results = new Permission[permissions.Length];
+                for (int i = 0; i < permissions.Length; i++)
+                {
+                    AndroidX.Core.Content.ContextCompat.GrantedTable[permissions[i]] = true;
+                    results[i] = Permission.Granted;
+                }
+                activity.OnRequestPermissionsResult(requestCode, permissions, results);
+            });
         }
     }
 
@@ -70,7 +81,15 @@ namespace AndroidX.Core.Content
 {
     public static class ContextCompat
     {
-        public static PermissionCheck CheckSelfPermission(Context context, string permission) => default;
+        /// <summary>
+        /// The runtime permissions granted so far; none on a fresh install.
+        /// </summary>
+        internal static readonly System.Collections.Concurrent.ConcurrentDictionary<string, bool> GrantedTable = new System.Collections.Concurrent.ConcurrentDictionary<string, bool>();
+
+        public static PermissionCheck CheckSelfPermission(Context context, string permission)
+        {
+            return new PermissionCheck(GrantedTable.ContainsKey(permission) ? Permission.Granted : Permission.Denied);
+        }
     }
 
     /// <summary>

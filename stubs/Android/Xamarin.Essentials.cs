@@ -6,9 +6,23 @@ namespace Xamarin.Essentials
 {
     public static class Geolocation
     {
+        /// <summary>
+        /// The phone's last GPS fix; null when it has none.
+        /// </summary>
         public static Task<Location> GetLocationAsync(GeolocationRequest request)
         {
-            return Task.FromResult<Location>(null);
+            var manager = (Android.Locations.LocationManager)Android.App.Application.Context?.GetSystemService(Android.Content.Context.LocationService);
+            var fix = manager?.GetLastKnownLocation(Android.Locations.LocationManager.GpsProvider);
+            if (fix == null)
+                return Task.FromResult<Location>(null);
+            return Task.FromResult(new Location
+            {
+                Latitude = fix.Latitude,
+                Longitude = fix.Longitude,
+                Accuracy = fix.Accuracy,
+                Altitude = fix.Altitude,
+                Speed = fix.Speed
+            });
         }
     }
 

@@ -1,11 +1,18 @@
 // Stand-in for the Android host: Xamarin.Forms' Android side (Xamarin.Forms.Platform.Android and
-// .AppCompat): the Forms activity, renderer bases, effects, image loaders and helpers. Native
-// drawing is not rebuilt.
+// .AppCompat): the Forms activity (which starts the app and shows its alerts to the host), the
+// headless platform that Forms.Init sets up on the main looper, renderer bases, effects, image
+// loaders and helpers. Native drawing is not rebuilt.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using Android.OS;
+using Xamarin.Forms.Internals;
 using AColor = Android.Graphics.Color;
 using ABitmap = Android.Graphics.Bitmap;
 using AButton = Android.Widget.Button;
@@ -26,13 +33,92 @@ namespace Xamarin.Forms.Platform.Android
 
         public static int ToolbarResource { get; set; }
 
+        /// <summary>
+        /// The alerts and action sheets the app shows, oldest first, each until it is answered.
+        /// </summary>
+        public List<Popup> Popups { get; } = new List<Popup>();
+
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
         }
 
+        /// <summary>
+        /// Makes application the current one and starts it. Every page of the app is enabled as
+        /// the platform's, so that its alerts and action sheets reach Popups.
+        /// </summary>
         protected void LoadApplication(Application application)
         {
+            Application.SetCurrentApplication(application);
+            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, alert) => Looper.MainLooper.Post(() => Popups.Add(new Popup(Popups, alert))));
+            MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, sheet) => Looper.MainLooper.Post(() => Popups.Add(new Popup(Popups, sheet))));
+            application.DescendantAdded += (sender, e) => EnablePlatform(e.Element);
+            EnablePlatform(application);
+            application.SendStart();
+        }
+
+        private List<Page> _shownPages = new List<Page>();
+
+        /// <summary>
+        /// What the renderers do as the screen changes (called by the host when the main looper
+        /// is empty): the pages now on the screen appear, those that left it disappear.
+        /// </summary>
+        public void UpdateScreen()
+        {
+            var shown = new List<Page>();
+            var mainPage = Application.Current?.MainPage;
+            if (mainPage != null)
+                AddShown(mainPage.Navigation.ModalStack.LastOrDefault() ?? mainPage, shown);
+            var gone = _shownPages.Where(p => !shown.Contains(p)).Reverse().ToList();
+            var appearing = shown.Where(p => !_shownPages.Contains(p)).ToList();
+            _shownPages = shown;
+            foreach (var page in gone)
+                page.SendDisappearing();
+            foreach (var page in appearing)
+                page.SendAppearing();
+        }
+
+        private static void AddShown(Page page, List<Page> shown)
+        {
+            shown.Add(page);
+            if (page is NavigationPage navigation && navigation.CurrentPage != null)
+                AddShown(navigation.CurrentPage, shown);
+            else if (page is MasterDetailPage masterDetail)
+            {
+                if (masterDetail.Master != null)
+                    AddShown(masterDetail.Master, shown);
+                if (masterDetail.Detail != null)
+                    AddShown(masterDetail.Detail, shown);
+            }
+            else if (page is TabbedPage tabs && tabs.CurrentPage != null)
+                AddShown(tabs.CurrentPage, shown);
+        }
+
+        private static void EnablePlatform(Element element)
+        {
+            if (element is Page page)
+                page.IsPlatformEnabled = true;
+            foreach (var child in ((IElementController)element).LogicalChildren)
+                EnablePlatform(child);
+        }
+
+        /// <summary>
+        /// The back key: the top modal page handles it or is popped; else the main page handles
+        /// it; else the app leaves the screen.
+        /// </summary>
+        public override void OnBackPressed()
+        {
+            var mainPage = Application.Current?.MainPage;
+            var modals = mainPage?.Navigation.ModalStack;
+            if (modals != null && modals.Count > 0)
+            {
+                if (!modals[modals.Count - 1].SendBackButtonPressed())
+                    mainPage.Navigation.PopModalAsync();
+                return;
+            }
+            if (mainPage != null && mainPage.SendBackButtonPressed())
+                return;
+            base.OnBackPressed();
         }
 
         public override void OnConfigurationChanged(AConfiguration newConfig)
@@ -43,6 +129,54 @@ namespace Xamarin.Forms.Platform.Android
         protected override void OnNewIntent(AIntent intent)
         {
             base.OnNewIntent(intent);
+        }
+    }
+
+    /// <summary>
+    /// An alert or action sheet on the screen, with the buttons a person can press.
+    /// </summary>
+    public sealed class Popup
+    {
+        private readonly List<Popup> _shown;
+        private readonly Action<string> _answer;
+
+        internal Popup(List<Popup> shown, AlertArguments alert)
+        {
+            _shown = shown;
+            Title = alert.Title;
+            Message = alert.Message;
+            Buttons = new[] { alert.Accept, alert.Cancel }.Where(b => b != null).ToList();
+            Cancel = alert.Cancel;
+            _answer = button => alert.SetResult(button != null && button == alert.Accept);
+        }
+
+        internal Popup(List<Popup> shown, ActionSheetArguments sheet)
+        {
+            _shown = shown;
+            Title = sheet.Title;
+            Buttons = new[] { sheet.Destruction }.Concat(sheet.Buttons ?? Enumerable.Empty<string>()).Concat(new[] { sheet.Cancel }).Where(b => b != null).ToList();
+            Cancel = sheet.Cancel;
+            _answer = button => sheet.SetResult(button);
+        }
+
+        public string Title { get; }
+
+        public string Message { get; }
+
+        public IReadOnlyList<string> Buttons { get; }
+
+        /// <summary>
+        /// What the back key answers (null for an alert or sheet without a cancel button).
+        /// </summary>
+        public string Cancel { get; }
+
+        /// <summary>
+        /// Presses button (null: dismisses) and closes the popup.
+        /// </summary>
+        public void Answer(string button)
+        {
+            _shown.Remove(this);
+            _answer(button);
         }
     }
 
@@ -297,13 +431,192 @@ namespace Xamarin.Forms
     public static class Forms
     {
         /// <summary>
-        /// The activity given to Init.
+        /// The activity given to Init (or the first activity started).
         /// </summary>
-        public static AContext Context { get; private set; }
+        public static AContext Context { get; internal set; }
 
+        /// <summary>
+        /// The addresses the app asked Android to open (Device.OpenUri), oldest first.
+        /// </summary>
+        public static List<Uri> OpenedUris { get; } = new List<Uri>();
+
+        /// <summary>
+        /// Sets up Xamarin.Forms on this phone: the platform services on the main looper, the
+        /// screen, the phone idiom and the system resources.
+        /// </summary>
         public static void Init(AContext activity, Bundle bundle)
         {
             Context = activity;
+            Device.PlatformServices = new AndroidPlatformServices();
+            Device.Info = new AndroidDeviceInfo(activity);
+            Device.SetIdiom(TargetIdiom.Phone);
+            DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
+        }
+    }
+
+    /// <summary>
+    /// Xamarin.Forms' platform on the phone: work for the main thread goes to the main looper,
+    /// timers and animation frames too.
+    /// </summary>
+    internal sealed class AndroidPlatformServices : IPlatformServices
+    {
+        private static readonly HttpClient Http = new HttpClient();
+
+        public bool IsInvokeRequired => !Looper.MainLooper.IsCurrentThread;
+
+        public OSAppTheme RequestedTheme => OSAppTheme.Light;
+
+        public string RuntimePlatform => Device.Android;
+
+        public void BeginInvokeOnMainThread(Action action)
+        {
+            Looper.MainLooper.Post(action);
+        }
+
+        public Ticker CreateTicker()
+        {
+            return new LooperTicker();
+        }
+
+        public Assembly[] GetAssemblies()
+        {
+            return AppDomain.CurrentDomain.GetAssemblies();
+        }
+
+        public string GetHash(string input)
+        {
+            using (var md5 = System.Security.Cryptography.MD5.Create())
+                return string.Concat(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(input)).Select(b => b.ToString("x2")));
+        }
+
+        public string GetMD5Hash(string input)
+        {
+            return GetHash(input);
+        }
+
+        public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes)
+        {
+            switch (size)
+            {
+                case NamedSize.Micro: return 10;
+                case NamedSize.Small: return 12;
+                case NamedSize.Large: return 18;
+                case NamedSize.Body: return 16;
+                case NamedSize.Caption: return 12;
+                case NamedSize.Header: return 96;
+                case NamedSize.Subtitle: return 16;
+                case NamedSize.Title: return 24;
+                default: return 14;
+            }
+        }
+
+        public Color GetNamedColor(string name)
+        {
+            return Color.Default;
+        }
+
+        public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken)
+        {
+            return Http.GetStreamAsync(uri);
+        }
+
+        public IIsolatedStorageFile GetUserStoreForApplication()
+        {
+            throw new NotSupportedException();
+        }
+
+        public void OpenUriAction(Uri uri)
+        {
+            lock (Forms.OpenedUris)
+                Forms.OpenedUris.Add(uri);
+        }
+
+        /// <summary>
+        /// The callback runs on the main looper every interval until it answers false.
+        /// </summary>
+        public void StartTimer(TimeSpan interval, Func<bool> callback)
+        {
+            Looper.MainLooper.PostDelayed(() =>
+            {
+                if (callback())
+                    StartTimer(interval, callback);
+            }, interval);
+        }
+
+        public void QuitApplication()
+        {
+            (Forms.Context as global::Android.App.Activity)?.Finish();
+        }
+
+        /// <summary>
+        /// Nothing is drawn, so a view asks no size of its own.
+        /// </summary>
+        public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint)
+        {
+            return new SizeRequest();
+        }
+    }
+
+    /// <summary>
+    /// Animation frames every 16 ms on the main looper while an animation runs.
+    /// </summary>
+    internal sealed class LooperTicker : Ticker
+    {
+        private int _run;
+
+        protected override void EnableTimer()
+        {
+            int run = ++_run;
+            Looper.MainLooper.PostDelayed(() => Frame(run), TimeSpan.FromMilliseconds(16));
+        }
+
+        protected override void DisableTimer()
+        {
+            _run++;
+        }
+
+        private void Frame(int run)
+        {
+            if (run != _run)
+                return;
+            SendSignals();
+            if (run == _run)
+                Looper.MainLooper.PostDelayed(() => Frame(run), TimeSpan.FromMilliseconds(16));
+        }
+    }
+
+    /// <summary>
+    /// The screen of the activity, portrait.
+    /// </summary>
+    internal sealed class AndroidDeviceInfo : DeviceInfo
+    {
+        private readonly Size _pixels;
+        private readonly double _density;
+
+        public AndroidDeviceInfo(AContext context)
+        {
+            var size = new global::Android.Graphics.Point();
+            ((global::Android.App.Activity)context).WindowManager.DefaultDisplay.GetRealSize(size);
+            _pixels = new Size(size.X, size.Y);
+            _density = context.Resources.DisplayMetrics.Density;
+            CurrentOrientation = DeviceOrientation.Portrait;
+        }
+
+        public override Size PixelScreenSize => _pixels;
+
+        public override Size ScaledScreenSize => new Size(_pixels.Width / _density, _pixels.Height / _density);
+
+        public override double ScalingFactor => _density;
+    }
+
+    /// <summary>
+    /// No system styles: the app sets its own.
+    /// </summary>
+    internal sealed class SystemResourcesProvider : ISystemResourcesProvider
+    {
+        public IResourceDictionary GetSystemResources()
+        {
+            return new ResourceDictionary();
         }
     }
 

@@ -16,9 +16,9 @@ namespace Tortezo.Mobile.Droid
     {
         /// <summary>
         /// Relative paths are resolved under the user's documents folder. The value is computed
-        /// once per process.
+        /// once per process; the host may set another folder.
         /// </summary>
-        private static string BaseFolder = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+        public static string BaseFolder = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
 
         #region IFileIO implementation
 

@@ -13,7 +13,11 @@ namespace Tortezo.Mobile.Droid
     /// </summary>
     public class FileIOSync : IFileIOSync
     {
-        private static string BaseFolder = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+        /// <summary>
+        /// Relative paths are resolved under this folder, the user's documents folder unless the
+        /// host sets another.
+        /// </summary>
+        public static string BaseFolder = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
 
         #region IFileIO implementation
 

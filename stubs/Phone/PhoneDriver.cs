@@ -1,0 +1,488 @@
+// Stand-in for the phone and its OS: what Android does for the app. It gives the app a storage
+// folder and the servers' address, starts DrareTra.Mobile.Droid.MainActivity on its main thread,
+// runs that thread until the app is idle, shows the screen (Screen.cs) and carries out what a
+// person does (tap, type, pick, answer, back) and what comes from outside (gps, ble, push, open).
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using Activity = Android.App.Activity;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Android.App;
+using Android.Bluetooth;
+using Android.Content;
+using Android.Locations;
+using Android.OS;
+using Android.Util;
+using DrareTra.Mobile;
+using DrareTra.Mobile.Droid;
+using Newtonsoft.Json.Linq;
+using Tortezo.Mobile;
+using Tortezo.Mobile.Droid;
+
+namespace DrareTra.Phone
+{
+    /// <summary>
+    /// One phone with the app on it. Start and Command must be called from one thread, which
+    /// becomes the phone's main thread.
+    /// </summary>
+    public sealed class PhoneDriver
+    {
+        /// <summary>
+        /// The line that ends every screen the phone prints.
+        /// </summary>
+        public const string EndMarker = ">";
+
+        /// <summary>
+        /// Longest wait for the app to become idle after a command.
+        /// </summary>
+        public static TimeSpan IdleCap = TimeSpan.FromSeconds(15);
+
+        /// <summary>
+        /// How long background work must stay still before the app counts as idle.
+        /// </summary>
+        private static readonly TimeSpan QuietPeriod = TimeSpan.FromMilliseconds(150);
+
+        /// <summary>
+        /// The quiet period while more timers are pending than when the app was last idle: the
+        /// app may be waiting on a short delay (Task.Delay) before going on.
+        /// </summary>
+        private static readonly TimeSpan TimerQuietPeriod = TimeSpan.FromSeconds(1);
+
+        private long _timers = long.MaxValue;
+
+        /// <summary>
+        /// Thread-pool threads at work when the app was last idle.
+        /// </summary>
+        private int _workers = int.MaxValue;
+
+        private readonly List<string> _notes = new List<string>();
+        private readonly PageTracker _pages = new PageTracker();
+        private Screen _screen;
+        private int _openedShown;
+
+        public PhoneDriver(string serverUrl, string storage)
+        {
+            ServerUrl = serverUrl.TrimEnd('/');
+            Storage = storage;
+        }
+
+        /// <summary>
+        /// The servers the app talks to, e.g. "http://127.0.0.1:41234".
+        /// </summary>
+        public string ServerUrl { get; }
+
+        /// <summary>
+        /// The app's storage folder (its documents folder); the phone's log is phone.log in it.
+        /// </summary>
+        public string Storage { get; }
+
+        public string LogFile => Path.Combine(Storage, "phone.log");
+
+        public MainActivity Activity { get; private set; }
+
+        /// <summary>
+        /// Points the app at the servers and its storage, starts MainActivity as Android would,
+        /// and returns the first screen once the app is idle.
+        /// </summary>
+        public string Start()
+        {
+            Directory.CreateDirectory(Storage);
+            Log.Logcat = new StreamWriter(LogFile, true) { AutoFlush = true };
+            AppDomain.CurrentDomain.UnhandledException += (sender, e) => Log.Debug("phone", "crash: " + e.ExceptionObject);
+
+            var server = new Uri(ServerUrl);
+            StartupBusiness.Scheme = server.Scheme;
+            StartupBusiness.StudioHostName = server.Authority;
+            App.AuthScheme = server.Scheme;
+            App.AuthHostName = server.Authority;
+            WS.Scheme = server.Scheme;
+            WS.Hostname = server.Authority;
+            EPNSClient.API_URL = ServerUrl;
+            AggregatorCache.Scheme = server.Scheme;
+            VMLogin.GoogleProfileUrl = ServerUrl + "/plus/v1/people/me?access_token=";
+            FileIOSync.BaseFolder = Storage;
+            FileIO.BaseFolder = Storage;
+
+            Looper.PrepareMainLooper();
+            HttpWatch.Start();
+            Activity = new MainActivity();
+            // The activity's theme, MainTheme of 006 Resources/values/styles.xml.
+            Activity.Theme.SetDimension(Tortezo.Mobile.Droid.Resource.Attribute.actionBarSize, 56, ComplexUnitType.Dip);
+            Run(() => Activity.PerformCreate(null));
+            // TortezoMobile.Init (in App's constructor) has made the registry; no page is rendered
+            // before the main looper runs.
+            TortezoMobile.RegisterPageCustomizer(_pages);
+            WaitUntilIdle();
+            return Show();
+        }
+
+        /// <summary>
+        /// Carries out one command line, waits until the app is idle and returns what the phone
+        /// prints: notes, then the screen, then the end marker. Null for quit.
+        /// </summary>
+        public string Command(string line)
+        {
+            var words = (line ?? "quit").Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+            var verb = words.Length > 0 ? words[0].ToLowerInvariant() : "screen";
+            var rest = words.Length > 1 ? words[1].Trim() : "";
+            Log.Debug("phone", "command: " + line);
+            try
+            {
+                switch (verb)
+                {
+                    case "quit":
+                        return null;
+                    case "screen":
+                        break;
+                    case "tap":
+                        Tap(rest);
+                        break;
+                    case "type":
+                        Type(rest);
+                        break;
+                    case "pick":
+                        Pick(rest);
+                        break;
+                    case "answer":
+                        Answer(rest);
+                        break;
+                    case "back":
+                        Back();
+                        break;
+                    case "gps":
+                        Gps(rest);
+                        break;
+                    case "ble":
+                        Ble(rest);
+                        break;
+                    case "push":
+                        Push(rest);
+                        break;
+                    case "open":
+                        Open(rest);
+                        break;
+                    default:
+                        _notes.Add("unknown command: " + verb + " (tap N, type N TEXT, pick N ROW, answer BUTTON, back, gps LAT LON, ble ADDRESS NAME HEXRECORD RSSI, push JSON, open URI, screen, quit)");
+                        break;
+                }
+            }
+            catch (FormatException e)
+            {
+                _notes.Add(verb + ": " + e.Message);
+            }
+            WaitUntilIdle();
+            return Show();
+        }
+
+        #region A person
+
+        private Screen.Shown Control(string number)
+        {
+            if (!int.TryParse(number, out int n) || _screen.Control(n) == null)
+                throw new FormatException("no control " + number + " on the screen");
+            if (Activity.Popups.Count > 0)
+                throw new FormatException("a popup is open: answer it first");
+            return _screen.Control(n);
+        }
+
+        private void Tap(string rest)
+        {
+            var control = Control(rest);
+            if (control.Tap == null)
+            {
+                _notes.Add("tap: " + control.Kind + " " + rest + (control.Pick != null ? " has rows: pick " + rest + " ROW" : " does nothing when tapped"));
+                return;
+            }
+            Run(control.Tap);
+        }
+
+        private void Type(string rest)
+        {
+            var words = rest.Split(' ', 2);
+            var control = Control(words[0]);
+            if (control.Type == null)
+                throw new FormatException(control.Kind + " " + words[0] + " takes no typing");
+            Run(() => control.Type(words.Length > 1 ? words[1] : ""));
+        }
+
+        private void Pick(string rest)
+        {
+            var words = rest.Split(' ', 2);
+            var control = Control(words[0]);
+            if (control.Pick == null)
+                throw new FormatException(control.Kind + " " + words[0] + " has no rows");
+            if (words.Length < 2 || !int.TryParse(words[1], out int row) || row < 1 || row > control.Rows)
+                throw new FormatException("no row " + (words.Length > 1 ? words[1] : "") + " in " + control.Kind + " " + words[0] + " (rows 1.." + control.Rows + ")");
+            Run(() => control.Pick(row - 1));
+        }
+
+        private void Answer(string button)
+        {
+            var popup = Activity.Popups.LastOrDefault();
+            if (popup == null)
+                throw new FormatException("no popup is open");
+            var pressed = popup.Buttons.FirstOrDefault(b => string.Equals(b.Trim(), button, StringComparison.OrdinalIgnoreCase));
+            if (pressed == null)
+                throw new FormatException("the popup has no button " + button + " (" + string.Join(", ", popup.Buttons) + ")");
+            Run(() => popup.Answer(pressed));
+        }
+
+        /// <summary>
+        /// The back key: it dismisses an open popup, else goes to the activity.
+        /// </summary>
+        private void Back()
+        {
+            var popup = Activity.Popups.LastOrDefault();
+            if (popup != null)
+                Run(() => popup.Answer(popup.Cancel));
+            else
+                Run(Activity.OnBackPressed);
+        }
+
+        #endregion
+
+        #region The world
+
+        private void Gps(string rest)
+        {
+            var words = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length != 2 || !double.TryParse(words[0], NumberStyles.Float, CultureInfo.InvariantCulture, out double lat) || !double.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double lon))
+                throw new FormatException("gps LAT LON, e.g. gps 45.76 4.83");
+            var manager = (LocationManager)Activity.GetSystemService(Context.LocationService);
+            var fix = new Location(LocationManager.GpsProvider) { Latitude = lat, Longitude = lon, Accuracy = 5 };
+            int listeners = manager.SetTestProviderLocation(LocationManager.GpsProvider, fix);
+            _notes.Add("gps: " + Listeners(listeners) + " (kept as the last known fix)");
+        }
+
+        private void Ble(string rest)
+        {
+            var words = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length != 4 || !int.TryParse(words[3], out int rssi))
+                throw new FormatException("ble ADDRESS NAME HEXRECORD RSSI, e.g. ble AA:BB:CC:DD:EE:FF Sensor 0201061AFF4C00 -60");
+            byte[] record;
+            try
+            {
+                record = Convert.FromHexString(words[2]);
+            }
+            catch (FormatException)
+            {
+                throw new FormatException("HEXRECORD must be hex digits, two per byte");
+            }
+            var adapter = ((BluetoothManager)Activity.GetSystemService(Context.BluetoothService)).Adapter;
+            _notes.Add("ble: " + Listeners(adapter.ReceiveAdvertisement(words[0], words[1], record, rssi)));
+        }
+
+        /// <summary>
+        /// A push as the push service sends it ({"title", "text", "payload"}). The app declares
+        /// no push receiver (GcmBroadcastReceiver has no subclass), so the phone does what the
+        /// receiver and a tap on its notification would: the launch intent with the extras
+        /// title, message and payload reaches MainActivity.OnNewIntent. Without a title the
+        /// receiver shows no notification, so nothing reaches the app.
+        /// </summary>
+        private void Push(string json)
+        {
+            JObject push;
+            try
+            {
+                push = JObject.Parse(json);
+            }
+            catch (Newtonsoft.Json.JsonException e)
+            {
+                throw new FormatException("push JSON, e.g. push {\"title\":\"Hello\",\"text\":\"Body\",\"payload\":{\"k\":\"v\"}}: " + e.Message);
+            }
+            string title = (string)push["title"] ?? "";
+            if (title == "")
+            {
+                _notes.Add("push: no title, so no notification is shown");
+                return;
+            }
+            var payload = push["payload"];
+            var intent = new Intent();
+            intent.PutExtra(GcmBroadcastReceiver.EXTRA_TITLE, title);
+            intent.PutExtra(GcmBroadcastReceiver.EXTRA_MESSAGE, (string)push["text"] ?? "");
+            intent.PutExtra(GcmBroadcastReceiver.EXTRA_PAYLOAD, payload == null ? "" : payload.Type == JTokenType.String ? (string)payload : payload.ToString(Newtonsoft.Json.Formatting.None));
+            _notes.Add("push: notification \"" + title + "\" tapped: MainActivity.OnNewIntent");
+            Run(() => Activity.PerformNewIntent(intent));
+        }
+
+        /// <summary>
+        /// A link opened on the phone: the app's activity whose [IntentFilter] takes its scheme
+        /// (and path) starts with an ACTION_VIEW intent carrying it.
+        /// </summary>
+        private void Open(string uri)
+        {
+            // Android's parts of a link: scheme ":" ["//" authority] path ["?" query].
+            var parts = Regex.Match(uri, "^([^:/?#]+):(//[^/?#]*)?([^?#]*)");
+            if (!parts.Success)
+                throw new FormatException("open URI, e.g. open garsatra://guides");
+            string scheme = parts.Groups[1].Value, path = parts.Groups[3].Value;
+            var activityType = new[] { typeof(MainActivity).Assembly, typeof(TortezoMainActivity).Assembly }
+                .SelectMany(a => a.GetTypes())
+                .FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t) && !t.IsAbstract && t.GetCustomAttributes<IntentFilterAttribute>().Any(f =>
+                    f.DataSchemes != null && f.DataSchemes.Contains(scheme) && (f.DataPath == null || f.DataPath == path)));
+            if (activityType == null)
+            {
+                _notes.Add("open: no listener (no activity of the app takes " + scheme + ": links)");
+                return;
+            }
+            var activity = (Activity)System.Activator.CreateInstance(activityType);
+            activity.Intent = new Intent(Intent.ActionView).SetData(Android.Net.Uri.Parse(uri));
+            _notes.Add("open: " + activityType.Name);
+            Run(() => activity.PerformCreate(null));
+        }
+
+        private static string Listeners(int count)
+        {
+            return count == 0 ? "no listener" : count == 1 ? "1 listener" : count + " listeners";
+        }
+
+        #endregion
+
+        #region Main thread
+
+        /// <summary>
+        /// Runs work on the main thread as Android would; an exception the app lets through is
+        /// shown and logged (on a phone the app would crash).
+        /// </summary>
+        private void Run(System.Action work)
+        {
+            try
+            {
+                work();
+            }
+            catch (Exception e)
+            {
+                _notes.Add("app error: " + e.GetType().Name + ": " + e.Message);
+                Log.Debug("phone", "app error: " + e);
+            }
+        }
+
+        /// <summary>
+        /// Runs the main looper until the app is idle: nothing left on the main thread's queue
+        /// (timers and animation frames included), no request in flight, no more thread-pool
+        /// threads at work than at the last idle, and the thread pool still for a quiet period
+        /// (longer while new timers are pending). Gives up after IdleCap.
+        /// </summary>
+        public void WaitUntilIdle()
+        {
+            var looper = Looper.MainLooper;
+            var total = Stopwatch.StartNew();
+            var quiet = Stopwatch.StartNew();
+            long completed = -1;
+            while (total.Elapsed < IdleCap)
+            {
+                bool ran = false;
+                while (RunOne())
+                    ran = true;
+                if (looper.MessageCount == 0)
+                {
+                    // What the renderers do when the screen changes: pages appear and disappear.
+                    Run(Activity.UpdateScreen);
+                    ran |= looper.MessageCount > 0;
+                }
+                long timers = System.Threading.Timer.ActiveCount;
+                _timers = Math.Min(_timers, timers);
+                ThreadPool.GetMaxThreads(out int maxWorkers, out _);
+                ThreadPool.GetAvailableThreads(out int freeWorkers, out _);
+                int workers = maxWorkers - freeWorkers;
+                _workers = Math.Min(_workers, workers);
+                long nowCompleted = ThreadPool.CompletedWorkItemCount;
+                bool busy = ran || looper.MessageCount > 0 || HttpWatch.InFlight > 0 || ThreadPool.PendingWorkItemCount > 0 || nowCompleted != completed || workers > _workers;
+                completed = nowCompleted;
+                if (busy)
+                    quiet.Restart();
+                else if (quiet.Elapsed >= (timers > _timers ? TimerQuietPeriod : QuietPeriod))
+                {
+                    _timers = timers;
+                    Log.Debug("phone", "idle after " + total.ElapsedMilliseconds + " ms");
+                    return;
+                }
+                looper.WaitForMessage(TimeSpan.FromMilliseconds(10));
+            }
+            // What still runs now (a loop of the app, a repeating timer) no longer counts as new.
+            _timers = System.Threading.Timer.ActiveCount;
+            ThreadPool.GetMaxThreads(out int max, out _);
+            ThreadPool.GetAvailableThreads(out int free, out _);
+            _workers = max - free;
+            _notes.Add("the app is still busy after " + IdleCap.TotalSeconds + " s");
+        }
+
+        private bool RunOne()
+        {
+            bool ran = true;
+            Run(() => ran = Looper.MainLooper.RunOne());
+            return ran;
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Notes, the screen and the end marker, each line ended by a newline.
+        /// </summary>
+        private string Show()
+        {
+            var text = new StringBuilder();
+            lock (Xamarin.Forms.Forms.OpenedUris)
+            {
+                foreach (var uri in Xamarin.Forms.Forms.OpenedUris.Skip(_openedShown))
+                    _notes.Add("opened: " + uri);
+                _openedShown = Xamarin.Forms.Forms.OpenedUris.Count;
+            }
+            foreach (var note in _notes)
+                text.Append("! ").Append(note).Append('\n');
+            _notes.Clear();
+            _screen = new Screen(Activity, _pages);
+            foreach (var line in _screen.Lines)
+                text.Append(line).Append('\n');
+            text.Append(EndMarker).Append('\n');
+            return text.ToString();
+        }
+    }
+
+    /// <summary>
+    /// Counts the HTTP requests in flight, from HttpClient's diagnostic events.
+    /// </summary>
+    internal sealed class HttpWatch : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+    {
+        private static int _inFlight;
+        private static bool _started;
+
+        public static int InFlight => Volatile.Read(ref _inFlight);
+
+        public static void Start()
+        {
+            if (_started)
+                return;
+            _started = true;
+            DiagnosticListener.AllListeners.Subscribe(new HttpWatch());
+        }
+
+        public void OnNext(DiagnosticListener listener)
+        {
+            if (listener.Name == "HttpHandlerDiagnosticListener")
+                listener.Subscribe(this);
+        }
+
+        public void OnNext(KeyValuePair<string, object> e)
+        {
+            if (e.Key == "System.Net.Http.HttpRequestOut.Start")
+                Interlocked.Increment(ref _inFlight);
+            else if (e.Key == "System.Net.Http.HttpRequestOut.Stop")
+                Interlocked.Decrement(ref _inFlight);
+        }
+
+        public void OnCompleted()
+        {
+        }
+
+        public void OnError(Exception error)
+        {
+        }
+    }
+}
