@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Linq;
 
 namespace Tortezo.Mobile
 {
@@ -13,6 +15,15 @@ namespace Tortezo.Mobile
 
         public ObservableRangeCollection(IEnumerable<T> collection) : base(collection)
         {
+        }
+
+        /// <summary>
+        /// Reads the items once, so the notice carries the very items added (the base class reads
+        /// the sequence twice, which builds a lazy Select's items twice).
+        /// </summary>
+        public new void AddRange(IEnumerable<T> collection, NotifyCollectionChangedAction notificationMode = NotifyCollectionChangedAction.Add)
+        {
+            base.AddRange(collection.ToList(), notificationMode);
         }
     }
 }
