@@ -263,6 +263,11 @@ namespace DrareTra.Phone
                 Walk(child, child is View childView && _names.ContainsKey(childView) ? null : name, row);
         }
 
+        /// <summary>
+        /// A framework row's own controls (its clone of the cell page), for their names.
+        /// </summary>
+        private static readonly System.Reflection.FieldInfo CellTemplateField = typeof(Tortezo.Mobile.CellTemplate.TemplateViewCell).GetField("_cellTemplate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+
         private static IEnumerable<Element> Children(Element element)
         {
             switch (element)
@@ -312,6 +317,8 @@ namespace DrareTra.Phone
                     switch (cell)
                     {
                         case ViewCell viewCell:
+                            if (viewCell is Tortezo.Mobile.CellTemplate.TemplateViewCell && CellTemplateField.GetValue(viewCell) is Tortezo.Mobile.IControlParent template)
+                                MapNames(template);
                             Walk(viewCell.View, null, row);
                             break;
                         case TextCell textCell:
