@@ -36,9 +36,9 @@ namespace DrareTra.Mobile
 
             TortezoMobileAuth.Init(AuthDirectoryId, AuthScheme, AuthHostName);
             // Placeholder ids of the social providers. The Google redirect uses the scheme that
-            // the Android CustomUrlSchemeInterceptorActivity listens to.
+            // the Android CustomUrlSchemeInterceptorActivity listens to (a scheme takes no "_").
             TortezoMobileAuth.InitFacebook("YOUR_FACEBOOK_APP_ID", "email", "email,picture");
-            TortezoMobileAuth.InitGoogle("YOUR_GOOGLE_CLIENT_ID.apps.googleusercontent.com", "com.googleusercontent.apps.YOUR_GOOGLE_CLIENT_ID:/oauth2redirect", "profile email");
+            TortezoMobileAuth.InitGoogle("your-google-client-id.apps.googleusercontent.com", "com.googleusercontent.apps.your-google-client-id:/oauth2redirect", "profile email");
             TortezoMobileAuth.InitTwitter("YOUR_TWITTER_CONSUMER_KEY", "YOUR_TWITTER_CONSUMER_SECRET");
 
             // Each customizer under the page whose controls or context it reads.

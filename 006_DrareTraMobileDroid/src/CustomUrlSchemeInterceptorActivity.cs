@@ -16,7 +16,7 @@ namespace DrareTra.Mobile.Droid
     [Activity(Label = "CustomUrlSchemeInterceptorActivity", NoHistory = true, LaunchMode = LaunchMode.SingleTop)]
     [IntentFilter(new[] { Android.Content.Intent.ActionView },
     Categories = new[] { Android.Content.Intent.CategoryDefault, Android.Content.Intent.CategoryBrowsable },
-    DataSchemes = new[] { "com.googleusercontent.apps.YOUR_GOOGLE_CLIENT_ID" },
+    DataSchemes = new[] { "com.googleusercontent.apps.your-google-client-id" },
     DataPath = "/oauth2redirect")]
     public class CustomUrlSchemeInterceptorActivity : Activity
     {
