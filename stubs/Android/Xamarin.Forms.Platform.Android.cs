@@ -455,6 +455,33 @@ namespace Xamarin.Forms
     }
 
     /// <summary>
+    /// The app's isolated storage, where Xamarin.Forms caches downloaded images: a folder of this
+    /// process, made when first written.
+    /// </summary>
+    internal sealed class UserStore : IIsolatedStorageFile
+    {
+        private static readonly string Root = Path.Combine(Path.GetTempPath(), "DrareTra.Android", "store-" + Environment.ProcessId);
+
+        private static string Full(string path) => Path.Combine(Root, path);
+
+        public Task CreateDirectoryAsync(string path)
+        {
+            Directory.CreateDirectory(Full(path));
+            return Task.CompletedTask;
+        }
+
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+
+        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Full(path))));
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => Task.FromResult<Stream>(new FileStream(Full(path), mode, access));
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
+    }
+
+    /// <summary>
     /// Xamarin.Forms' platform on the phone: work for the main thread goes to the main looper,
     /// timers and animation frames too.
     /// </summary>
@@ -522,7 +549,7 @@ namespace Xamarin.Forms
 
         public IIsolatedStorageFile GetUserStoreForApplication()
         {
-            throw new NotSupportedException();
+            return new UserStore();
         }
 
         public void OpenUriAction(Uri uri)
