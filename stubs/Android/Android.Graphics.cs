@@ -1,5 +1,5 @@
 // Stand-in for the Android host: Android.Graphics (colours, paints, canvases, bitmaps, geometry)
-// and Android.Graphics.Drawables. Nothing is drawn or decoded here.
+// and Android.Graphics.Drawables. Nothing is drawn; decoding reads only the size of a PNG or JPEG.
 using Android.Content.Res;
 using Android.Views;
 
@@ -120,9 +120,30 @@ namespace Android.Graphics
 
     public sealed class Bitmap : Java.Lang.Object
     {
-        public int Width => default;
+        public int Width { get; private set; }
 
-        public int Height => default;
+        public int Height { get; private set; }
+
+        /// <summary>
+        /// A bitmap of the size in the header of PNG or JPEG data; null for other data.
+        /// </summary>
+        internal static Bitmap FromHeader(byte[] data, int offset, int length)
+        {
+            int end = offset + length;
+            int Read16(int at) => (data[at] << 8) | data[at + 1];
+            if (length >= 24 && data[offset] == 0x89 && data[offset + 1] == 'P' && data[offset + 2] == 'N' && data[offset + 3] == 'G')
+                return new Bitmap { Width = (Read16(offset + 16) << 16) | Read16(offset + 18), Height = (Read16(offset + 20) << 16) | Read16(offset + 22) };
+            if (length < 4 || data[offset] != 0xFF || data[offset + 1] != 0xD8)
+                return null;
+            // JPEG: segments FF marker, big-endian length; a start-of-frame holds the size.
+            for (int at = offset + 2; at + 9 <= end && data[at] == 0xFF; at += 2 + Read16(at + 2))
+            {
+                int marker = data[at + 1];
+                if (marker >= 0xC0 && marker <= 0xCF && marker != 0xC4 && marker != 0xC8 && marker != 0xCC)
+                    return new Bitmap { Height = Read16(at + 5), Width = Read16(at + 7) };
+            }
+            return null;
+        }
 
         public static Bitmap CreateBitmap(int width, int height, Config config) => default;
 
@@ -152,7 +173,7 @@ namespace Android.Graphics
 
         public static Bitmap DecodeFile(string pathName, Options opts) => default;
 
-        public static Bitmap DecodeByteArray(byte[] data, int offset, int length) => default;
+        public static Bitmap DecodeByteArray(byte[] data, int offset, int length) => Bitmap.FromHeader(data, offset, length);
 
         public static Bitmap DecodeResource(Resources res, int id) => default;
 

@@ -54,12 +54,19 @@ namespace DrareTra.Phone
         /// </summary>
         private static readonly TimeSpan TimerQuietPeriod = TimeSpan.FromSeconds(1);
 
+        /// <summary>
+        /// The picture the camera and the gallery give: a small real PNG (48 x 48, a blue disc on
+        /// orange).
+        /// </summary>
+        private const string Photo = "iVBORw0KGgoAAAANSUhEUgAAADAAAAAwCAIAAADYYG7QAAAAeElEQVR42u3YwQ2AMAxDUU/Cmek4d0QmYY5uQFOgkYO+5AHeLXZ0tc0qAgQIECBAvwXtx3mfPNCQ8oalpZoHJq3WzJqUoJkyKUcTNylNEzQVBH2oiZgAAQIECFB9EMe1Yh9ybIyOndpxdTjuMsflyrMBECBAgDLTAVNhFWbJHOP9AAAAAElFTkSuQmCC";
+
         private long _timers = long.MaxValue;
 
         /// <summary>
-        /// Thread-pool threads at work when the app was last idle.
+        /// Thread-pool threads at work when the app was last idle (none before it starts, so the
+        /// start-up's own worker counts).
         /// </summary>
-        private int _workers = int.MaxValue;
+        private int _workers = 0;
 
         private readonly List<string> _notes = new List<string>();
         private readonly PageTracker _pages = new PageTracker();
@@ -108,6 +115,13 @@ namespace DrareTra.Phone
             VMLogin.GoogleProfileUrl = ServerUrl + "/plus/v1/people/me?access_token=";
             FileIOSync.BaseFolder = Storage;
             FileIO.BaseFolder = Storage;
+            var photo = Path.Combine(Storage, "DCIM", "photo.png");
+            Directory.CreateDirectory(Path.GetDirectoryName(photo));
+            File.WriteAllBytes(photo, Convert.FromBase64String(Photo));
+            Tortezo.Mobile.Droid.MediaPicker.PicturePath = photo;
+            // The phone's owner at Facebook and Google: one per storage folder.
+            var owner = Regex.Replace(Path.GetFileName(Storage).ToLowerInvariant(), "[^a-z0-9]", "");
+            Xamarin.Auth.Presenters.OAuthLoginPresenter.NextUser = owner.Length == 0 ? "user" : owner.Substring(0, Math.Min(8, owner.Length));
 
             Looper.PrepareMainLooper();
             HttpWatch.Start();

@@ -26,6 +26,7 @@ namespace DrareTra.Phone
     {
         private readonly List<Shown> _shown = new List<Shown>();
         private readonly Dictionary<View, string> _names = new Dictionary<View, string>();
+        private readonly PageTracker _pages;
         private static readonly ConditionalWeakTable<CollectionView, Dictionary<object, View>> ItemViews = new ConditionalWeakTable<CollectionView, Dictionary<object, View>>();
 
         public List<string> Lines { get; } = new List<string>();
@@ -49,6 +50,7 @@ namespace DrareTra.Phone
 
         public Screen(FormsAppCompatActivity activity, PageTracker pages)
         {
+            _pages = pages;
             if (activity.IsFinishing)
                 Lines.Add("(the app has left the screen)");
             var mainPage = Xamarin.Forms.Application.Current?.MainPage;
@@ -163,7 +165,7 @@ namespace DrareTra.Phone
 
         private void Walk(Element element, string name, Row row)
         {
-            if (element == null || (element is VisualElement visual && !visual.IsVisible))
+            if (element == null || (element is VisualElement visual && !visual.IsVisible) || (element is View placed && OutOfSight(placed)))
                 return;
             if (element is View named && _names.TryGetValue(named, out string own))
                 name = own;
@@ -261,6 +263,27 @@ namespace DrareTra.Phone
                 Add("tap area", name, "", tap, row);
             foreach (var child in Children(element))
                 Walk(child, child is View childView && _names.ContainsKey(childView) ? null : name, row);
+        }
+
+        /// <summary>
+        /// A control the framework placed wholly below the bottom of its page (where a panel waits
+        /// before it slides in) is out of sight. The content of a scroll view scrolls into sight.
+        /// </summary>
+        private bool OutOfSight(View view)
+        {
+            if (!(view.Parent is AbsoluteLayout))
+                return false;
+            double top = AbsoluteLayout.GetLayoutBounds(view).Y;
+            for (var parent = view.Parent; parent != null; parent = parent.Parent)
+            {
+                if (parent is ScrollView)
+                    return false;
+                if (parent is Page page)
+                    return _pages.Find(page) is TortezoPage tortezoPage && top >= tortezoPage.Bounds.Height;
+                if (parent is View placed && placed.Parent is AbsoluteLayout)
+                    top += AbsoluteLayout.GetLayoutBounds(placed).Y;
+            }
+            return false;
         }
 
         private static IEnumerable<Element> Children(Element element)
