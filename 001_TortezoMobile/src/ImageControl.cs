@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using FFImageLoading.Forms;
 using Tortezo.Mobile.Attributes;
 using Xamarin.Forms;
@@ -25,21 +27,45 @@ namespace Tortezo.Mobile
         protected override void OnContextChanged(object context)
         {
             _image.Aspect = ViewModel.Aspect;
+            // Bound, the image follows SourceImageSource as it changes.
+            SetBinding(_image, Xamarin.Forms.Image.SourceProperty, nameof(ViewModel.SourceImageSource), BindingMode.OneWay, new SourceConverter(this));
+        }
 
-            ImageSource source = ViewModel.SourceImageSource;
-            if (source == null && ViewModel.SourceResource != null)
+        /// <summary>
+        /// The image shown for a SourceImageSource value.
+        /// </summary>
+        private sealed class SourceConverter : IValueConverter
+        {
+            private readonly ImageControl _control;
+
+            public SourceConverter(ImageControl control)
             {
-                source = ViewModel.SourceResource.ToImageSource();
+                _control = control;
             }
-            if (source == null && !string.IsNullOrWhiteSpace(ViewModel.SourceUrl))
+
+            public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
             {
-                source = Services.Files.CachedImageSource(ViewModel.SourceUrl);
+                var viewModel = _control.ViewModel;
+                ImageSource source = value as ImageSource;
+                if (source == null && viewModel.SourceResource != null)
+                {
+                    source = viewModel.SourceResource.ToImageSource();
+                }
+                if (source == null && !string.IsNullOrWhiteSpace(viewModel.SourceUrl))
+                {
+                    source = Services.Files.CachedImageSource(viewModel.SourceUrl);
+                }
+                if (source == null && viewModel.ErrorPlaceholder != null)
+                {
+                    source = viewModel.ErrorPlaceholder.ToImageSource();
+                }
+                return RoundedImageView.TintImageIfNeeded(source, viewModel.TintColor);
             }
-            if (source == null && ViewModel.ErrorPlaceholder != null)
+
+            public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
             {
-                source = ViewModel.ErrorPlaceholder.ToImageSource();
+                return Binding.DoNothing;
             }
-            _image.Source = RoundedImageView.TintImageIfNeeded(source, ViewModel.TintColor);
         }
     }
 }

@@ -151,7 +151,8 @@ namespace DrareTra.Mobile
         }
 
         /// <summary>
-        /// The three toggles; each No... flag is the inverse, for the "off" picture.
+        /// The three toggles; each No... flag shows the "off" picture (NoCgu only while the terms
+        /// are shown).
         /// </summary>
         public bool Newsletter
         {
@@ -187,7 +188,7 @@ namespace DrareTra.Mobile
         }
 
         public bool NoNewsletter { get { return !Newsletter; } }
-        public bool NoCgu { get { return !Cgu; } }
+        public bool NoCgu { get { return !Cgu && ShowCgu; } }
         public bool NoFirebase { get { return !Firebase; } }
 
         /// <summary>
