@@ -121,7 +121,7 @@ namespace DrareTra.Phone
             Tortezo.Mobile.Droid.MediaPicker.PicturePath = photo;
             // The phone's owner at Facebook and Google: one per storage folder.
             var owner = Regex.Replace(Path.GetFileName(Storage).ToLowerInvariant(), "[^a-z0-9]", "");
-            Xamarin.Auth.Presenters.OAuthLoginPresenter.NextUser = owner.Length == 0 ? "user" : owner.Substring(0, Math.Min(8, owner.Length));
+            Xamarin.Auth.Presenters.OAuthLoginPresenter.NextUser = owner.Length == 0 ? "user" : owner.Substring(Math.Max(0, owner.Length - 8));
 
             Looper.PrepareMainLooper();
             HttpWatch.Start();
