@@ -441,6 +441,11 @@ namespace Xamarin.Forms
         public static List<Uri> OpenedUris { get; } = new List<Uri>();
 
         /// <summary>
+        /// The app's private folder where Xamarin.Forms keeps downloaded images (its user store).
+        /// </summary>
+        public static string UserStoreFolder = Path.Combine(Path.GetTempPath(), "DrareTra.UserStore");
+
+        /// <summary>
         /// Sets up Xamarin.Forms on this phone: the platform services on the main looper, the
         /// screen, the phone idiom and the system resources.
         /// </summary>
@@ -522,7 +527,7 @@ namespace Xamarin.Forms
 
         public IIsolatedStorageFile GetUserStoreForApplication()
         {
-            throw new NotSupportedException();
+            return new FolderStorageFile(Forms.UserStoreFolder);
         }
 
         public void OpenUriAction(Uri uri)
@@ -554,6 +559,55 @@ namespace Xamarin.Forms
         public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint)
         {
             return new SizeRequest();
+        }
+    }
+
+    /// <summary>
+    /// The user store as a plain folder (UriImageSource needs one to exist, for its image cache).
+    /// </summary>
+    internal sealed class FolderStorageFile : IIsolatedStorageFile
+    {
+        private readonly string _root;
+
+        public FolderStorageFile(string root)
+        {
+            _root = root;
+        }
+
+        private string Full(string path)
+        {
+            return Path.Combine(_root, path);
+        }
+
+        public Task CreateDirectoryAsync(string path)
+        {
+            Directory.CreateDirectory(Full(path));
+            return Task.CompletedTask;
+        }
+
+        public Task<bool> GetDirectoryExistsAsync(string path)
+        {
+            return Task.FromResult(Directory.Exists(Full(path)));
+        }
+
+        public Task<bool> GetFileExistsAsync(string path)
+        {
+            return Task.FromResult(File.Exists(Full(path)));
+        }
+
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path)
+        {
+            return Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Full(path))));
+        }
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access)
+        {
+            return Task.FromResult<Stream>(new FileStream(Full(path), mode, access));
+        }
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share)
+        {
+            return Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
         }
     }
 

@@ -108,6 +108,7 @@ namespace DrareTra.Phone
             VMLogin.GoogleProfileUrl = ServerUrl + "/plus/v1/people/me?access_token=";
             FileIOSync.BaseFolder = Storage;
             FileIO.BaseFolder = Storage;
+            Xamarin.Forms.Forms.UserStoreFolder = Path.Combine(Storage, "UserStore");
 
             Looper.PrepareMainLooper();
             HttpWatch.Start();

@@ -237,6 +237,9 @@ namespace DrareTra.Phone
                 case WebView web:
                     Add("web view", name, WebText(web.Source), tap, row);
                     return;
+                case Tortezo.Mobile.MediaPlayerView player:
+                    Add("media player", name, string.IsNullOrEmpty(player.MediaUrl) ? "(no media)" : player.MediaUrl, tap, row);
+                    return;
                 case ActivityIndicator indicator:
                     if (indicator.IsRunning)
                         Add("activity indicator", name, "spinning", tap, row);
