@@ -57,9 +57,10 @@ namespace DrareTra.Phone
         private long _timers = long.MaxValue;
 
         /// <summary>
-        /// Thread-pool threads at work when the app was last idle.
+        /// Thread-pool threads at work when the app was last idle; none before it starts, so the
+        /// start's own work on a pool thread (the app download and load) counts as work.
         /// </summary>
-        private int _workers = int.MaxValue;
+        private int _workers = 0;
 
         private readonly List<string> _notes = new List<string>();
         private readonly PageTracker _pages = new PageTracker();
