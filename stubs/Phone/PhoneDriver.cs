@@ -122,6 +122,7 @@ namespace DrareTra.Phone
             // The phone's owner at Facebook and Google: one per storage folder.
             var owner = Regex.Replace(Path.GetFileName(Storage).ToLowerInvariant(), "[^a-z0-9]", "");
             Xamarin.Auth.Presenters.OAuthLoginPresenter.NextUser = owner.Length == 0 ? "user" : owner.Substring(Math.Max(0, owner.Length - 8));
+            Xamarin.Forms.Forms.UserStoreFolder = Path.Combine(Storage, "UserStore");
 
             Looper.PrepareMainLooper();
             HttpWatch.Start();
