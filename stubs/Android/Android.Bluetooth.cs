@@ -11,7 +11,8 @@ namespace Android.Bluetooth
     }
 
     /// <summary>
-    /// The phone's Bluetooth, switched on. It keeps the callbacks of the running scans.
+    /// The phone's Bluetooth, switched on until the host disables it. It keeps the callbacks of the
+    /// running scans.
     /// </summary>
     public sealed class BluetoothAdapter : Java.Lang.Object
     {
@@ -24,6 +25,12 @@ namespace Android.Bluetooth
         public bool Enable()
         {
             IsEnabled = true;
+            return true;
+        }
+
+        public bool Disable()
+        {
+            IsEnabled = false;
             return true;
         }
 

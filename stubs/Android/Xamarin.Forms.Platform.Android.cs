@@ -522,7 +522,7 @@ namespace Xamarin.Forms
 
         public IIsolatedStorageFile GetUserStoreForApplication()
         {
-            throw new NotSupportedException();
+            return new AndroidIsolatedStorageFile();
         }
 
         public void OpenUriAction(Uri uri)
@@ -560,6 +560,32 @@ namespace Xamarin.Forms
     /// <summary>
     /// Animation frames every 16 ms on the main looper while an animation runs.
     /// </summary>
+    /// <summary>
+    /// The app's isolated storage (where Xamarin.Forms caches images it fetches by URI), on .NET's
+    /// own, opened at first use.
+    /// </summary>
+    internal sealed class AndroidIsolatedStorageFile : IIsolatedStorageFile
+    {
+        private readonly Lazy<System.IO.IsolatedStorage.IsolatedStorageFile> _store =
+            new Lazy<System.IO.IsolatedStorage.IsolatedStorageFile>(System.IO.IsolatedStorage.IsolatedStorageFile.GetUserStoreForApplication);
+
+        public Task CreateDirectoryAsync(string path)
+        {
+            _store.Value.CreateDirectory(path);
+            return Task.CompletedTask;
+        }
+
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(_store.Value.DirectoryExists(path));
+
+        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(_store.Value.FileExists(path));
+
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(_store.Value.GetLastWriteTime(path));
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => Task.FromResult<Stream>(_store.Value.OpenFile(path, mode, access));
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(_store.Value.OpenFile(path, mode, access, share));
+    }
+
     internal sealed class LooperTicker : Ticker
     {
         private int _run;

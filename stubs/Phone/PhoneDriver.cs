@@ -57,9 +57,10 @@ namespace DrareTra.Phone
         private long _timers = long.MaxValue;
 
         /// <summary>
-        /// Thread-pool threads at work when the app was last idle.
+        /// Thread-pool threads at work when the app was last idle (none before it has started:
+        /// its start-up work runs on the thread pool).
         /// </summary>
-        private int _workers = int.MaxValue;
+        private int _workers;
 
         private readonly List<string> _notes = new List<string>();
         private readonly PageTracker _pages = new PageTracker();
@@ -161,6 +162,9 @@ namespace DrareTra.Phone
                     case "ble":
                         Ble(rest);
                         break;
+                    case "bluetooth":
+                        Bluetooth(rest);
+                        break;
                     case "push":
                         Push(rest);
                         break;
@@ -168,7 +172,7 @@ namespace DrareTra.Phone
                         Open(rest);
                         break;
                     default:
-                        _notes.Add("unknown command: " + verb + " (tap N, type N TEXT, pick N ROW, answer BUTTON, back, gps LAT LON, ble ADDRESS NAME HEXRECORD RSSI, push JSON, open URI, screen, quit)");
+                        _notes.Add("unknown command: " + verb + " (tap N, type N TEXT, pick N ROW, answer BUTTON, back, gps LAT LON, ble ADDRESS NAME HEXRECORD RSSI, bluetooth on|off, push JSON, open URI, screen, quit)");
                         break;
                 }
             }
@@ -276,6 +280,21 @@ namespace DrareTra.Phone
             }
             var adapter = ((BluetoothManager)Activity.GetSystemService(Context.BluetoothService)).Adapter;
             _notes.Add("ble: " + Listeners(adapter.ReceiveAdvertisement(words[0], words[1], record, rssi)));
+        }
+
+        /// <summary>
+        /// The phone's Bluetooth switched on or off in its settings.
+        /// </summary>
+        private void Bluetooth(string rest)
+        {
+            var adapter = ((BluetoothManager)Activity.GetSystemService(Context.BluetoothService)).Adapter;
+            if (rest == "on")
+                adapter.Enable();
+            else if (rest == "off")
+                adapter.Disable();
+            else
+                throw new FormatException("bluetooth on|off");
+            _notes.Add("bluetooth: " + rest);
         }
 
         /// <summary>

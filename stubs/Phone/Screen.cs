@@ -102,6 +102,9 @@ namespace DrareTra.Phone
                 }
                 else
                 {
+                    // The page's toolbar items (the action bar and its overflow menu).
+                    foreach (var item in page.ToolbarItems.ToList())
+                        Add("toolbar item", null, Quote(item.Text), () => { if (item.IsEnabled) ((IMenuItemController)item).Activate(); });
                     MapNames(chain, pages);
                     Walk(PageContent(page), null, null);
                     break;
