@@ -1,3 +1,5 @@
+using System.ComponentModel;
+using System.Linq;
 using FFImageLoading.Forms;
 using Tortezo.Mobile.Attributes;
 using Xamarin.Forms;
@@ -40,6 +42,22 @@ namespace Tortezo.Mobile
                 source = ViewModel.ErrorPlaceholder.ToImageSource();
             }
             _image.Source = RoundedImageView.TintImageIfNeeded(source, ViewModel.TintColor);
+
+            // A source bound to the context follows its changes (such as a picked photo).
+            if (context is INotifyPropertyChanged notifying)
+            {
+                notifying.PropertyChanged -= Context_PropertyChanged;
+                notifying.PropertyChanged += Context_PropertyChanged;
+            }
+        }
+
+        private void Context_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (ViewModel.Bindings.Any(b => b.VMPropertyName == nameof(ViewModel.SourceImageSource) && b.ContextPropertyName == e.PropertyName))
+            {
+                OnContextPropertyChanged(e.PropertyName);
+                Device.BeginInvokeOnMainThread(() => OnContextChanged(Context));
+            }
         }
     }
 }
