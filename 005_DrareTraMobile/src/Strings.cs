@@ -258,6 +258,8 @@ namespace DrareTra.Mobile
         // MajPression
         public static string MAJ_ERROR { get { return i18n.Translate("maj_error"); } }
         public static string MAJ_SEARCHING { get { return i18n.Translate("maj_searching"); } }
+        public static string MAJ_VERSION { get { return i18n.Translate("maj_version_{0}"); } }
+        public static string MAJ_UPDATE_MESSAGE { get { return i18n.Translate("maj_update_message_{0}_{1}"); } }
         public static string REMARQUE_SUCCES_SEND_TITLE { get { return i18n.Translate("remarque_succes_send_title"); } }
         public static string REMARQUE_SUCCES_SEND_MESSAGE { get { return i18n.Translate("remarque_succes_send_message"); } }
         public static string REMARQUE_ERROR_SEND_TITLE { get { return i18n.Translate("remarque_error_send_title"); } }

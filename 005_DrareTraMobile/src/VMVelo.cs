@@ -53,6 +53,18 @@ namespace DrareTra.Mobile
         public double PneuArriereSection { get; set; }
         public string PneuArrierePratique { get; set; }
         public string PneuArriereSousPratique { get; set; }
+
+        /// <summary>
+        /// The unticked reinforcement box of a shown tyre.
+        /// </summary>
+        public bool PneuAvantSansRenfort { get { return ShowPneuAvant && !PneuAvantRenfort; } }
+        public bool PneuArriereSansRenfort { get { return ShowPneuArriere && !PneuArriereRenfort; } }
+
+        /// <summary>
+        /// Each wheel's sensor: its serial number, or "no sensor".
+        /// </summary>
+        public string CapteurAvantNumero { get; set; }
+        public string CapteurArriereNumero { get; set; }
         
         public Web.GarsatraWebClient WSClient { get; set; }
         public string VignetteUrl { get; set; }
@@ -163,6 +175,9 @@ namespace DrareTra.Mobile
             {
                 ShowPneuArriere = false;
             }            
+
+            CapteurAvantNumero = string.IsNullOrEmpty(v.CapteurAvant) ? Strings.CAPTEUR_NOT_SET : string.Format(Strings.CAPTEUR_NUMERO_DE_SERIE, v.CapteurAvant);
+            CapteurArriereNumero = string.IsNullOrEmpty(v.CapteurArriere) ? Strings.CAPTEUR_NOT_SET : string.Format(Strings.CAPTEUR_NUMERO_DE_SERIE, v.CapteurArriere);
         }
 
         public void DeleteAction()

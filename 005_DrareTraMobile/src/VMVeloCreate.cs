@@ -135,6 +135,8 @@ namespace DrareTra.Mobile
                 _selectedPneuAvant = value;
                 OnPropertyChanged(nameof(SelectedPneuAvant));
                 OnPropertyChanged(nameof(ShowPneuAvantAutreMarque));
+                OnPropertyChanged(nameof(ShowPneuAvantRenfortOn));
+                OnPropertyChanged(nameof(ShowPneuAvantRenfortOff));
             }
         }
 
@@ -146,6 +148,8 @@ namespace DrareTra.Mobile
                 _selectedPneuArriere = value;
                 OnPropertyChanged(nameof(SelectedPneuArriere));
                 OnPropertyChanged(nameof(ShowPneuArriereAutreMarque));
+                OnPropertyChanged(nameof(ShowPneuArriereRenfortOn));
+                OnPropertyChanged(nameof(ShowPneuArriereRenfortOff));
             }
         }
 
@@ -248,8 +252,8 @@ namespace DrareTra.Mobile
         }
 
         /// <summary>
-        /// Reinforcement of a tyre of another make; the Sans flags are the inverse, for the
-        /// unticked box.
+        /// Reinforcement of a tyre of another make; the On and Off flags show its ticked or
+        /// unticked box while that tyre is chosen.
         /// </summary>
         public bool PneuAvantRenfort
         {
@@ -258,7 +262,8 @@ namespace DrareTra.Mobile
             {
                 _pneuAvantRenfort = value;
                 OnPropertyChanged(nameof(PneuAvantRenfort));
-                OnPropertyChanged(nameof(PneuAvantSansRenfort));
+                OnPropertyChanged(nameof(ShowPneuAvantRenfortOn));
+                OnPropertyChanged(nameof(ShowPneuAvantRenfortOff));
             }
         }
 
@@ -269,12 +274,15 @@ namespace DrareTra.Mobile
             {
                 _pneuArriereRenfort = value;
                 OnPropertyChanged(nameof(PneuArriereRenfort));
-                OnPropertyChanged(nameof(PneuArriereSansRenfort));
+                OnPropertyChanged(nameof(ShowPneuArriereRenfortOn));
+                OnPropertyChanged(nameof(ShowPneuArriereRenfortOff));
             }
         }
 
-        public bool PneuAvantSansRenfort { get { return !PneuAvantRenfort; } }
-        public bool PneuArriereSansRenfort { get { return !PneuArriereRenfort; } }
+        public bool ShowPneuAvantRenfortOn { get { return ShowPneuAvantAutreMarque && PneuAvantRenfort; } }
+        public bool ShowPneuAvantRenfortOff { get { return ShowPneuAvantAutreMarque && !PneuAvantRenfort; } }
+        public bool ShowPneuArriereRenfortOn { get { return ShowPneuArriereAutreMarque && PneuArriereRenfort; } }
+        public bool ShowPneuArriereRenfortOff { get { return ShowPneuArriereAutreMarque && !PneuArriereRenfort; } }
 
         /// <summary>
         /// The bike's current picture when editing, then the one picked.
