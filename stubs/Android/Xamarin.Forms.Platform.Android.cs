@@ -441,6 +441,12 @@ namespace Xamarin.Forms
         public static List<Uri> OpenedUris { get; } = new List<Uri>();
 
         /// <summary>
+        /// The folder of the app's isolated storage (where Xamarin.Forms caches the images it
+        /// fetches by URI); the host puts it in the app's storage.
+        /// </summary>
+        public static string IsolatedStorageFolder = Path.Combine(Path.GetTempPath(), "IsolatedStorage");
+
+        /// <summary>
         /// Sets up Xamarin.Forms on this phone: the platform services on the main looper, the
         /// screen, the phone idiom and the system resources.
         /// </summary>
@@ -558,34 +564,32 @@ namespace Xamarin.Forms
     }
 
     /// <summary>
-    /// Animation frames every 16 ms on the main looper while an animation runs.
-    /// </summary>
-    /// <summary>
-    /// The app's isolated storage (where Xamarin.Forms caches images it fetches by URI), on .NET's
-    /// own, opened at first use.
+    /// The app's isolated storage: paths in Forms.IsolatedStorageFolder.
     /// </summary>
     internal sealed class AndroidIsolatedStorageFile : IIsolatedStorageFile
     {
-        private readonly Lazy<System.IO.IsolatedStorage.IsolatedStorageFile> _store =
-            new Lazy<System.IO.IsolatedStorage.IsolatedStorageFile>(System.IO.IsolatedStorage.IsolatedStorageFile.GetUserStoreForApplication);
+        private static string Full(string path) => Path.Combine(Forms.IsolatedStorageFolder, path);
 
         public Task CreateDirectoryAsync(string path)
         {
-            _store.Value.CreateDirectory(path);
+            Directory.CreateDirectory(Full(path));
             return Task.CompletedTask;
         }
 
-        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(_store.Value.DirectoryExists(path));
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
 
-        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(_store.Value.FileExists(path));
+        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
 
-        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(_store.Value.GetLastWriteTime(path));
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Full(path))));
 
-        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => Task.FromResult<Stream>(_store.Value.OpenFile(path, mode, access));
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => Task.FromResult<Stream>(File.Open(Full(path), mode, access));
 
-        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(_store.Value.OpenFile(path, mode, access, share));
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(File.Open(Full(path), mode, access, share));
     }
 
+    /// <summary>
+    /// Animation frames every 16 ms on the main looper while an animation runs.
+    /// </summary>
     internal sealed class LooperTicker : Ticker
     {
         private int _run;

@@ -109,6 +109,7 @@ namespace DrareTra.Phone
             VMLogin.GoogleProfileUrl = ServerUrl + "/plus/v1/people/me?access_token=";
             FileIOSync.BaseFolder = Storage;
             FileIO.BaseFolder = Storage;
+            Xamarin.Forms.Forms.IsolatedStorageFolder = Path.Combine(Storage, "IsolatedStorage");
 
             Looper.PrepareMainLooper();
             HttpWatch.Start();
