@@ -93,6 +93,7 @@ namespace DrareTra.Mobile
             Organisateur = sortieParticipation.Sortie.OrganisateurNom;
             Velo = sortieParticipation.Velo;
             Notation = sortieParticipation.Notation;
+            Commentaire = sortieParticipation.Commentaire;
             Terrain = sortieParticipation.Terrain;
             Meteo = sortieParticipation.Meteo;
             Data = sortieParticipation.Data;

@@ -40,6 +40,8 @@ namespace DrareTra.Mobile
         public VMSortieDetailAVenir(SortieParticipation participation) : base(participation)
         {
             _participation = participation;
+            // An upcoming ride can be started from its detail page.
+            ShowStartButton = true;
 
             ActionAmisAccepte = new Tortezo.Mobile.Action((control, context) => {
                 // Each of these three actions takes a snapshot of the invitees with one status

@@ -56,11 +56,62 @@ namespace Android.Content
         {
         }
 
-        public virtual ComponentName StartService(Intent service) => default;
+        /// <summary>
+        /// The app's running services, one per service class, and the binder each gave its first
+        /// client (Android asks a service for its binder once and hands it to every client).
+        /// </summary>
+        private static readonly Dictionary<Type, Android.App.Service> RunningServices = new Dictionary<Type, Android.App.Service>();
+        private static readonly Dictionary<Type, IBinder> Binders = new Dictionary<Type, IBinder>();
+        private static int _startId;
 
-        public virtual ComponentName StartForegroundService(Intent service) => default;
+        /// <summary>
+        /// Starts the service of the intent's class on the main thread, as Android does: made with
+        /// its parameterless constructor when it is not running yet, then OnStartCommand.
+        /// </summary>
+        public virtual ComponentName StartService(Intent service)
+        {
+            if (!IsService(service.ComponentType))
+                return null;
+            Looper.MainLooper.Post(() => RunService(service.ComponentType).OnStartCommand(service, default, ++_startId));
+            return new ComponentName();
+        }
 
-        public virtual bool BindService(Intent service, IServiceConnection conn, Bind flags) => default;
+        public virtual ComponentName StartForegroundService(Intent service) => StartService(service);
+
+        /// <summary>
+        /// Binds conn to the service of the intent's class (made first, with Bind.AutoCreate): on
+        /// the main thread, conn.OnServiceConnected gets the binder of the service's OnBind.
+        /// </summary>
+        public virtual bool BindService(Intent service, IServiceConnection conn, Bind flags)
+        {
+            if (!IsService(service.ComponentType))
+                return false;
+            Looper.MainLooper.Post(() =>
+            {
+                if (!RunningServices.ContainsKey(service.ComponentType) && (flags & Bind.AutoCreate) == 0)
+                    return;
+                var running = RunService(service.ComponentType);
+                if (!Binders.TryGetValue(service.ComponentType, out IBinder binder))
+                    Binders[service.ComponentType] = binder = running.OnBind(service);
+                conn.OnServiceConnected(new ComponentName(), binder);
+            });
+            return true;
+        }
+
+        private static bool IsService(Type type)
+        {
+            return type != null && typeof(Android.App.Service).IsAssignableFrom(type);
+        }
+
+        /// <summary>
+        /// The running service of that class, made when it is not running yet (main thread only).
+        /// </summary>
+        private static Android.App.Service RunService(Type type)
+        {
+            if (!RunningServices.TryGetValue(type, out var running))
+                RunningServices[type] = running = (Android.App.Service)Activator.CreateInstance(type);
+            return running;
+        }
     }
 
     public class ContextWrapper : Context

@@ -27,6 +27,8 @@ namespace DrareTra.Phone
         private readonly List<Shown> _shown = new List<Shown>();
         private readonly Dictionary<View, string> _names = new Dictionary<View, string>();
         private static readonly ConditionalWeakTable<CollectionView, Dictionary<object, View>> ItemViews = new ConditionalWeakTable<CollectionView, Dictionary<object, View>>();
+        private static readonly ConditionalWeakTable<Tortezo.Mobile.GridView, Dictionary<object, View>> GridCells = new ConditionalWeakTable<Tortezo.Mobile.GridView, Dictionary<object, View>>();
+        private static readonly ConditionalWeakTable<View, Tortezo.Mobile.IControlParent> CellNames = new ConditionalWeakTable<View, Tortezo.Mobile.IControlParent>();
 
         public List<string> Lines { get; } = new List<string>();
 
@@ -103,6 +105,9 @@ namespace DrareTra.Phone
                 else
                 {
                     MapNames(chain, pages);
+                    // The page's toolbar items sit in the title bar, before its controls.
+                    foreach (var item in page.ToolbarItems.ToList())
+                        Add("toolbar item", null, string.IsNullOrEmpty(item.Text) ? Source(item.IconImageSource) : Quote(item.Text), () => ((IMenuItemController)item).Activate());
                     Walk(PageContent(page), null, null);
                     break;
                 }
@@ -244,13 +249,24 @@ namespace DrareTra.Phone
                 case ListView list:
                     ListRows(list, name);
                     return;
+                case Tortezo.Mobile.GridView grid:
+                    GridRows(grid, name);
+                    return;
+                case Tortezo.Mobile.RatingXamView rating:
+                    Add("rating", name, rating.Note + "/10" + Disabled(rating) + (rating.IsEnabled ? "  (type N 0..10)" : ""), null, row,
+                        rating.IsEnabled ? typed => rating.Note = int.Parse(typed, CultureInfo.InvariantCulture) : (Action<string>)null);
+                    return;
                 case CollectionView collection:
                     CollectionRows(collection, name);
                     return;
                 case Map map:
-                    var pins = (map as Tortezo.Mobile.CustomMap)?.CustomPins?.ToList() ?? new List<Tortezo.Mobile.CustomPin>();
+                    var pins = (map as Tortezo.Mobile.CustomMap)?.CustomPins?.ToList()
+                        ?? (map as Tortezo.Mobile.V2MapView)?.Clusters.Where(c => c.CustomPin != null).Select(c => c.CustomPin).ToList()
+                        ?? new List<Tortezo.Mobile.CustomPin>();
                     var centre = map.VisibleRegion != null ? "centred on " + Position(map.VisibleRegion.Center) + ", " : "";
-                    Add("map", name, centre + pins.Count + " pins" + (pins.Count > 0 ? " (pick N ROW)" : ""), tap, row, null, i => pins[i].Clicked?.Invoke(), pins.Count);
+                    var lines = (map as Tortezo.Mobile.CustomMap)?.LineStrings ?? (map as Tortezo.Mobile.V2MapView)?.LineStrings;
+                    var drawn = lines != null && lines.Count > 0 ? ", " + lines.Count + (lines.Count == 1 ? " line of " : " lines of ") + lines.Sum(l => l.Coordinates?.Count ?? 0) + " points" : "";
+                    Add("map", name, centre + pins.Count + " pins" + drawn + (pins.Count > 0 ? " (pick N ROW)" : ""), tap, row, null, i => pins[i].Clicked?.Invoke(), pins.Count);
                     for (int i = 0; i < pins.Count; i++)
                         Lines.Add("       pin " + (i + 1) + ": " + Quote(pins[i].Pin?.Label) + (pins[i].Pin != null ? " at " + Position(pins[i].Pin.Position) : ""));
                     return;
@@ -347,6 +363,43 @@ namespace DrareTra.Phone
                 {
                     if (itemView != null)
                         Walk(itemView, null, row);
+                    else
+                        row.Texts.Add(item?.ToString());
+                });
+            }
+        }
+
+        /// <summary>
+        /// The framework's grid: its items, each drawn from the cell page as its renderer does
+        /// (004 GridViewRenderer); picking an item is the tap on its cell.
+        /// </summary>
+        private void GridRows(Tortezo.Mobile.GridView grid, string name)
+        {
+            var items = grid.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
+            Add("grid", name, items.Count + " items" + (items.Count > 0 ? " (pick N ROW)" : ""), null, null, null,
+                i => grid.InvokeItemTapped(grid, new ItemTappedEventArgs(null, items[i])), items.Count);
+            var cells = GridCells.GetOrCreateValue(grid);
+            for (int i = 0; i < items.Count; i++)
+            {
+                var item = items[i];
+                if (!cells.TryGetValue(item, out View cellView) && grid.CellPageReference != null)
+                {
+                    var cellPage = grid.CellPageReference.GetPage();
+                    var layout = new AbsoluteLayout();
+                    var parent = new Tortezo.Mobile.Droid.CellControlParent(item, cellPage)
+                    {
+                        Bounds = new Rectangle(0, 0, grid.Width / Math.Max(1, grid.Columns), grid.RowHeight)
+                    };
+                    Tortezo.Mobile.TortezoMobile.Renderer.RenderComponentControlsToLayout(cellPage.Controls, parent, layout, item);
+                    cells[item] = cellView = layout;
+                    CellNames.Add(layout, parent);
+                }
+                if (cellView != null && CellNames.TryGetValue(cellView, out var cellParent))
+                    MapNames(cellParent);
+                Rows(i + 1, row =>
+                {
+                    if (cellView != null)
+                        Walk(cellView, null, row);
                     else
                         row.Texts.Add(item?.ToString());
                 });

@@ -88,6 +88,9 @@ namespace Tortezo.Mobile.Droid
             new Task(() => 
             {
                 LocationServiceConnection locationServiceConnection = new LocationServiceConnection(null);
+                // The bound service listens in its own instance: its fixes go on to this
+                // instance's subscribers.
+                locationServiceConnection.ServiceConnected += (sender, e) => (e.Binder as LocationServiceBinder).Service.PositionChanged += (s, p) => PositionChanged?.Invoke(this, p);
 
                 if ((int)Build.VERSION.SdkInt >= 26)
                 {
