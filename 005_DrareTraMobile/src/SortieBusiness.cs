@@ -68,6 +68,10 @@ namespace DrareTra.Mobile {
             this._thread = new Thread(() => {
                 while (!this._paused) {
                     Thread.Sleep(TimeSpan.FromSeconds(Configuration.Instance.SortieRecordDelaySec));
+                    // Thread.Abort (in Pause) does not stop a thread on .NET, so a recorder paused or
+                    // replaced while it slept ends here.
+                    if (this._thread != Thread.CurrentThread)
+                        break;
 
                     // A point is recorded while no fix has arrived yet, with every position field
                     // null, and for any fix except one at exactly latitude 0 and longitude 0,

@@ -1,7 +1,7 @@
 // Stand-in for the phone and its OS: what Android does for the app. It gives the app a storage
 // folder and the servers' address, starts DrareTra.Mobile.Droid.MainActivity on its main thread,
 // runs that thread until the app is idle, shows the screen (Screen.cs) and carries out what a
-// person does (tap, type, pick, answer, back) and what comes from outside (gps, ble, push, open).
+// person does (tap, type, pick, drag, answer, back) and what comes from outside (gps, ble, push, open).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -53,6 +53,12 @@ namespace DrareTra.Phone
         /// app may be waiting on a short delay (Task.Delay) before going on.
         /// </summary>
         private static readonly TimeSpan TimerQuietPeriod = TimeSpan.FromSeconds(1);
+
+        /// <summary>
+        /// How long new timers may keep the thread pool busy before they count as the app's own:
+        /// a timer that keeps firing (a clock on the screen) is no work that ends.
+        /// </summary>
+        private static readonly TimeSpan RepeatingTimerPeriod = TimeSpan.FromSeconds(3);
 
         private long _timers = long.MaxValue;
 
@@ -149,6 +155,9 @@ namespace DrareTra.Phone
                     case "pick":
                         Pick(rest);
                         break;
+                    case "drag":
+                        Drag(rest);
+                        break;
                     case "answer":
                         Answer(rest);
                         break;
@@ -168,7 +177,7 @@ namespace DrareTra.Phone
                         Open(rest);
                         break;
                     default:
-                        _notes.Add("unknown command: " + verb + " (tap N, type N TEXT, pick N ROW, answer BUTTON, back, gps LAT LON, ble ADDRESS NAME HEXRECORD RSSI, push JSON, open URI, screen, quit)");
+                        _notes.Add("unknown command: " + verb + " (tap N, type N TEXT, pick N ROW, drag N ROW LAT LON, answer BUTTON, back, gps LAT LON, ble ADDRESS NAME HEXRECORD RSSI, push JSON, open URI, screen, quit)");
                         break;
                 }
             }
@@ -220,6 +229,22 @@ namespace DrareTra.Phone
             if (words.Length < 2 || !int.TryParse(words[1], out int row) || row < 1 || row > control.Rows)
                 throw new FormatException("no row " + (words.Length > 1 ? words[1] : "") + " in " + control.Kind + " " + words[0] + " (rows 1.." + control.Rows + ")");
             Run(() => control.Pick(row - 1));
+        }
+
+        /// <summary>
+        /// Drags pin ROW of map N to LAT LON and lets it go, on a map whose pins are draggable.
+        /// </summary>
+        private void Drag(string rest)
+        {
+            var words = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length != 4 || !double.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out double lat) || !double.TryParse(words[3], NumberStyles.Float, CultureInfo.InvariantCulture, out double lon))
+                throw new FormatException("drag N ROW LAT LON, e.g. drag 4 2 45.76 4.83");
+            var control = Control(words[0]);
+            if (control.Drag == null)
+                throw new FormatException(control.Kind + " " + words[0] + " has no pins to drag");
+            if (!int.TryParse(words[1], out int row) || row < 1 || row > control.Rows)
+                throw new FormatException("no pin " + words[1] + " on " + control.Kind + " " + words[0] + " (pins 1.." + control.Rows + ")");
+            Run(() => control.Drag(row - 1, new Xamarin.Forms.Maps.Position(lat, lon)));
         }
 
         private void Answer(string button)
@@ -367,13 +392,15 @@ namespace DrareTra.Phone
         /// Runs the main looper until the app is idle: nothing left on the main thread's queue
         /// (timers and animation frames included), no request in flight, no more thread-pool
         /// threads at work than at the last idle, and the thread pool still for a quiet period
-        /// (longer while new timers are pending). Gives up after IdleCap.
+        /// (longer while new timers are pending, unless they have kept it busy for
+        /// RepeatingTimerPeriod). Gives up after IdleCap.
         /// </summary>
         public void WaitUntilIdle()
         {
             var looper = Looper.MainLooper;
             var total = Stopwatch.StartNew();
             var quiet = Stopwatch.StartNew();
+            var newTimers = new Stopwatch();
             long completed = -1;
             while (total.Elapsed < IdleCap)
             {
@@ -388,6 +415,12 @@ namespace DrareTra.Phone
                 }
                 long timers = System.Threading.Timer.ActiveCount;
                 _timers = Math.Min(_timers, timers);
+                if (timers <= _timers)
+                    newTimers.Reset();
+                else if (!newTimers.IsRunning)
+                    newTimers.Start();
+                else if (newTimers.Elapsed >= RepeatingTimerPeriod)
+                    _timers = timers;
                 ThreadPool.GetMaxThreads(out int maxWorkers, out _);
                 ThreadPool.GetAvailableThreads(out int freeWorkers, out _);
                 int workers = maxWorkers - freeWorkers;

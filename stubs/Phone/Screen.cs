@@ -42,6 +42,7 @@ namespace DrareTra.Phone
             public Action<string> Type;
             public Action<int> Pick;
             public int Rows;
+            public Action<int, Position> Drag;
         }
 
         public Shown Control(int number)
@@ -266,7 +267,10 @@ namespace DrareTra.Phone
                     var centre = map.VisibleRegion != null ? "centred on " + Position(map.VisibleRegion.Center) + ", " : "";
                     var lines = (map as Tortezo.Mobile.CustomMap)?.LineStrings ?? (map as Tortezo.Mobile.V2MapView)?.LineStrings;
                     var drawn = lines != null && lines.Count > 0 ? ", " + lines.Count + (lines.Count == 1 ? " line of " : " lines of ") + lines.Sum(l => l.Coordinates?.Count ?? 0) + " points" : "";
-                    Add("map", name, centre + pins.Count + " pins" + drawn + (pins.Count > 0 ? " (pick N ROW)" : ""), tap, row, null, i => pins[i].Clicked?.Invoke(), pins.Count);
+                    var draggable = map is Tortezo.Mobile.V2MapView v2 && v2.PinDraggable ? v2 : null;
+                    Add("map", name, centre + pins.Count + " pins" + drawn + (pins.Count > 0 ? " (pick N ROW" + (draggable != null ? ", drag N ROW LAT LON" : "") + ")" : ""), tap, row, null, i => pins[i].Clicked?.Invoke(), pins.Count);
+                    if (draggable != null)
+                        _shown.Last().Drag = (i, to) => draggable.UpdateCustomPinContextPositionDrag(pins[i], to.Latitude, to.Longitude);
                     for (int i = 0; i < pins.Count; i++)
                         Lines.Add("       pin " + (i + 1) + ": " + Quote(pins[i].Pin?.Label) + (pins[i].Pin != null ? " at " + Position(pins[i].Pin.Position) : ""));
                     return;

@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DrareTra.Tests.Phone;
+using DrareTra.Web.Client;
+using Tortezo.Authentication;
+using Xunit;
+
+namespace DrareTra.Tests.Rides
+{
+    /// <summary>
+    /// What the ride tests prepare through the server, as the real clients would (accounts, bikes,
+    /// friendships, rides), and the steps a rider takes on the phone to reach the rides.
+    /// </summary>
+    public class RideSteps
+    {
+        /// <summary>
+        /// A rider: the account's e-mail and password, its session and its id.
+        /// </summary>
+        public class Rider
+        {
+            public string FirstName;
+            public string Email;
+            public string Password;
+            public AccessParams AccessParams;
+            public Guid Id;
+        }
+
+        private readonly Uri _server;
+
+        public RideSteps(string server)
+        {
+            _server = new Uri(server);
+        }
+
+        public GarsatraWebClient Backend => new GarsatraWebClient(_server.Scheme, _server.Authority);
+
+        /// <summary>
+        /// A new account (72 kg), with a road bike unless bike is null.
+        /// </summary>
+        public Rider Register(string firstName, string bike = "Vélo de route")
+        {
+            var email = firstName.ToLowerInvariant() + "." + Guid.NewGuid().ToString("N") + "@test.example";
+            var result = new TortezoAuthenticationClient(_server.Scheme, _server.Authority).Register(new RegisterParams
+            {
+                DirectoryId = DrareTra.Mobile.App.AuthDirectoryId,
+                Email = email,
+                Password = "secret",
+                FirstName = firstName,
+                LastName = "Test",
+                Properties = new List<WSUserProperty> { new WSUserProperty { Name = "weight", Value = "72" } }
+            });
+            Assert.True(result.IsSuccess);
+            var rider = new Rider { FirstName = firstName, Email = email, Password = "secret", AccessParams = result.AccessParams };
+            rider.Id = Backend.GetUserId(new GarsatraWSParams { AccessParams = rider.AccessParams }).Result.UserId;
+            if (bike != null)
+                AddBike(rider, bike);
+            return rider;
+        }
+
+        /// <summary>
+        /// A road bike with the catalogue's first two road tyres (700x25 tube type, 700x28
+        /// tubeless with reinforcement); returns its id.
+        /// </summary>
+        public Guid AddBike(Rider rider, string name)
+        {
+            var result = (CreateVeloResult)Backend.CreateVelo(new CreateVeloParams
+            {
+                AccessParams = rider.AccessParams,
+                Name = name,
+                PratiqueId = new Guid("a1b5f3c2-0d4e-4f6a-9b8c-7d1e2f3a4b01"),
+                SousPratiqueId = new Guid("a1b5f3c2-0d4e-4f6a-9b8c-7d1e2f3a4c01"),
+                VeloTypeId = new Guid("a1b5f3c2-0d4e-4f6a-9b8c-7d1e2f3a4d01"),
+                PneuAvantId = new Guid("a1b5f3c2-0d4e-4f6a-9b8c-7d1e2f3a4e01"),
+                PneuArriereId = new Guid("a1b5f3c2-0d4e-4f6a-9b8c-7d1e2f3a4e02")
+            }).Result;
+            Assert.True(result.IsSuccess);
+            return result.VeloId;
+        }
+
+        public void MakeFriends(Rider a, Rider b)
+        {
+            Assert.True(Backend.AddFriend(new AddFriendParams { AccessParams = a.AccessParams, AmiId = b.Id }).Result.IsSuccess);
+            var invitation = Backend.GetFriends(new GarsatraWSParams { AccessParams = b.AccessParams }).Result.Friends.Single(f => f.Id == a.Id);
+            Assert.True(Backend.RespondToFriendInvitation(new RespondToFriendInvitationParams { AccessParams = b.AccessParams, InvitationId = invitation.InvitationId.Value, Accept = true }).Result.IsSuccess);
+        }
+
+        /// <summary>
+        /// The organiser's ride on a new route (45.2 5.7 to 45.25 5.75), with the organiser's first
+        /// bike; returns the ride's id.
+        /// </summary>
+        public Guid CreateRide(Rider organiser, string route, DateTime depart, params Rider[] invitees)
+        {
+            var velo = Backend.GetVelos(new GarsatraWSParams { AccessParams = organiser.AccessParams }).Result.Velos.First();
+            Assert.True(Backend.CreateEditSortie(new CreateEditSortieParams
+            {
+                AccessParams = organiser.AccessParams,
+                ParcoursNom = route,
+                ParcoursDepartLatitude = 45.2,
+                ParcoursDepartLongitude = 5.7,
+                ParcoursArriveeLatitude = 45.25,
+                ParcoursArriveLongitude = 5.75,
+                SortieDateDepart = depart.ToUniversalTime(),
+                SortieDureeEstimee = "01:30",
+                SortieMessageInvitation = "Rendez-vous au parking",
+                AuteurVeloId = velo.Id,
+                SortieInvitationsIds = invitees.Select(i => i.Id).ToList()
+            }).Result.IsSuccess);
+            var participations = Backend.GetSortieParticipations(new GarsatraWSParams { AccessParams = organiser.AccessParams }).Result;
+            return participations.ParticipationsAVenir.Concat(participations.ParticipationsTerminees).First(p => p.Sortie.Parcours.Nom == route).SortieId;
+        }
+
+        /// <summary>
+        /// On a fresh phone: accepts the consent banner, logs the rider in and opens the rides
+        /// list. Returns the list's screen.
+        /// </summary>
+        public static string LogInAndOpenRides(PhoneProcess phone, Rider rider)
+        {
+            // The start may still show the loading page while the app is fetched.
+            for (int i = 0; i < 10 && !phone.Screen.Contains("ButtonAccept:"); i++)
+                phone.Send("screen");
+            phone.Tap("ButtonAccept");
+            phone.Tap("ButtonValider");
+            phone.Type("EntryEmail", rider.Email);
+            phone.Type("EntryPassword", rider.Password);
+            Assert.Contains("[home_title]", phone.Tap("ValiderButton"));
+            var screen = phone.Tap("V2ClickBoxMessortiesvlo");
+            Assert.Contains("[sorties_title]", screen);
+            return screen;
+        }
+
+        /// <summary>
+        /// Shows the tab of that title in the rides list.
+        /// </summary>
+        public static string Tab(PhoneProcess phone, string title)
+        {
+            var line = phone.Screen.Split('\n').First(l => l.Contains("button V2ComboBoxButtons: \"" + title + "\""));
+            return phone.Send("tap " + line.Trim().Split('.')[0]);
+        }
+
+        /// <summary>
+        /// Opens the row of the list named name whose texts contain text.
+        /// </summary>
+        public static string PickRow(PhoneProcess phone, string name, string text)
+        {
+            var row = phone.Screen.Split('\n').First(l => l.Contains("row ") && l.Contains(text));
+            return phone.Send("pick " + phone.Number(name) + " " + row.Trim().Split(':')[0].Replace("row ", ""));
+        }
+
+        /// <summary>
+        /// Picks the item text of the combo box named name.
+        /// </summary>
+        public static string PickItem(PhoneProcess phone, string name, string text)
+        {
+            var line = phone.Screen.Split('\n').First(l => l.Contains("combo box " + name + ":"));
+            var items = line.Substring(line.IndexOf("items: ") + 7).TrimEnd(')').Split(" | ").ToList();
+            return phone.Send("pick " + phone.Number(name) + " " + (items.IndexOf(text) + 1));
+        }
+
+        /// <summary>
+        /// Taps the toolbar item showing icon.
+        /// </summary>
+        public static string Toolbar(PhoneProcess phone, string icon)
+        {
+            var line = phone.Screen.Split('\n').First(l => l.Contains("toolbar item: " + icon));
+            return phone.Send("tap " + line.Trim().Split('.')[0]);
+        }
+    }
+}
