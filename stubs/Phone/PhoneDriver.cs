@@ -390,9 +390,9 @@ namespace DrareTra.Phone
 
         /// <summary>
         /// Runs the main looper until the app is idle: nothing left on the main thread's queue
-        /// (timers and animation frames included), no request in flight, no more thread-pool
-        /// threads at work than at the last idle, and the thread pool still for a quiet period
-        /// (longer while new timers are pending, unless they have kept it busy for
+        /// (timers and animation frames included), no request in flight, no startup page loading,
+        /// no more thread-pool threads at work than at the last idle, and the thread pool still for
+        /// a quiet period (longer while new timers are pending, unless they have kept it busy for
         /// RepeatingTimerPeriod). Gives up after IdleCap.
         /// </summary>
         public void WaitUntilIdle()
@@ -426,7 +426,7 @@ namespace DrareTra.Phone
                 int workers = maxWorkers - freeWorkers;
                 _workers = Math.Min(_workers, workers);
                 long nowCompleted = ThreadPool.CompletedWorkItemCount;
-                bool busy = ran || looper.MessageCount > 0 || HttpWatch.InFlight > 0 || ThreadPool.PendingWorkItemCount > 0 || nowCompleted != completed || workers > _workers;
+                bool busy = ran || looper.MessageCount > 0 || HttpWatch.InFlight > 0 || StartupLoading() || ThreadPool.PendingWorkItemCount > 0 || nowCompleted != completed || workers > _workers;
                 completed = nowCompleted;
                 if (busy)
                     quiet.Restart();
@@ -444,6 +444,16 @@ namespace DrareTra.Phone
             ThreadPool.GetAvailableThreads(out int free, out _);
             _workers = max - free;
             _notes.Add("the app is still busy after " + IdleCap.TotalSeconds + " s");
+        }
+
+        /// <summary>
+        /// The startup page is on the screen with its loader running: the app is still being
+        /// fetched and loaded.
+        /// </summary>
+        private static bool StartupLoading()
+        {
+            var page = (Xamarin.Forms.Application.Current?.MainPage as Xamarin.Forms.NavigationPage)?.CurrentPage as Tortezo.Mobile.StartupPage;
+            return ((page?.Content as Xamarin.Forms.Layout)?.BindingContext as Tortezo.Mobile.StartupPageViewModel)?.ShowLoader == true;
         }
 
         private bool RunOne()

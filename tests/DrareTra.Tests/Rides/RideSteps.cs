@@ -116,9 +116,6 @@ namespace DrareTra.Tests.Rides
         /// </summary>
         public static string LogInAndOpenRides(PhoneProcess phone, Rider rider)
         {
-            // The start may still show the loading page while the app is fetched.
-            for (int i = 0; i < 10 && !phone.Screen.Contains("ButtonAccept:"); i++)
-                phone.Send("screen");
             phone.Tap("ButtonAccept");
             phone.Tap("ButtonValider");
             phone.Type("EntryEmail", rider.Email);
