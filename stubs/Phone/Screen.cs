@@ -28,6 +28,8 @@ namespace DrareTra.Phone
         private readonly Dictionary<View, string> _names = new Dictionary<View, string>();
         private readonly PageTracker _pages;
         private static readonly ConditionalWeakTable<CollectionView, Dictionary<object, View>> ItemViews = new ConditionalWeakTable<CollectionView, Dictionary<object, View>>();
+        private static readonly ConditionalWeakTable<Tortezo.Mobile.GridView, Dictionary<object, View>> GridCells = new ConditionalWeakTable<Tortezo.Mobile.GridView, Dictionary<object, View>>();
+        private static readonly ConditionalWeakTable<View, Tortezo.Mobile.IControlParent> CellNames = new ConditionalWeakTable<View, Tortezo.Mobile.IControlParent>();
 
         public List<string> Lines { get; } = new List<string>();
 
@@ -41,6 +43,7 @@ namespace DrareTra.Phone
             public Action<string> Type;
             public Action<int> Pick;
             public int Rows;
+            public Action<int, Position> Drag;
         }
 
         public Shown Control(int number)
@@ -108,6 +111,9 @@ namespace DrareTra.Phone
                     foreach (var item in page.ToolbarItems.ToList())
                         Add("toolbar item", null, Quote(item.Text), () => { if (item.IsEnabled) ((IMenuItemController)item).Activate(); });
                     MapNames(chain, pages);
+                    // The page's toolbar items sit in the title bar, before its controls.
+                    foreach (var item in page.ToolbarItems.ToList())
+                        Add("toolbar item", null, string.IsNullOrEmpty(item.Text) ? Source(item.IconImageSource) : Quote(item.Text), () => ((IMenuItemController)item).Activate());
                     Walk(PageContent(page), null, null);
                     break;
                 }
@@ -252,13 +258,27 @@ namespace DrareTra.Phone
                 case ListView list:
                     ListRows(list, name);
                     return;
+                case Tortezo.Mobile.GridView grid:
+                    GridRows(grid, name);
+                    return;
+                case Tortezo.Mobile.RatingXamView rating:
+                    Add("rating", name, rating.Note + "/10" + Disabled(rating) + (rating.IsEnabled ? "  (type N 0..10)" : ""), null, row,
+                        rating.IsEnabled ? typed => rating.Note = int.Parse(typed, CultureInfo.InvariantCulture) : (Action<string>)null);
+                    return;
                 case CollectionView collection:
                     CollectionRows(collection, name);
                     return;
                 case Map map:
-                    var pins = (map as Tortezo.Mobile.CustomMap)?.CustomPins?.ToList() ?? new List<Tortezo.Mobile.CustomPin>();
+                    var pins = (map as Tortezo.Mobile.CustomMap)?.CustomPins?.ToList()
+                        ?? (map as Tortezo.Mobile.V2MapView)?.Clusters.Where(c => c.CustomPin != null).Select(c => c.CustomPin).ToList()
+                        ?? new List<Tortezo.Mobile.CustomPin>();
                     var centre = map.VisibleRegion != null ? "centred on " + Position(map.VisibleRegion.Center) + ", " : "";
-                    Add("map", name, centre + pins.Count + " pins" + (pins.Count > 0 ? " (pick N ROW)" : ""), tap, row, null, i => pins[i].Clicked?.Invoke(), pins.Count);
+                    var lines = (map as Tortezo.Mobile.CustomMap)?.LineStrings ?? (map as Tortezo.Mobile.V2MapView)?.LineStrings;
+                    var drawn = lines != null && lines.Count > 0 ? ", " + lines.Count + (lines.Count == 1 ? " line of " : " lines of ") + lines.Sum(l => l.Coordinates?.Count ?? 0) + " points" : "";
+                    var draggable = map is Tortezo.Mobile.V2MapView v2 && v2.PinDraggable ? v2 : null;
+                    Add("map", name, centre + pins.Count + " pins" + drawn + (pins.Count > 0 ? " (pick N ROW" + (draggable != null ? ", drag N ROW LAT LON" : "") + ")" : ""), tap, row, null, i => pins[i].Clicked?.Invoke(), pins.Count);
+                    if (draggable != null)
+                        _shown.Last().Drag = (i, to) => draggable.UpdateCustomPinContextPositionDrag(pins[i], to.Latitude, to.Longitude);
                     for (int i = 0; i < pins.Count; i++)
                         Lines.Add("       pin " + (i + 1) + ": " + Quote(pins[i].Pin?.Label) + (pins[i].Pin != null ? " at " + Position(pins[i].Pin.Position) : ""));
                     return;
@@ -383,6 +403,43 @@ namespace DrareTra.Phone
                 {
                     if (itemView != null)
                         Walk(itemView, null, row);
+                    else
+                        row.Texts.Add(item?.ToString());
+                });
+            }
+        }
+
+        /// <summary>
+        /// The framework's grid: its items, each drawn from the cell page as its renderer does
+        /// (004 GridViewRenderer); picking an item is the tap on its cell.
+        /// </summary>
+        private void GridRows(Tortezo.Mobile.GridView grid, string name)
+        {
+            var items = grid.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
+            Add("grid", name, items.Count + " items" + (items.Count > 0 ? " (pick N ROW)" : ""), null, null, null,
+                i => grid.InvokeItemTapped(grid, new ItemTappedEventArgs(null, items[i])), items.Count);
+            var cells = GridCells.GetOrCreateValue(grid);
+            for (int i = 0; i < items.Count; i++)
+            {
+                var item = items[i];
+                if (!cells.TryGetValue(item, out View cellView) && grid.CellPageReference != null)
+                {
+                    var cellPage = grid.CellPageReference.GetPage();
+                    var layout = new AbsoluteLayout();
+                    var parent = new Tortezo.Mobile.Droid.CellControlParent(item, cellPage)
+                    {
+                        Bounds = new Rectangle(0, 0, grid.Width / Math.Max(1, grid.Columns), grid.RowHeight)
+                    };
+                    Tortezo.Mobile.TortezoMobile.Renderer.RenderComponentControlsToLayout(cellPage.Controls, parent, layout, item);
+                    cells[item] = cellView = layout;
+                    CellNames.Add(layout, parent);
+                }
+                if (cellView != null && CellNames.TryGetValue(cellView, out var cellParent))
+                    MapNames(cellParent);
+                Rows(i + 1, row =>
+                {
+                    if (cellView != null)
+                        Walk(cellView, null, row);
                     else
                         row.Texts.Add(item?.ToString());
                 });
