@@ -3,7 +3,7 @@ using System.Linq;
 using DrareTra.Tests.Phone;
 using DrareTra.Web.Client;
 using Xunit;
-using static DrareTra.Tests.Bikes.BikesSteps;
+using static DrareTra.Tests.SignIn.SignInSteps;
 
 namespace DrareTra.Tests.Bikes
 {
@@ -21,6 +21,35 @@ namespace DrareTra.Tests.Bikes
             _servers = servers;
         }
 
+        private static readonly Guid PRATIQUE_ROUTE = new Guid("a1b5f3c2-0d4e-4f6a-9b8c-7d1e2f3a4b01");
+        private static readonly Guid PRATIQUE_VTT = new Guid("a1b5f3c2-0d4e-4f6a-9b8c-7d1e2f3a4b02");
+        private static readonly Guid TYPE_ROUTE = new Guid("a1b5f3c2-0d4e-4f6a-9b8c-7d1e2f3a4d01");
+        private static readonly Guid PNEU_ROUTE_COURSE = new Guid("a1b5f3c2-0d4e-4f6a-9b8c-7d1e2f3a4e01");
+        private static readonly Guid PNEU_ROUTE_ENDURANCE = new Guid("a1b5f3c2-0d4e-4f6a-9b8c-7d1e2f3a4e02");
+        private static readonly Guid PNEU_VTT_CROSS = new Guid("a1b5f3c2-0d4e-4f6a-9b8c-7d1e2f3a4e03");
+
+        /// <summary>
+        /// A new user of 80 kg made on the server, its bikes put on the server, then logged in on
+        /// a fresh phone: the phone ends on Home, with the bikes loaded.
+        /// </summary>
+        private PhoneProcess StartWithBikes(out Guid userId, params Velo[] velos)
+        {
+            var email = NewEmail();
+            userId = RegisterOnServer(_servers, email, weight: 80).UserInfos.Id;
+            lock (_servers.Store.Lock)
+            {
+                foreach (var velo in velos)
+                {
+                    velo.Id = Guid.NewGuid();
+                    velo.UserId = userId;
+                    _servers.Store.Velos.Add(velo);
+                }
+            }
+            var phone = _servers.StartPhone();
+            LogIn(phone, email);
+            return phone;
+        }
+
         private Velo[] VelosOf(Guid userId)
         {
             lock (_servers.Store.Lock)
@@ -34,7 +63,7 @@ namespace DrareTra.Tests.Bikes
         [Fact]
         public void ANewUserCreatesABikeFromTheEmptyList()
         {
-            using var phone = RegisterAndLogIn(_servers, out Guid userId);
+            using var phone = StartWithBikes(out Guid userId);
 
             phone.Tap("V2ClickBoxMontableaudebord");
             Assert.Contains("list V2ListView: 0 rows", phone.Screen);
@@ -47,15 +76,15 @@ namespace DrareTra.Tests.Bikes
             phone.Send("answer OK");
 
             phone.Type("EntryName", "Vélo de test");
-            Pick(phone, "V2ComboBoxPratique", 1);
-            Pick(phone, "V2ComboBoxType", 1);
+            phone.Pick("V2ComboBoxPratique", 1);
+            phone.Pick("V2ComboBoxType", 1);
             // The Route tyres by name, then the other make.
-            Assert.Contains("(3 items: Route Course | Route Endurance | Autre marque)", Pick(phone, "V2ComboBoxPneuAvant", 1));
-            Pick(phone, "V2ComboBoxPneuArriere", 3);
+            Assert.Contains("(3 items: Route Course | Route Endurance | Autre marque)", phone.Pick("V2ComboBoxPneuAvant", 1));
+            phone.Pick("V2ComboBoxPneuArriere", 3);
             phone.Type("EntryPneuArriereAutreMarque", "Pneu maison");
-            Pick(phone, "V2ComboBoxPneuArriereDimension", 1);
-            Pick(phone, "V2ComboBoxPneuArriereSection", 2);
-            Pick(phone, "V2ComboBoxPneuArriereTechnologie", 1);
+            phone.Pick("V2ComboBoxPneuArriereDimension", 1);
+            phone.Pick("V2ComboBoxPneuArriereSection", 2);
+            phone.Pick("V2ComboBoxPneuArriereTechnologie", 1);
             Assert.Contains("image CochePARUnselectedImage", phone.Screen);
             Assert.Contains("image CochePARSelectedImage", phone.Tap("renfortPARV2ClickBox"));
             phone.Tap("ButtonCreate");
@@ -77,14 +106,14 @@ namespace DrareTra.Tests.Bikes
         [Fact]
         public void ABikeIsShownEditedAndDeleted()
         {
-            using var phone = RegisterAndLogIn(_servers, out Guid userId, new Velo
+            using var phone = StartWithBikes(out Guid userId, new Velo
             {
                 Name = "Vélo détail", PratiqueId = PRATIQUE_ROUTE, TypeId = TYPE_ROUTE,
                 PneuAvantId = PNEU_ROUTE_ENDURANCE, PneuArriereId = PNEU_ROUTE_COURSE, CapteurAvant = "C0:FF:EE:00:00:01"
             });
 
             phone.Tap("V2ClickBoxMontableaudebord");
-            Pick(phone, "V2ListView", 1);
+            phone.Pick("V2ListView", 1);
             Assert.Contains("[velo_detail_title]", phone.Screen);
             Assert.Contains("label LabelPneuAvantName: \"Route Endurance\"", phone.Screen);
             Assert.Contains("image ImagePneuAvantRenforttrue", phone.Screen);
@@ -93,8 +122,8 @@ namespace DrareTra.Tests.Bikes
             Assert.Contains("label NumrodesriearrireLabel: \"Aucun capteur\"", phone.Screen);
 
             // The edit form opens once the catalogue is loaded and the app's fixed wait is over.
-            TapLine(phone, "toolbar item: \"Modifier\"");
-            WaitFor(phone, "[create_velo_title]");
+            phone.Toolbar("\"Modifier\"");
+            phone.WaitFor("[create_velo_title]");
             Assert.Contains("entry EntryName: \"Vélo détail\"", phone.Screen);
             Assert.Contains("combo box V2ComboBoxPneuAvant: \"Route Endurance\"", phone.Screen);
             phone.Type("EntryName", "Vélo renommé");
@@ -104,12 +133,12 @@ namespace DrareTra.Tests.Bikes
             Assert.Contains("row 1: Route.jpg | Vélo renommé", phone.Screen);
             Assert.Equal(("Vélo renommé", "C0:FF:EE:00:00:01"), (VelosOf(userId).Single().Name, VelosOf(userId).Single().CapteurAvant));
 
-            Pick(phone, "V2ListView", 1);
-            TapLine(phone, "toolbar item: \"Supprimer\"");
+            phone.Pick("V2ListView", 1);
+            phone.Toolbar("\"Supprimer\"");
             Assert.Contains("popup: \"Supprimer le vélo\"", phone.Screen);
             phone.Send("answer Annuler");
             Assert.Single(VelosOf(userId));
-            TapLine(phone, "toolbar item: \"Supprimer\"");
+            phone.Toolbar("\"Supprimer\"");
             phone.Send("answer OK");
             Assert.Contains("[velos_title]", phone.Screen);
             Assert.Contains("label V2ListView: \"Aucun vélo\"", phone.Screen);
@@ -123,7 +152,7 @@ namespace DrareTra.Tests.Bikes
         [Fact]
         public void ThePressureGuideGivesTheChosenBikesPressures()
         {
-            using var phone = RegisterAndLogIn(_servers, out _,
+            using var phone = StartWithBikes(out _,
                 new Velo { Name = "VTT", PratiqueId = PRATIQUE_VTT, TypeId = TYPE_ROUTE, PneuAvantId = PNEU_VTT_CROSS, PneuArriereId = PNEU_VTT_CROSS },
                 new Velo { Name = "Route", PratiqueId = PRATIQUE_ROUTE, TypeId = TYPE_ROUTE, PneuAvantId = PNEU_ROUTE_COURSE, PneuArriereId = PNEU_ROUTE_COURSE });
 
@@ -131,18 +160,10 @@ namespace DrareTra.Tests.Bikes
             Assert.Contains("row 1: Route.jpg | Route", phone.Screen);
             Assert.Contains("row 2: VTT.jpg | VTT", phone.Screen);
 
-            Pick(phone, "V2ListView", 2);
+            phone.Pick("V2ListView", 2);
             Assert.Contains("label LabelNomduvlo: \"VTT\"", phone.Screen);
             Assert.Contains("label LabelPressionrecommandeAvantvalue: \"1.8 bar\"", phone.Screen);
             Assert.Contains("label LabelPressionrecommandeArrirevalue: \"1.9 bar\"", phone.Screen);
-        }
-
-        private static void OpenUpdates(PhoneProcess phone)
-        {
-            if (!phone.Screen.Contains("V2ClickBoxMAJ"))
-                TapLine(phone, "menu: closed");
-            phone.Tap("V2ClickBoxMAJ");
-            Assert.Contains("[menu_maj]", phone.Screen);
         }
 
         /// <summary>
@@ -153,27 +174,27 @@ namespace DrareTra.Tests.Bikes
         [Fact]
         public void TheUpdateListShowsTheSensorsTheScanFinds()
         {
-            using var phone = RegisterAndLogIn(_servers, out _, new Velo
+            using var phone = StartWithBikes(out _, new Velo
             {
                 Name = "Vélo capteurs", PratiqueId = PRATIQUE_ROUTE, TypeId = TYPE_ROUTE,
                 PneuAvantId = PNEU_ROUTE_COURSE, PneuArriereId = PNEU_ROUTE_COURSE, CapteurAvant = "C0:FF:EE:00:00:0A", CapteurArriere = "C0:FF:EE:00:00:0B"
             });
 
             phone.Send("bluetooth off");
-            OpenUpdates(phone);
+            Assert.Contains("[menu_maj]", OpenFromMenu(phone, "V2ClickBoxMAJ"));
             Assert.Contains("popup: \"Bluetooth désactivé\"", phone.Screen);
             phone.Send("answer Annuler");
             Assert.Contains("label LabelStatus: \"Activez le Bluetooth pour communiquer avec vos capteurs de pression.\"", phone.Screen);
 
             phone.Send("back");
-            OpenUpdates(phone);
+            Assert.Contains("[menu_maj]", OpenFromMenu(phone, "V2ClickBoxMAJ"));
             phone.Send("answer Activer");
             Assert.Contains("label LabelStatus: \"Recherche des capteurs...\"", phone.Screen);
             Assert.Contains("list V2ListView: 0 rows", phone.Send("ble AA:AA:AA:AA:AA:AA Autre 020106 -70"));
             phone.Send("ble C0:FF:EE:00:00:0B Capteur 020106 -60");
             Assert.Contains("row 1: Vélo capteurs - Pneu arrière | C0:FF:EE:00:00:0B | Version 3 | Capteur détecté", phone.Screen);
 
-            Pick(phone, "V2ListView", 1);
+            phone.Pick("V2ListView", 1);
             Assert.Contains("[maj_detail_title]", phone.Screen);
             Assert.Contains("label LabelUpdatemessage: \"La version 3 du logiciel des capteurs est disponible pour le capteur C0:FF:EE:00:00:0B.\"", phone.Screen);
         }

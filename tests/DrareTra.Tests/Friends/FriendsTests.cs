@@ -1,8 +1,11 @@
 using System;
 using System.Linq;
+using DrareTra.Servers;
 using DrareTra.Tests.Phone;
+using DrareTra.Web.Client;
+using Tortezo.Authentication;
 using Xunit;
-using static DrareTra.Tests.Friends.FriendsSteps;
+using static DrareTra.Tests.SignIn.SignInSteps;
 
 namespace DrareTra.Tests.Friends
 {
@@ -26,122 +29,149 @@ namespace DrareTra.Tests.Friends
             return name + Guid.NewGuid().ToString("N").Substring(0, 6);
         }
 
+        private static string FullName(TortezoUserInfos user)
+        {
+            return user.FirstName + " " + user.LastName;
+        }
+
+        /// <summary>
+        /// Another user of the app, made on the server.
+        /// </summary>
+        private TortezoUserInfos OtherUser(string firstName, out AccessParams session)
+        {
+            var result = RegisterOnServer(_servers, NewEmail(), firstName: firstName, lastName: Unique("Ami"));
+            session = result.AccessParams;
+            return result.UserInfos;
+        }
+
+        /// <summary>
+        /// Opens the menu's "Mes amis" entry and waits for the list to be loaded.
+        /// </summary>
+        private static string OpenFriends(PhoneProcess phone)
+        {
+            OpenFromMenu(phone, "V2ClickBoxMesamis");
+            return phone.WaitFor("list V2ListView:");
+        }
+
+        /// <summary>
+        /// Whether the server's store comes to satisfy check within a few seconds: a row's buttons
+        /// send their call without waiting for it.
+        /// </summary>
+        private bool ServerSees(Func<ServerStore, bool> check)
+        {
+            for (int i = 0; i < 50; i++)
+            {
+                lock (_servers.Store.Lock)
+                    if (check(_servers.Store))
+                        return true;
+                System.Threading.Thread.Sleep(100);
+            }
+            return false;
+        }
+
         [Fact]
         public void ANewUserHasAnEmptyFriendList()
         {
-            using (var phone = _servers.StartPhone())
-            {
-                RegisterAndLogIn(_servers, phone, "Alice", Unique("Liste"));
+            using var phone = StartLoggedIn(_servers, out _);
 
-                var screen = OpenFriends(phone);
+            var screen = OpenFriends(phone);
 
-                Assert.Contains("[amis_title]", screen);
-                Assert.Contains("list V2ListView: 0 rows", screen);
-                Assert.Contains("label V2ListView: \"Aucun ami\"", screen);
-            }
+            Assert.Contains("[amis_title]", screen);
+            Assert.Contains("list V2ListView: 0 rows", screen);
+            Assert.Contains("label V2ListView: \"Aucun ami\"", screen);
         }
 
         [Fact]
         public void SearchingFindsAUserAndAddingHimShowsTheRequestAsPending()
         {
-            using (var phone = _servers.StartPhone())
-            {
-                var user = RegisterAndLogIn(_servers, phone, "Alice", Unique("Recherche"));
-                var bob = OtherUser(_servers, user, "Bob", Unique("Durand"));
-                OpenFriends(phone);
-                phone.Tap("ButtonCreate");
+            using var phone = StartLoggedIn(_servers, out var user);
+            var bob = OtherUser("Bob", out _);
+            OpenFriends(phone);
+            phone.Tap("ButtonCreate");
 
-                var nothing = Unique("personne");
-                phone.Type("V2SearchBar", nothing);
-                phone.Tap("ButtonSearch");
-                WaitFor(phone, "label LabelEmptySearch: \"Aucun résultat pour « " + nothing + " »\"");
-                Assert.DoesNotContain("ButtonInvite", phone.Screen);
+            var nothing = Unique("personne");
+            phone.Type("V2SearchBar", nothing);
+            phone.Tap("ButtonSearch");
+            phone.WaitFor("label LabelEmptySearch: \"Aucun résultat pour « " + nothing + " »\"");
+            Assert.DoesNotContain("ButtonInvite", phone.Screen);
 
-                phone.Type("V2SearchBar", bob.LastName);
-                phone.Tap("ButtonSearch");
-                var row = Row(WaitFor(phone, "ImageButtonAdd"), 1);
-                Assert.Contains(bob.NomComplet, row);
-                Assert.DoesNotContain("LabelEmptySearch", phone.Screen);
+            phone.Type("V2SearchBar", bob.LastName);
+            phone.Tap("ButtonSearch");
+            phone.WaitFor("ImageButtonAdd");
+            Assert.Contains(FullName(bob), phone.Row(1));
+            Assert.DoesNotContain("LabelEmptySearch", phone.Screen);
 
-                phone.Tap("ImageButtonAdd");
-                row = Row(phone.Screen, 1);
-                Assert.Contains("pending.png", row);
-                Assert.DoesNotContain("ImageButtonAdd", row);
-                Assert.True(ServerSees(_servers, s => s.Invitations.Any(i => i.UserId == user.Id && i.AmiUserId == bob.Id)));
+            phone.Tap("ImageButtonAdd");
+            Assert.Contains("pending.png", phone.Row(1));
+            Assert.DoesNotContain("ImageButtonAdd", phone.Row(1));
+            Assert.True(ServerSees(s => s.Invitations.Any(i => i.UserId == user.UserInfos.Id && i.AmiUserId == bob.Id)));
 
-                phone.Send("back");
-                row = Row(WaitFor(phone, bob.NomComplet), 1);
-                Assert.Contains("[amis_title]", phone.Screen);
-                Assert.Contains("pending.png", row);
-            }
+            phone.Send("back");
+            phone.WaitFor(FullName(bob));
+            Assert.Contains("[amis_title]", phone.Screen);
+            Assert.Contains("pending.png", phone.Row(1));
         }
 
         [Fact]
         public void AnEMailNoUserHasCanBeInvitedAndAWrongAddressGivesTheErrorAlert()
         {
-            using (var phone = _servers.StartPhone())
+            using var phone = StartLoggedIn(_servers, out var user);
+            OpenFriends(phone);
+            phone.Tap("ButtonCreate");
+
+            var email = Unique("carol") + "@test.fr";
+            phone.Type("V2SearchBar", email);
+            phone.Tap("ButtonSearch");
+            phone.WaitFor("label LabelEmptySearch: \"Aucun utilisateur trouvé pour " + email + ". Voulez-vous l'inviter ?\"");
+
+            phone.Tap("ButtonInvite");
+            phone.WaitFor("popup: \"Invitation envoyée\"");
+            lock (_servers.Store.Lock)
             {
-                var user = RegisterAndLogIn(_servers, phone, "Alice", Unique("Invite"));
-                OpenFriends(phone);
-                phone.Tap("ButtonCreate");
-
-                var email = Unique("carol") + "@test.fr";
-                phone.Type("V2SearchBar", email);
-                phone.Tap("ButtonSearch");
-                WaitFor(phone, "label LabelEmptySearch: \"Aucun utilisateur trouvé pour " + email + ". Voulez-vous l'inviter ?\"");
-
-                phone.Tap("ButtonInvite");
-                WaitFor(phone, "popup: \"Invitation envoyée\"");
-                lock (_servers.Store.Lock)
-                {
-                    var mail = Assert.Single(_servers.Store.MailsInvitation, m => m.De == user.Id);
-                    Assert.Equal(email, mail.A);
-                    Assert.False(string.IsNullOrEmpty(mail.Sujet) || string.IsNullOrEmpty(mail.Corps));
-                }
-                phone.Send("answer OK");
-
-                // The invitation goes to the text as it is now.
-                phone.Type("V2SearchBar", "carol");
-                phone.Tap("ButtonInvite");
-                WaitFor(phone, "popup: \"Erreur\"");
-                lock (_servers.Store.Lock)
-                    Assert.Single(_servers.Store.MailsInvitation, m => m.De == user.Id);
+                var mail = Assert.Single(_servers.Store.MailsInvitation, m => m.De == user.UserInfos.Id);
+                Assert.Equal(email, mail.A);
+                Assert.False(string.IsNullOrEmpty(mail.Sujet) || string.IsNullOrEmpty(mail.Corps));
             }
+            phone.Send("answer OK");
+
+            // The invitation goes to the text as it is now.
+            phone.Type("V2SearchBar", "carol");
+            phone.Tap("ButtonInvite");
+            phone.WaitFor("popup: \"Erreur\"");
+            lock (_servers.Store.Lock)
+                Assert.Single(_servers.Store.MailsInvitation, m => m.De == user.UserInfos.Id);
         }
 
         [Fact]
         public void TheInvitedUserAcceptsOneRequestRefusesAnotherAndDeletesTheFriend()
         {
-            using (var phone = _servers.StartPhone())
-            {
-                var user = RegisterAndLogIn(_servers, phone, "Bob", Unique("Reponse"));
-                var anne = OtherUser(_servers, user, "Anne", Unique("Amie"));
-                var zoe = OtherUser(_servers, user, "Zoe", Unique("Amie"));
-                lock (_servers.Store.Lock)
-                {
-                    _servers.Store.Invitations.Add(new DrareTra.Web.Client.AmiInvitation { Id = Guid.NewGuid(), UserId = anne.Id, AmiUserId = user.Id });
-                    _servers.Store.Invitations.Add(new DrareTra.Web.Client.AmiInvitation { Id = Guid.NewGuid(), UserId = zoe.Id, AmiUserId = user.Id });
-                }
+            var user = RegisterOnServer(_servers, NewEmail()).UserInfos;
+            var anne = OtherUser("Anne", out var anneSession);
+            var zoe = OtherUser("Zoe", out var zoeSession);
+            var backend = new GarsatraWebClient(_servers.Servers.Scheme, _servers.Servers.HostName);
+            foreach (var session in new[] { anneSession, zoeSession })
+                Assert.True(backend.AddFriend(new AddFriendParams { AccessParams = session, AmiId = user.Id }).Result.IsSuccess);
+            using var phone = _servers.StartPhone();
+            LogIn(phone, user.Email);
 
-                var screen = OpenFriends(phone);
-                Assert.Contains(anne.NomComplet, Row(screen, 1));
-                Assert.Contains(zoe.NomComplet, Row(screen, 2));
-                Assert.Contains("ImageButtonAccepter", Row(screen, 2));
-                Assert.Contains("ImageButtonRefuser", Row(screen, 2));
+            OpenFriends(phone);
+            Assert.Contains(FullName(anne), phone.Row(1));
+            Assert.Contains(FullName(zoe), phone.Row(2));
+            Assert.Contains("ImageButtonAccepter", phone.Row(2));
+            Assert.Contains("ImageButtonRefuser", phone.Row(2));
 
-                phone.Tap("ImageButtonAccepter");
-                Assert.Contains("ImageButtonSupprimer", Row(phone.Screen, 1));
-                Assert.DoesNotContain("ImageButtonAccepter", Row(phone.Screen, 1));
-                phone.Tap("ImageButtonRefuser");
-                Assert.Contains("list V2ListView: 1 rows", phone.Screen);
-                Assert.DoesNotContain(zoe.NomComplet, phone.Screen);
-                Assert.True(ServerSees(_servers, s => s.Amis.Any(a => a.User1Id == anne.Id && a.User2Id == user.Id)
-                    && !s.Invitations.Any(i => i.AmiUserId == user.Id) && !s.Amis.Any(a => a.User1Id == zoe.Id)));
+            phone.Tap("ImageButtonAccepter");
+            Assert.Contains("ImageButtonSupprimer", phone.Row(1));
+            Assert.DoesNotContain("ImageButtonAccepter", phone.Row(1));
+            phone.Tap("ImageButtonRefuser");
+            Assert.Contains("list V2ListView: 1 rows", phone.Screen);
+            Assert.DoesNotContain(FullName(zoe), phone.Screen);
+            Assert.True(ServerSees(s => s.Amis.Any(a => a.User1Id == anne.Id && a.User2Id == user.Id)
+                && !s.Invitations.Any(i => i.AmiUserId == user.Id) && !s.Amis.Any(a => a.User1Id == zoe.Id)));
 
-                phone.Tap("ImageButtonSupprimer");
-                Assert.Contains("list V2ListView: 0 rows", phone.Screen);
-                Assert.True(ServerSees(_servers, s => !s.Amis.Any(a => a.User1Id == anne.Id || a.User2Id == anne.Id)));
-            }
+            phone.Tap("ImageButtonSupprimer");
+            Assert.Contains("list V2ListView: 0 rows", phone.Screen);
+            Assert.True(ServerSees(s => !s.Amis.Any(a => a.User1Id == anne.Id || a.User2Id == anne.Id)));
         }
     }
 }

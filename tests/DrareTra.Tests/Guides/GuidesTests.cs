@@ -1,9 +1,7 @@
-using System;
-using System.IO;
 using System.Linq;
 using DrareTra.Tests.Phone;
 using Xunit;
-using static DrareTra.Tests.Guides.GuidesSteps;
+using static DrareTra.Tests.SignIn.SignInSteps;
 
 namespace DrareTra.Tests.Guides
 {
@@ -21,98 +19,79 @@ namespace DrareTra.Tests.Guides
             _servers = servers;
         }
 
-        private void Run(Action<PhoneProcess, Guid> job)
-        {
-            string storage;
-            using (var phone = RegisterAndLogIn(_servers, out Guid userId))
-            {
-                storage = phone.Storage;
-                job(phone, userId);
-            }
-            Directory.Delete(storage, true);
-        }
-
         [Fact]
         public void TheGuidesOfTheExtraServicesOpenOnTheirDetail()
         {
-            Run((phone, userId) =>
-            {
-                OpenFromMenu(phone, "V2ClickBoxHut");
-                Pick(phone, "V2ListView", 1);
-                Assert.Contains("[guides_title]", phone.Screen);
-                Assert.Contains("3 rows", phone.Screen);
-                Assert.Contains("/files/guides/pression.png | Bien choisir sa pression", phone.Screen);
+            using var phone = StartLoggedIn(_servers, out _);
+            OpenFromMenu(phone, "V2ClickBoxHut");
+            phone.Pick("V2ListView", 1);
+            Assert.Contains("[guides_title]", phone.Screen);
+            Assert.Contains("3 rows", phone.Screen);
+            Assert.Contains("/files/guides/pression.png | Bien choisir sa pression", phone.Screen);
 
-                Pick(phone, "V2ListView", 1);
-                Assert.Contains("== \"Bien choisir sa pression\"", phone.Screen);
-                Assert.Contains("web view WebViewDescription: \"La bonne pression dépend", phone.Screen);
-                Assert.Contains("image ImageSupplmentaire1: " + _servers.BaseUrl + "/files/guides/pression_route.png", phone.Screen);
-                Assert.Contains("image ImageSupplementaire2: " + _servers.BaseUrl + "/files/guides/pression_vtt.png", phone.Screen);
-                Assert.Contains("media player MediaplayerVideo: " + _servers.BaseUrl + "/files/guides/pression_fr.mp4", phone.Screen);
-                Assert.Contains("label Labelurl: \"Le tableau des pressions\"", phone.Screen);
+            phone.Pick("V2ListView", 1);
+            Assert.Contains("== \"Bien choisir sa pression\"", phone.Screen);
+            Assert.Contains("web view WebViewDescription: \"La bonne pression dépend", phone.Screen);
+            Assert.Contains("image ImageSupplmentaire1: " + _servers.BaseUrl + "/files/guides/pression_route.png", phone.Screen);
+            Assert.Contains("image ImageSupplementaire2: " + _servers.BaseUrl + "/files/guides/pression_vtt.png", phone.Screen);
+            Assert.Contains("media player MediaplayerVideo: " + _servers.BaseUrl + "/files/guides/pression_fr.mp4", phone.Screen);
+            Assert.Contains("label Labelurl: \"Le tableau des pressions\"", phone.Screen);
 
-                phone.Tap("V2ClickBox");
-                Assert.Contains("! opened: " + _servers.BaseUrl + "/files/guides/pressions_fr.pdf", phone.Screen);
-            });
+            phone.Tap("V2ClickBox");
+            Assert.Contains("! opened: " + _servers.BaseUrl + "/files/guides/pressions_fr.pdf", phone.Screen);
         }
 
         [Fact]
         public void TheMountingGuidesOfHomeOpenOnTheirDetail()
         {
-            Run((phone, userId) =>
-            {
-                phone.Tap("V2ClickBoxGuidedemontage");
-                Assert.Contains("[guidemontages_title]", phone.Screen);
-                Assert.Contains("3 rows", phone.Screen);
+            using var phone = StartLoggedIn(_servers, out _);
+            phone.Tap("V2ClickBoxGuidedemontage");
+            Assert.Contains("[guidemontages_title]", phone.Screen);
+            Assert.Contains("3 rows", phone.Screen);
 
-                Pick(phone, "V2ListView", 1);
-                Assert.Contains("== \"Monter un capteur sur la valve\"", phone.Screen);
-                Assert.Contains("label Labelbouton: \"La notice du capteur\"", phone.Screen);
-                Assert.Contains("media player MediaplayerVideo: " + _servers.BaseUrl + "/files/montages/capteur_fr.mp4", phone.Screen);
+            phone.Pick("V2ListView", 1);
+            Assert.Contains("== \"Monter un capteur sur la valve\"", phone.Screen);
+            Assert.Contains("label Labelbouton: \"La notice du capteur\"", phone.Screen);
+            Assert.Contains("media player MediaplayerVideo: " + _servers.BaseUrl + "/files/montages/capteur_fr.mp4", phone.Screen);
 
-                // A guide without link, extra picture or video shows none of them.
-                phone.Send("back");
-                Pick(phone, "V2ListView", 2);
-                Assert.Contains("== \"Monter un pneu tubeless\"", phone.Screen);
-                Assert.DoesNotContain("Labelbouton", phone.Screen);
-                Assert.DoesNotContain("ImageSupplmentaire1", phone.Screen);
-                Assert.DoesNotContain("MediaplayerVideo", phone.Screen);
-            });
+            // A guide without link, extra picture or video shows none of them.
+            phone.Send("back");
+            phone.Pick("V2ListView", 2);
+            Assert.Contains("== \"Monter un pneu tubeless\"", phone.Screen);
+            Assert.DoesNotContain("Labelbouton", phone.Screen);
+            Assert.DoesNotContain("ImageSupplmentaire1", phone.Screen);
+            Assert.DoesNotContain("MediaplayerVideo", phone.Screen);
         }
 
         [Fact]
         public void AnExtraServiceWithAWebAddressIsHandedToThePhone()
         {
-            Run((phone, userId) =>
-            {
-                OpenFromMenu(phone, "V2ClickBoxHut");
-                Assert.Contains("row 1: Nos guides", phone.Screen);
-                Assert.Contains("row 2: Trouver un revendeur", phone.Screen);
+            using var phone = StartLoggedIn(_servers, out _);
+            OpenFromMenu(phone, "V2ClickBoxHut");
+            Assert.Contains("row 1: Nos guides", phone.Screen);
+            Assert.Contains("row 2: Trouver un revendeur", phone.Screen);
 
-                Pick(phone, "V2ListView", 2);
-                Assert.Contains("! opened: https://services.example/fr/revendeurs", phone.Screen);
-                Assert.Contains("[garsatraplus_title]", phone.Screen);
-            });
+            phone.Pick("V2ListView", 2);
+            Assert.Contains("! opened: https://services.example/fr/revendeurs", phone.Screen);
+            Assert.Contains("[garsatraplus_title]", phone.Screen);
         }
 
         [Fact]
         public void TheLanguageChosenInTheSettingsChangesTheTexts()
         {
-            Run((phone, userId) =>
-            {
-                OpenFromMenu(phone, "V2ClickBoxParamtres");
-                Assert.Contains("combo box V2ComboBoxLangues: \"Français\" (2 items: Français | Anglais)", phone.Screen);
-                Assert.Contains("label VersionLabel: \"Version : 0 (Stable)\"", phone.Screen);
+            using var phone = StartLoggedIn(_servers, out _);
+            OpenFromMenu(phone, "V2ClickBoxParamtres");
+            Assert.Contains("combo box V2ComboBoxLangues: \"Français\" (2 items: Français | Anglais)", phone.Screen);
+            Assert.Contains("label VersionLabel: \"Version : 0 (Stable)\"", phone.Screen);
 
-                phone.Send("pick " + phone.Number("V2ComboBoxLangues") + " 2");
-                phone.Tap("ButtonValider");
-                Assert.Contains("== \"Home\"", phone.Screen);
-                Assert.Contains("label LabelGuidedemontage: \"Mounting guides\"", phone.Screen);
+            phone.Pick("V2ComboBoxLangues", 2);
+            phone.Tap("ButtonValider");
+            Assert.Contains("== \"Home\"", phone.Screen);
+            Assert.Contains("label LabelGuidedemontage: \"Mounting guides\"", phone.Screen);
 
-                OpenFromMenu(phone, "V2ClickBoxParamtres");
-                Assert.Contains("== \"Settings\"", phone.Screen);
-                Assert.Contains("combo box V2ComboBoxLangues: \"English\" (2 items: French | English)", phone.Screen);
-            });
+            OpenFromMenu(phone, "V2ClickBoxParamtres");
+            Assert.Contains("== \"Settings\"", phone.Screen);
+            Assert.Contains("combo box V2ComboBoxLangues: \"English\" (2 items: French | English)", phone.Screen);
         }
 
         /// <summary>
@@ -121,52 +100,49 @@ namespace DrareTra.Tests.Guides
         [Fact]
         public void ARemarkIsSentFromTheSettings()
         {
-            Run((phone, userId) =>
-            {
-                OpenFromMenu(phone, "V2ClickBoxParamtres");
-                phone.Type("EditorRemarque", "Les guides sont clairs");
-                phone.Tap("ButtonRemarqueSend");
-                Assert.Contains("popup: \"Merci\" \"Votre remarque a bien été envoyée.\"", phone.Screen);
-                phone.Send("answer OK");
-                Assert.Contains("editor EditorRemarque: \"\"", phone.Screen);
+            using var phone = StartLoggedIn(_servers, out var user);
+            var userId = user.UserInfos.Id;
+            OpenFromMenu(phone, "V2ClickBoxParamtres");
+            phone.Type("EditorRemarque", "Les guides sont clairs");
+            phone.Tap("ButtonRemarqueSend");
+            Assert.Contains("popup: \"Merci\" \"Votre remarque a bien été envoyée.\"", phone.Screen);
+            phone.Send("answer OK");
+            Assert.Contains("editor EditorRemarque: \"\"", phone.Screen);
 
-                phone.Tap("ButtonRemarqueSend");
-                Assert.Contains("popup: \"Merci\"", phone.Screen);
-                phone.Send("answer OK");
-                lock (_servers.Store.Lock)
-                    Assert.Equal(new[] { "Les guides sont clairs", "" }, _servers.Store.Remarques.Where(r => r.UserId == userId).Select(r => r.Texte));
+            phone.Tap("ButtonRemarqueSend");
+            Assert.Contains("popup: \"Merci\"", phone.Screen);
+            phone.Send("answer OK");
+            lock (_servers.Store.Lock)
+                Assert.Equal(new[] { "Les guides sont clairs", "" }, _servers.Store.Remarques.Where(r => r.UserId == userId).Select(r => r.Texte));
 
-                // The session ends on the server: the backend refuses the call.
-                lock (_servers.Store.Lock)
-                    foreach (var token in _servers.Store.Sessions.Where(s => s.Value == userId).Select(s => s.Key).ToList())
-                        _servers.Store.Sessions.Remove(token);
-                phone.Type("EditorRemarque", "Encore une");
-                phone.Tap("ButtonRemarqueSend");
-                Assert.Contains("popup: \"Erreur\" \"Impossible d'envoyer votre remarque. Veuillez réessayer.\"", phone.Screen);
-                Assert.Contains("editor EditorRemarque: \"Encore une\"", phone.Screen);
-            });
+            // The session ends on the server: the backend refuses the call.
+            lock (_servers.Store.Lock)
+                foreach (var token in _servers.Store.Sessions.Where(s => s.Value == userId).Select(s => s.Key).ToList())
+                    _servers.Store.Sessions.Remove(token);
+            phone.Type("EditorRemarque", "Encore une");
+            phone.Tap("ButtonRemarqueSend");
+            Assert.Contains("popup: \"Erreur\" \"Impossible d'envoyer votre remarque. Veuillez réessayer.\"", phone.Screen);
+            Assert.Contains("editor EditorRemarque: \"Encore une\"", phone.Screen);
         }
 
         [Fact]
         public void TheCreditsDataProtectionAndBcrPagesOpen()
         {
-            Run((phone, userId) =>
-            {
-                OpenFromMenu(phone, "V2ClickBoxCrdits");
-                Assert.Contains("[credits_title]", phone.Screen);
-                Assert.Contains("button ButtonMirivan: \"Application conçue et développée par notre équipe.", phone.Screen);
-                phone.Send("back");
+            using var phone = StartLoggedIn(_servers, out _);
+            OpenFromMenu(phone, "V2ClickBoxCrdits");
+            Assert.Contains("[credits_title]", phone.Screen);
+            Assert.Contains("button ButtonMirivan: \"Application conçue et développée par notre équipe.", phone.Screen);
+            phone.Send("back");
 
-                OpenFromMenu(phone, "V2ClickBoxProtection");
-                Assert.Contains("[protection_title]", phone.Screen);
-                Assert.Contains("web view WebView: \"Protection des données Nous gardons les données", phone.Screen);
-                phone.Send("back");
+            OpenFromMenu(phone, "V2ClickBoxProtection");
+            Assert.Contains("[protection_title]", phone.Screen);
+            Assert.Contains("web view WebView: \"Protection des données Nous gardons les données", phone.Screen);
+            phone.Send("back");
 
-                // The rules open from their link (garsatra://bcr), here from a notification.
-                phone.Send("push {\"title\":\"BCR\",\"payload\":{\"ec_action\":\"garsatra://bcr\"}}");
-                Assert.Contains("[bcr_title]", phone.Screen);
-                Assert.Contains("web view WebView: \"Règles d'entreprise contraignantes Les données personnelles", phone.Screen);
-            });
+            // The rules open from their link (garsatra://bcr), here from a notification.
+            phone.Send("push {\"title\":\"BCR\",\"payload\":{\"ec_action\":\"garsatra://bcr\"}}");
+            Assert.Contains("[bcr_title]", phone.Screen);
+            Assert.Contains("web view WebView: \"Règles d'entreprise contraignantes Les données personnelles", phone.Screen);
         }
     }
 }

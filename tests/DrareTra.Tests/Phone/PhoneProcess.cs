@@ -6,6 +6,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Threading.Tasks;
 using DrareTra.Phone;
 using DrareTra.Servers;
@@ -34,17 +35,35 @@ namespace DrareTra.Tests.Phone
 
         public ServerStore Store => Servers.Store;
 
+        private readonly List<string> _storages = new List<string>();
+
         /// <summary>
-        /// A phone with the app on it: a fresh one, or the one that last used storage.
+        /// A phone with the app on it: a fresh one, or the one that last used storage. Its storage
+        /// goes with the servers.
         /// </summary>
         public PhoneProcess StartPhone(string storage = null)
         {
-            return PhoneProcess.Start(BaseUrl, storage);
+            var phone = PhoneProcess.Start(BaseUrl, storage);
+            lock (_storages)
+                _storages.Add(phone.Storage);
+            return phone;
         }
 
         public void Dispose()
         {
             Servers.Dispose();
+            lock (_storages)
+                foreach (var storage in _storages.Where(Directory.Exists).ToList())
+                {
+                    try
+                    {
+                        Directory.Delete(storage, true);
+                    }
+                    catch (IOException)
+                    {
+                        // A phone left running by a failed test may still write there.
+                    }
+                }
         }
     }
 
@@ -62,11 +81,17 @@ namespace DrareTra.Tests.Phone
         private readonly Process _process;
         private readonly StringBuilder _errors = new StringBuilder();
 
-        private PhoneProcess(Process process, string storage)
+        private PhoneProcess(Process process, string server, string storage)
         {
             _process = process;
+            Server = server;
             Storage = storage;
         }
+
+        /// <summary>
+        /// The address of the servers the phone talks to.
+        /// </summary>
+        public string Server { get; }
 
         /// <summary>
         /// The app's storage folder; a second phone started on it is the same phone started again.
@@ -105,7 +130,7 @@ namespace DrareTra.Tests.Phone
             start.ArgumentList.Add("--storage");
             start.ArgumentList.Add(storage);
 
-            var phone = new PhoneProcess(Process.Start(start), storage);
+            var phone = new PhoneProcess(Process.Start(start), server, storage);
             phone._process.ErrorDataReceived += (sender, e) =>
             {
                 lock (phone._errors)
@@ -176,6 +201,77 @@ namespace DrareTra.Tests.Phone
         public string Type(string name, string text)
         {
             return Send("type " + Number(name) + " " + text);
+        }
+
+        /// <summary>
+        /// Taps the first numbered control whose screen line holds text, e.g. a toolbar item, a
+        /// tab or the menu.
+        /// </summary>
+        public string TapLine(string text)
+        {
+            var match = Regex.Match(Screen, @"^\s*(\d+)\. .*" + Regex.Escape(text), RegexOptions.Multiline);
+            Assert.True(match.Success, "no " + text + " on the screen:\n" + Screen);
+            return Send("tap " + match.Groups[1].Value);
+        }
+
+        /// <summary>
+        /// Taps the toolbar item showing item (its text in quotes, or its icon).
+        /// </summary>
+        public string Toolbar(string item)
+        {
+            return TapLine("toolbar item: " + item);
+        }
+
+        /// <summary>
+        /// Picks row number of the list (or item number of the combo box) named name.
+        /// </summary>
+        public string Pick(string name, int row)
+        {
+            return Send("pick " + Number(name) + " " + row);
+        }
+
+        /// <summary>
+        /// Picks the first row of the list named name whose texts hold text.
+        /// </summary>
+        public string PickRow(string name, string text)
+        {
+            var row = Regex.Match(Screen, @"^\s*row (\d+): .*" + Regex.Escape(text), RegexOptions.Multiline);
+            Assert.True(row.Success, "no row with " + text + " on the screen:\n" + Screen);
+            return Pick(name, int.Parse(row.Groups[1].Value));
+        }
+
+        /// <summary>
+        /// Picks the item text of the combo box named name.
+        /// </summary>
+        public string PickItem(string name, string text)
+        {
+            var line = Screen.Split('\n').First(l => l.Contains("combo box " + name + ":"));
+            var items = line.Substring(line.IndexOf("items: ") + 7).TrimEnd(')').Split(" | ").ToList();
+            return Pick(name, items.IndexOf(text) + 1);
+        }
+
+        /// <summary>
+        /// The lines of row number of the list on the screen: the row's texts and its controls.
+        /// </summary>
+        public string Row(int number)
+        {
+            return string.Join("\n", Screen.Split('\n').Where(l => Regex.IsMatch(l, @"^\s+row " + number + @":|\[row " + number + @"\]")));
+        }
+
+        /// <summary>
+        /// Shows the screen again until it holds text, for work the app ends after the screen
+        /// was printed (a call it does not wait for, a fixed delay, a timer).
+        /// </summary>
+        public string WaitFor(string text)
+        {
+            var waited = Stopwatch.StartNew();
+            while (!Screen.Contains(text) && waited.Elapsed < TimeSpan.FromSeconds(20))
+            {
+                Thread.Sleep(250);
+                Send("screen");
+            }
+            Assert.Contains(text, Screen);
+            return Screen;
         }
 
         private string ReadScreen(string command)

@@ -1,7 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using DrareTra.Tests.Phone;
+using DrareTra.Tests.SignIn;
 using DrareTra.Web.Client;
 using Tortezo.Authentication;
 using Xunit;
@@ -15,44 +15,32 @@ namespace DrareTra.Tests.Rides
     public class RideSteps
     {
         /// <summary>
-        /// A rider: the account's e-mail and password, its session and its id.
+        /// A rider: the account's e-mail, its session and its id.
         /// </summary>
         public class Rider
         {
-            public string FirstName;
             public string Email;
-            public string Password;
             public AccessParams AccessParams;
             public Guid Id;
         }
 
-        private readonly Uri _server;
+        private readonly PhoneServers _servers;
 
-        public RideSteps(string server)
+        public RideSteps(PhoneServers servers)
         {
-            _server = new Uri(server);
+            _servers = servers;
         }
 
-        public GarsatraWebClient Backend => new GarsatraWebClient(_server.Scheme, _server.Authority);
+        public GarsatraWebClient Backend => new GarsatraWebClient(_servers.Servers.Scheme, _servers.Servers.HostName);
 
         /// <summary>
         /// A new account (72 kg), with a road bike unless bike is null.
         /// </summary>
         public Rider Register(string firstName, string bike = "Vélo de route")
         {
-            var email = firstName.ToLowerInvariant() + "." + Guid.NewGuid().ToString("N") + "@test.example";
-            var result = new TortezoAuthenticationClient(_server.Scheme, _server.Authority).Register(new RegisterParams
-            {
-                DirectoryId = DrareTra.Mobile.App.AuthDirectoryId,
-                Email = email,
-                Password = "secret",
-                FirstName = firstName,
-                LastName = "Test",
-                Properties = new List<WSUserProperty> { new WSUserProperty { Name = "weight", Value = "72" } }
-            });
-            Assert.True(result.IsSuccess);
-            var rider = new Rider { FirstName = firstName, Email = email, Password = "secret", AccessParams = result.AccessParams };
-            rider.Id = Backend.GetUserId(new GarsatraWSParams { AccessParams = rider.AccessParams }).Result.UserId;
+            var email = SignInSteps.NewEmail();
+            var result = SignInSteps.RegisterOnServer(_servers, email, firstName: firstName, lastName: "Test", weight: 72);
+            var rider = new Rider { Email = email, AccessParams = result.AccessParams, Id = result.UserInfos.Id };
             if (bike != null)
                 AddBike(rider, bike);
             return rider;
@@ -111,16 +99,11 @@ namespace DrareTra.Tests.Rides
         }
 
         /// <summary>
-        /// On a fresh phone: accepts the consent banner, logs the rider in and opens the rides
-        /// list. Returns the list's screen.
+        /// On a fresh phone: logs the rider in and opens the rides list. Returns the list's screen.
         /// </summary>
         public static string LogInAndOpenRides(PhoneProcess phone, Rider rider)
         {
-            phone.Tap("ButtonAccept");
-            phone.Tap("ButtonValider");
-            phone.Type("EntryEmail", rider.Email);
-            phone.Type("EntryPassword", rider.Password);
-            Assert.Contains("[home_title]", phone.Tap("ValiderButton"));
+            SignInSteps.LogIn(phone, rider.Email);
             var screen = phone.Tap("V2ClickBoxMessortiesvlo");
             Assert.Contains("[sorties_title]", screen);
             return screen;
@@ -131,36 +114,7 @@ namespace DrareTra.Tests.Rides
         /// </summary>
         public static string Tab(PhoneProcess phone, string title)
         {
-            var line = phone.Screen.Split('\n').First(l => l.Contains("button V2ComboBoxButtons: \"" + title + "\""));
-            return phone.Send("tap " + line.Trim().Split('.')[0]);
-        }
-
-        /// <summary>
-        /// Opens the row of the list named name whose texts contain text.
-        /// </summary>
-        public static string PickRow(PhoneProcess phone, string name, string text)
-        {
-            var row = phone.Screen.Split('\n').First(l => l.Contains("row ") && l.Contains(text));
-            return phone.Send("pick " + phone.Number(name) + " " + row.Trim().Split(':')[0].Replace("row ", ""));
-        }
-
-        /// <summary>
-        /// Picks the item text of the combo box named name.
-        /// </summary>
-        public static string PickItem(PhoneProcess phone, string name, string text)
-        {
-            var line = phone.Screen.Split('\n').First(l => l.Contains("combo box " + name + ":"));
-            var items = line.Substring(line.IndexOf("items: ") + 7).TrimEnd(')').Split(" | ").ToList();
-            return phone.Send("pick " + phone.Number(name) + " " + (items.IndexOf(text) + 1));
-        }
-
-        /// <summary>
-        /// Taps the toolbar item showing icon.
-        /// </summary>
-        public static string Toolbar(PhoneProcess phone, string icon)
-        {
-            var line = phone.Screen.Split('\n').First(l => l.Contains("toolbar item: " + icon));
-            return phone.Send("tap " + line.Trim().Split('.')[0]);
+            return phone.TapLine("button V2ComboBoxButtons: \"" + title + "\"");
         }
     }
 }

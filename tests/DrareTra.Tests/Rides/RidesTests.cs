@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using DrareTra.Servers;
 using DrareTra.Tests.Phone;
 using DrareTra.Web.Client;
 using Xunit;
@@ -23,7 +22,7 @@ namespace DrareTra.Tests.Rides
         public RidesTests(PhoneServers servers)
         {
             _servers = servers;
-            _steps = new RideSteps(servers.BaseUrl);
+            _steps = new RideSteps(servers);
         }
 
         private SortieParticipation Participation(Guid sortieId, Rider rider)
@@ -40,58 +39,45 @@ namespace DrareTra.Tests.Rides
             Assert.Contains("[sortie_suivi_title]", phone.Tap("ButtonStart"));
             Assert.Contains("label LabelState: \"STARTED\"", phone.Screen);
             phone.Send("gps 45.21 5.71");
-            for (int i = 0; i < 15 && !phone.Screen.Contains("1 line of"); i++)
-            {
-                Thread.Sleep(1000);
-                phone.Send("screen");
-            }
-            Assert.Contains("1 line of", phone.Screen);
-            return phone.Screen;
+            return phone.WaitFor("1 line of");
         }
 
         [Fact]
         public void TheListShowsItsThreeTabsFiltersBySearchAndKeepsTheLastListOffline()
         {
             // A server of its own, stopped during the test.
-            var servers = StandInServers.Start();
-            try
-            {
-                var steps = new RideSteps(servers.BaseUrl);
-                var paul = steps.Register("Paul");
-                var zoe = steps.Register("Zoe");
-                steps.CreateRide(zoe, "Mont Ventoux", DateTime.Now.AddHours(5));
-                steps.CreateRide(zoe, "Col de la Croix", DateTime.Now.AddHours(6));
-                steps.CreateRide(zoe, "Boucle des lacs", DateTime.Now.AddDays(-2));
-                steps.CreateRide(paul, "Col du Galibier", DateTime.Now.AddHours(3), zoe);
+            using var servers = new PhoneServers();
+            var steps = new RideSteps(servers);
+            var paul = steps.Register("Paul");
+            var zoe = steps.Register("Zoe");
+            steps.CreateRide(zoe, "Mont Ventoux", DateTime.Now.AddHours(5));
+            steps.CreateRide(zoe, "Col de la Croix", DateTime.Now.AddHours(6));
+            steps.CreateRide(zoe, "Boucle des lacs", DateTime.Now.AddDays(-2));
+            steps.CreateRide(paul, "Col du Galibier", DateTime.Now.AddHours(3), zoe);
 
-                using var phone = PhoneProcess.Start(servers.BaseUrl);
-                var screen = LogInAndOpenRides(phone, zoe);
-                Assert.Contains("list V2ListView: 2 rows", screen);
-                Assert.Contains("| Mont Ventoux | Zoe Test |", screen);
-                Assert.Contains("| Col de la Croix |", screen);
-                Assert.Contains("row 1: ", Tab(phone, "Terminées"));
-                Assert.Contains("| Boucle des lacs |", phone.Screen);
-                Assert.Contains("| Col du Galibier | Paul Test |", Tab(phone, "Invitations"));
+            using var phone = servers.StartPhone();
+            var screen = LogInAndOpenRides(phone, zoe);
+            Assert.Contains("list V2ListView: 2 rows", screen);
+            Assert.Contains("| Mont Ventoux | Zoe Test |", screen);
+            Assert.Contains("| Col de la Croix |", screen);
+            Assert.Contains("row 1: ", Tab(phone, "Terminées"));
+            Assert.Contains("| Boucle des lacs |", phone.Screen);
+            Assert.Contains("| Col du Galibier | Paul Test |", Tab(phone, "Invitations"));
 
-                Tab(phone, "À venir");
-                screen = phone.Type("V2SearchBar", "croix");
-                Assert.Contains("list V2ListView: 1 rows", screen);
-                Assert.Contains("| Col de la Croix |", screen);
-                Assert.Contains("label V2ListView: \"Aucune sortie à venir\"", phone.Type("V2SearchBar", "galibier"));
-                phone.Type("V2SearchBar", "");
+            Tab(phone, "À venir");
+            screen = phone.Type("V2SearchBar", "croix");
+            Assert.Contains("list V2ListView: 1 rows", screen);
+            Assert.Contains("| Col de la Croix |", screen);
+            Assert.Contains("label V2ListView: \"Aucune sortie à venir\"", phone.Type("V2SearchBar", "galibier"));
+            phone.Type("V2SearchBar", "");
 
-                // The server goes away: the list opened again is the last one received.
-                servers.Dispose();
-                phone.Send("back");
-                screen = phone.Tap("V2ClickBoxMessortiesvlo");
-                Assert.Contains("list V2ListView: 2 rows", screen);
-                Assert.Contains("| Mont Ventoux |", screen);
-                Assert.DoesNotContain("Aucune sortie", screen);
-            }
-            finally
-            {
-                servers.Dispose();
-            }
+            // The server goes away: the list opened again is the last one received.
+            servers.Servers.Dispose();
+            phone.Send("back");
+            screen = phone.Tap("V2ClickBoxMessortiesvlo");
+            Assert.Contains("list V2ListView: 2 rows", screen);
+            Assert.Contains("| Mont Ventoux |", screen);
+            Assert.DoesNotContain("Aucune sortie", screen);
         }
 
         [Fact]
@@ -104,7 +90,7 @@ namespace DrareTra.Tests.Rides
             LogInAndOpenRides(phone, anna);
             phone.Send("gps 45.75 4.85");
 
-            var screen = Toolbar(phone, "ic_add");
+            var screen = phone.Toolbar("ic_add");
             Assert.Contains("combo box V2ComboBoxParcours: \"Nouveau parcours\"", screen);
             Assert.Contains("pin 1: \"Départ\" at 45.75 4.85", screen);
             phone.Tap("SwitchHasarrival");
@@ -116,7 +102,7 @@ namespace DrareTra.Tests.Rides
             phone.Send("back");
 
             _steps.AddBike(anna, "Gravel d'Anna");
-            Toolbar(phone, "ic_add");
+            phone.Toolbar("ic_add");
             phone.Tap("SwitchHasarrival");
             phone.Send("drag " + phone.Number("V2Map") + " 2 45.8 4.9");
             phone.Tap("ButtonNext");
@@ -129,8 +115,8 @@ namespace DrareTra.Tests.Rides
             phone.Type("V2DatePicker", DateTime.Now.AddDays(1).ToString("yyyy-MM-dd"));
             phone.Type("EntryDuree", "02:30");
             phone.Type("EditorMessagedinvitation", "On roule !");
-            Assert.Contains("[sortie_inviter_amis]", phone.Send("pick " + phone.Number("V2Grid") + " 1"));
-            Assert.Contains("Bruno Test | coche.png", PickRow(phone, "V2ListView", "Bruno Test"));
+            Assert.Contains("[sortie_inviter_amis]", phone.Pick("V2Grid", 1));
+            Assert.Contains("Bruno Test | coche.png", phone.PickRow("V2ListView", "Bruno Test"));
             Assert.Contains("row 1: avatar.png | Bruno Test", phone.Send("back"));
             Assert.Contains("popup: \"Sortie créée\"", phone.Tap("Button"));
             Assert.Contains("| Boucle nord | Anna Test | Gravel d'Anna | 02:30", phone.Send("answer OK"));
@@ -146,8 +132,8 @@ namespace DrareTra.Tests.Rides
             Assert.Equal(("02:30", "On roule !"), (sortie.DureeEstimee, sortie.MessageInvitation));
             Assert.Equal(SortieParticipationStatus.EnAttente, Participation(sortie.Id, bruno).Status);
 
-            PickRow(phone, "V2ListView", "Boucle nord");
-            Assert.Contains("combo box V2ComboBoxParcours: \"Boucle nord\"", Toolbar(phone, "edit"));
+            phone.PickRow("V2ListView", "Boucle nord");
+            Assert.Contains("combo box V2ComboBoxParcours: \"Boucle nord\"", phone.Toolbar("edit"));
             phone.Tap("ButtonNext");
             phone.Type("EntryDuree", "03:00");
             Assert.Contains("popup: \"Sortie modifiée\"", phone.Tap("Button"));
@@ -167,7 +153,7 @@ namespace DrareTra.Tests.Rides
             LogInAndOpenRides(phone, bruno);
 
             Tab(phone, "Invitations");
-            Assert.Contains("[sortie_invitation_title]", PickRow(phone, "V2ListView", "Col A"));
+            Assert.Contains("[sortie_invitation_title]", phone.PickRow("V2ListView", "Col A"));
             Assert.Contains("combo box V2ComboBoxVelo: \"Choisissez un vélo\"", phone.Screen);
             Assert.Contains("popup: \"Vélo\"", phone.Tap("ButtonAccepter"));
             phone.Send("answer OK");
@@ -175,23 +161,23 @@ namespace DrareTra.Tests.Rides
             phone.Send("answer OK");
             Assert.Equal(SortieParticipationStatus.Refuse, Participation(colA, bruno).Status);
 
-            PickRow(phone, "V2ListView", "Col B");
-            PickItem(phone, "V2ComboBoxVelo", "Vélo de route");
+            phone.PickRow("V2ListView", "Col B");
+            phone.PickItem("V2ComboBoxVelo", "Vélo de route");
             Assert.Contains("popup: \"Réponse envoyée\"", phone.Tap("ButtonAccepter"));
             phone.Send("answer OK");
             Assert.Equal(SortieParticipationStatus.Accepte, Participation(colB, bruno).Status);
 
             Tab(phone, "À venir");
-            PickRow(phone, "V2ListView", "Col B");
-            Assert.Contains("[sortie_participation_title]", Toolbar(phone, "edit"));
+            phone.PickRow("V2ListView", "Col B");
+            Assert.Contains("[sortie_participation_title]", phone.Toolbar("edit"));
             Assert.Contains("combo box V2ComboBoxVelos: \"Vélo de route\"", phone.Screen);
-            PickItem(phone, "V2ComboBoxVelos", "VTT de Bruno");
+            phone.PickItem("V2ComboBoxVelos", "VTT de Bruno");
             phone.Tap("ButtonSavevlo");
             phone.Send("answer OK");
             Assert.Equal(vtt, Participation(colB, bruno).VeloId);
 
-            Assert.Contains("label LabelVeloNom: \"VTT de Bruno\"", PickRow(phone, "V2ListView", "Col B"));
-            Toolbar(phone, "edit");
+            Assert.Contains("label LabelVeloNom: \"VTT de Bruno\"", phone.PickRow("V2ListView", "Col B"));
+            phone.Toolbar("edit");
             phone.Tap("ButtonRefuserlasortie");
             Assert.Contains("label V2ListView: \"Aucune sortie à venir\"", phone.Send("answer OK"));
             Assert.Equal(SortieParticipationStatus.Refuse, Participation(colB, bruno).Status);
@@ -210,7 +196,7 @@ namespace DrareTra.Tests.Rides
             using var phone = _servers.StartPhone();
             LogInAndOpenRides(phone, paul);
 
-            var screen = PickRow(phone, "V2ListView", "Col de Porte");
+            var screen = phone.PickRow("V2ListView", "Col de Porte");
             Assert.Contains("[sortie_a_venir_title]", screen);
             Assert.Contains("label LabelVeloNom: \"Vélo de route\"", screen);
             Assert.Contains("label LabelMessagedinvitation: \"Rendez-vous au parking\"", screen);
@@ -229,7 +215,7 @@ namespace DrareTra.Tests.Rides
             Assert.Contains("Cid Test", phone.Tap("ButtonAmisrefuse"));
             phone.Send("back");
 
-            screen = Toolbar(phone, "edit");
+            screen = phone.Toolbar("edit");
             Assert.Contains("[create_sortie_title]", screen);
             Assert.Contains("combo box V2ComboBoxParcours: \"Col de Porte\"", screen);
         }
@@ -241,7 +227,7 @@ namespace DrareTra.Tests.Rides
             var sortie = _steps.CreateRide(rider, "Col de Marcieu", DateTime.Now.AddHours(1));
             using var phone = _servers.StartPhone();
             LogInAndOpenRides(phone, rider);
-            PickRow(phone, "V2ListView", "Col de Marcieu");
+            phone.PickRow("V2ListView", "Col de Marcieu");
             StartAndRecord(phone);
 
             Assert.Contains("popup: \"Pause\"", phone.Tap("ButtonPauseorResume"));
@@ -271,13 +257,13 @@ namespace DrareTra.Tests.Rides
             var sortie = _steps.CreateRide(rider, "Col du Coq", DateTime.Now.AddHours(1));
             using var phone = _servers.StartPhone();
             LogInAndOpenRides(phone, rider);
-            PickRow(phone, "V2ListView", "Col du Coq");
+            phone.PickRow("V2ListView", "Col du Coq");
             StartAndRecord(phone);
 
             Assert.Contains("popup: \"Terminer la sortie\"", phone.Tap("ButtonEnd"));
             Assert.Contains("[sortie_notation_title]", phone.Send("answer OK"));
-            Assert.Contains("label LabelMto: \"Météo : Pluie\"", phone.Send("pick " + phone.Number("V2GridMeteos") + " 3"));
-            Assert.Contains("label LabelTypedeterrain: \"Terrain : Sec\"", phone.Send("pick " + phone.Number("V2GridTerrains") + " 2"));
+            Assert.Contains("label LabelMto: \"Météo : Pluie\"", phone.Pick("V2GridMeteos", 3));
+            Assert.Contains("label LabelTypedeterrain: \"Terrain : Sec\"", phone.Pick("V2GridTerrains", 2));
             phone.Type("V2Rating", "8");
             phone.Type("EditorCommentaire", "Belle sortie");
             Assert.Contains("popup: \"Merci\"", phone.Tap("ButtonValider"));
@@ -316,7 +302,7 @@ namespace DrareTra.Tests.Rides
             LogInAndOpenRides(phone, paul);
 
             Tab(phone, "Terminées");
-            var screen = PickRow(phone, "V2ListView", "Chamrousse");
+            var screen = phone.PickRow("V2ListView", "Chamrousse");
             Assert.Contains("[sortie_terminee_title]", screen);
             Assert.Contains("label LabelPneuAvantName: \"Route Course 700\"", screen);
             Assert.Contains("label LabelPneuArriereRenfort: \"Avec renfort\"", screen);

@@ -13,22 +13,13 @@ namespace DrareTra.Tests.SignIn
     /// side menu. The sign-in server keeps what the form sent.
     /// </summary>
     [Collection("Phone")]
-    public sealed class AccountTests : IDisposable
+    public sealed class AccountTests
     {
         private readonly PhoneServers _servers;
-        private PhoneProcess _phone;
 
         public AccountTests(PhoneServers servers)
         {
             _servers = servers;
-        }
-
-        public void Dispose()
-        {
-            if (_phone == null)
-                return;
-            _phone.Dispose();
-            Directory.Delete(_phone.Storage, true);
         }
 
         private static string Property(Compte compte, string name)
@@ -41,9 +32,8 @@ namespace DrareTra.Tests.SignIn
         {
             string taken = SignInSteps.NewEmail(), email = SignInSteps.NewEmail();
             SignInSteps.RegisterOnServer(_servers, taken);
-            var phone = _phone = _servers.StartPhone();
-            phone.Tap("ButtonAccept");
-            phone.Tap("ButtonValider");
+            using var phone = _servers.StartPhone();
+            SignInSteps.AcceptConsent(phone);
             phone.Tap("ImageButtonRegistier");
             Assert.DoesNotContain("ButtonPrendreunephoto", phone.Screen);
             phone.Tap("ButtonRegister");
@@ -80,7 +70,7 @@ namespace DrareTra.Tests.SignIn
         public void TheUserEditsTheAccountFromTheMenu()
         {
             var email = SignInSteps.NewEmail();
-            var phone = _phone = _servers.StartPhone();
+            using var phone = _servers.StartPhone();
             SignInSteps.RegisterAndLogIn(phone, email, firstName: "Hugo", lastName: "Leroy", weight: 70);
             SignInSteps.OpenMenu(phone);
             phone.Tap("V2ClickBoxMoncompte");

@@ -1,4 +1,3 @@
-using System.IO;
 using DrareTra.Tests.Phone;
 using Xunit;
 
@@ -44,7 +43,6 @@ namespace DrareTra.Tests.SignIn
                 Assert.Contains("[home_title]", phone.Screen);
                 AssertMenuShowsTheUser(SignInSteps.OpenMenu(phone));
             }
-            Directory.Delete(storage, true);
         }
     }
 }

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using DrareTra.Tests.Phone;
 using Newtonsoft.Json.Linq;
@@ -13,10 +11,9 @@ namespace DrareTra.Tests.SignIn
     /// Facebook and Google sign-ins through their stand-ins.
     /// </summary>
     [Collection("Phone")]
-    public sealed class LogInTests : IDisposable
+    public sealed class LogInTests
     {
         private readonly PhoneServers _servers;
-        private PhoneProcess _phone;
 
         public LogInTests(PhoneServers servers)
         {
@@ -28,18 +25,9 @@ namespace DrareTra.Tests.SignIn
         /// </summary>
         private PhoneProcess StartOnLogin()
         {
-            _phone = _servers.StartPhone();
-            _phone.Tap("ButtonAccept");
-            Assert.Contains("[login]", _phone.Tap("ButtonValider"));
-            return _phone;
-        }
-
-        public void Dispose()
-        {
-            if (_phone == null)
-                return;
-            _phone.Dispose();
-            Directory.Delete(_phone.Storage, true);
+            var phone = _servers.StartPhone();
+            SignInSteps.AcceptConsent(phone);
+            return phone;
         }
 
         [Fact]
@@ -47,7 +35,7 @@ namespace DrareTra.Tests.SignIn
         {
             var email = SignInSteps.NewEmail();
             SignInSteps.RegisterOnServer(_servers, email, "secret-1");
-            var phone = StartOnLogin();
+            using var phone = StartOnLogin();
 
             phone.Tap("ValiderButton");
             Assert.Contains("popup: \"Connexion\" \"Veuillez saisir votre e-mail et votre mot de passe.\"", phone.Screen);
@@ -69,7 +57,7 @@ namespace DrareTra.Tests.SignIn
         {
             var email = SignInSteps.NewEmail();
             SignInSteps.RegisterOnServer(_servers, email);
-            var phone = StartOnLogin();
+            using var phone = StartOnLogin();
 
             Assert.Contains("[forget_password]", phone.Tap("mdpoublibouton"));
             phone.Tap("ButtonValider");
@@ -93,7 +81,7 @@ namespace DrareTra.Tests.SignIn
         [InlineData("ImageButtonGoogleplus", OAuth2Service.Google, "emails[0].value")]
         public void AFirstSocialSignInCopiesTheProvidersEmailAndPicture(string button, OAuth2Service service, string emailInProfile)
         {
-            var phone = StartOnLogin();
+            using var phone = StartOnLogin();
             Assert.Contains("[home_title]", phone.Tap(button));
 
             var store = _servers.Store;

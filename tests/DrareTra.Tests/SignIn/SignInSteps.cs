@@ -1,15 +1,18 @@
 using System;
-using System.Linq;
-using System.Text.RegularExpressions;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using DrareTra.Tests.Phone;
+using DrareTra.Web.Client;
 using Tortezo.Authentication;
 using Xunit;
 
 namespace DrareTra.Tests.SignIn
 {
     /// <summary>
-    /// Steps a new user takes on the phone, for the tests of every area: registering through the
-    /// app (which signs the user in) and opening the side menu of Home.
+    /// Steps a user takes on the phone, for the tests of every area: a user made on the sign-in
+    /// server, logging in on a fresh phone, opening the side menu of Home. Only the registration
+    /// job itself registers through the app's form.
     /// </summary>
     public static class SignInSteps
     {
@@ -28,24 +31,20 @@ namespace DrareTra.Tests.SignIn
         }
 
         /// <summary>
-        /// From the start of a phone (consent banner or login page): registers a new user with
-        /// names, birth date, weight, e-mail, password twice, the phone's photo and the terms
-        /// accepted (and the newsletter when asked), and returns once Home shows.
+        /// From the start of a phone (consent banner or login page): makes a new user on the
+        /// sign-in server with what the registration form sends (names, birth date, weight,
+        /// newsletter choice and the phone's photo), logs it in and returns Home's screen.
         /// </summary>
         public static string RegisterAndLogIn(PhoneProcess phone, string email, string password = "secret-1", string firstName = "Julie", string lastName = "Martin", int weight = 62, bool newsletter = false)
         {
-            if (phone.Screen.Contains("[ask_firebase_popup_title]"))
+            Register(phone.Server, email, password, firstName, lastName, new List<WSUserProperty>
             {
-                phone.Tap("ButtonAccept");
-                phone.Tap("ButtonValider");
-            }
-            phone.Tap("ImageButtonRegistier");
-            FillRegistration(phone, email, password, firstName, lastName, weight, newsletter);
-            phone.Tap("ButtonRegister");
-            Assert.Contains("popup: \"Bienvenue\"", phone.Screen);
-            phone.Send("answer OK");
-            Assert.Contains("[home_title]", phone.Screen);
-            return phone.Screen;
+                new WSUserProperty { Name = GarsatraWebClient.META_BIRTHDATE, Value = BirthDate },
+                new WSUserProperty { Name = GarsatraWebClient.META_WEIGHT, Value = weight.ToString(CultureInfo.InvariantCulture) },
+                new WSUserProperty { Name = GarsatraWebClient.META_NEWSLETTER, Value = newsletter ? "true" : "false" },
+                new WSUserProperty { Name = GarsatraWebClient.META_AVATAR, ValueFile = new WSUserPropertyFile { Bytes = File.ReadAllBytes(Path.Combine(phone.Storage, "DCIM", "photo.png")), Ext = ".png" } }
+            });
+            return LogIn(phone, email, password);
         }
 
         /// <summary>
@@ -69,13 +68,69 @@ namespace DrareTra.Tests.SignIn
         }
 
         /// <summary>
-        /// A user made straight on the sign-in server, for a test that needs one already there.
+        /// A user made straight on the sign-in server (weight in kg, none if 0), as the real
+        /// client makes it; the result holds its id and session.
         /// </summary>
-        public static void RegisterOnServer(PhoneServers servers, string email, string password = "secret-1", string firstName = "Léa", string lastName = "Petit")
+        public static LoginResult RegisterOnServer(PhoneServers servers, string email, string password = "secret-1", string firstName = "Léa", string lastName = "Petit", int weight = 0)
         {
-            var client = new TortezoAuthenticationClient("http", new Uri(servers.BaseUrl).Authority);
-            var result = client.Register(new RegisterParams { DirectoryId = global::DrareTra.Mobile.App.AuthDirectoryId, Email = email, Password = password, FirstName = firstName, LastName = lastName });
+            return Register(servers.BaseUrl, email, password, firstName, lastName, weight == 0 ? null : new List<WSUserProperty>
+            {
+                new WSUserProperty { Name = GarsatraWebClient.META_WEIGHT, Value = weight.ToString(CultureInfo.InvariantCulture) }
+            });
+        }
+
+        private static LoginResult Register(string server, string email, string password, string firstName, string lastName, List<WSUserProperty> properties)
+        {
+            var client = new TortezoAuthenticationClient("http", new Uri(server).Authority);
+            var result = client.Register(new RegisterParams { DirectoryId = global::DrareTra.Mobile.App.AuthDirectoryId, Email = email, Password = password, FirstName = firstName, LastName = lastName, Properties = properties });
             Assert.True(result.IsSuccess, result.Error?.Message);
+            return result;
+        }
+
+        /// <summary>
+        /// A new user made on the sign-in server (weight in kg, none if 0), logged in on a fresh
+        /// phone, which shows Home.
+        /// </summary>
+        public static PhoneProcess StartLoggedIn(PhoneServers servers, out LoginResult user, string firstName = "Léa", string lastName = "Petit", int weight = 0)
+        {
+            var email = NewEmail();
+            user = RegisterOnServer(servers, email, firstName: firstName, lastName: lastName, weight: weight);
+            var phone = servers.StartPhone();
+            try
+            {
+                LogIn(phone, email);
+                return phone;
+            }
+            catch
+            {
+                phone.Dispose();
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// On the consent banner of a fresh phone: accepts data collection and validates the
+        /// choice, which leads to the login page.
+        /// </summary>
+        public static string AcceptConsent(PhoneProcess phone)
+        {
+            phone.Tap("ButtonAccept");
+            Assert.Contains("[login]", phone.Tap("ButtonValider"));
+            return phone.Screen;
+        }
+
+        /// <summary>
+        /// From a fresh phone (consent banner) or the login page: logs in by e-mail and returns
+        /// Home's screen.
+        /// </summary>
+        public static string LogIn(PhoneProcess phone, string email, string password = "secret-1")
+        {
+            if (phone.Screen.Contains("[ask_firebase_popup_title]"))
+                AcceptConsent(phone);
+            phone.Type("EntryEmail", email);
+            phone.Type("EntryPassword", password);
+            Assert.Contains("[home_title]", phone.Tap("ValiderButton"));
+            return phone.Screen;
         }
 
         /// <summary>
@@ -83,9 +138,17 @@ namespace DrareTra.Tests.SignIn
         /// </summary>
         public static string OpenMenu(PhoneProcess phone)
         {
-            var menu = phone.Screen.Split('\n').Select(l => Regex.Match(l, @"^\s*(\d+)\. menu: closed")).FirstOrDefault(m => m.Success);
-            Assert.True(menu != null, "no closed menu on the screen:\n" + phone.Screen);
-            return phone.Send("tap " + menu.Groups[1].Value);
+            return phone.TapLine("menu: closed");
+        }
+
+        /// <summary>
+        /// Opens the side menu of Home unless it is open, and taps its entry named entry.
+        /// </summary>
+        public static string OpenFromMenu(PhoneProcess phone, string entry)
+        {
+            if (!phone.Screen.Contains("menu: open"))
+                OpenMenu(phone);
+            return phone.Tap(entry);
         }
     }
 }
