@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading.Tasks;
 using DrareTra.Web.Client;
 using Newtonsoft.Json.Linq;
@@ -15,10 +14,7 @@ namespace DrareTra.Tests
         // One request answered by a loopback listener; gives back the path and the JSON body it got.
         private static async Task<(string path, JObject body, T result)> CallAsync<T>(int status, string reply, Func<GarsatraWebClient, Task<T>> call)
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = Framework.TestServices.FreePort();
             using var listener = new HttpListener();
             listener.Prefixes.Add($"http://127.0.0.1:{port}/");
             listener.Start();

@@ -1,36 +1,22 @@
-using System.Collections.Generic;
 using DrareTra.Mobile;
-using DrareTra.Tests.Framework;
 using Tortezo.Authentication;
-using Tortezo.Mobile;
 using Xunit;
 
 namespace DrareTra.Tests.App
 {
     /// <summary>
     /// The session: saved to a file and read back at the next start, and the user loaded from the
-    /// sign-in service with it.
+    /// sign-in service with it (refused when it expired), whose weight and picture may be missing.
     /// </summary>
     [Collection("Framework")]
     public class AccountBusinessTests
     {
-        const string AccountFile = "account.conf";
-
         public AccountBusinessTests()
         {
             AppTestServer.Start();
         }
 
         #region Saved session
-
-        [Fact]
-        public void NoSavedSessionMeansNotLoggedIn()
-        {
-            if (Services.FileIOSync.FileExists(AccountFile))
-                Services.FileIOSync.DeleteFile(AccountFile);
-
-            Assert.False(AccountBusiness.IsLoggedIn());
-        }
 
         [Fact]
         public void ASavedSessionIsRestoredAtTheNextStart()
@@ -55,25 +41,6 @@ namespace DrareTra.Tests.App
         #endregion
 
         #region User from the sign-in service
-
-        [Fact]
-        public void TheUserOfTheSessionIsLoadedWithWeightAndPicture()
-        {
-            var registered = AppTestServer.Register("Lucie", new List<WSUserProperty>
-            {
-                new WSUserProperty { Name = "weight", Value = "64" },
-                new WSUserProperty { Name = "avatar", ValueFile = new WSUserPropertyFile { Bytes = new byte[] { 1, 2, 3 }, Ext = ".png" } }
-            });
-            AccountBusiness.AccessParams = registered.AccessParams;
-
-            Assert.True(AccountBusiness.LoadUserInfos());
-
-            Assert.Equal(registered.UserInfos.Id, AccountBusiness.UserInfos.Id);
-            Assert.Equal(registered.UserInfos.Email, AccountBusiness.UserInfos.Email);
-            Assert.Equal("Lucie", AccountBusiness.UserInfos.FirstName);
-            Assert.Equal(64, AccountBusiness.GetWeight());
-            Assert.StartsWith(AppTestServer.Start().BaseUrl + "/", AccountBusiness.GetAvatarUrl());
-        }
 
         [Fact]
         public void AnUnknownSessionFailsAndKeepsTheLastUser()

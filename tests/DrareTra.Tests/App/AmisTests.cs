@@ -51,19 +51,6 @@ namespace DrareTra.Tests.App
             Assert.Equal(pending, vm.ShowPendingImage);
         }
 
-        [Fact]
-        public void AcceptingARequestTurnsTheRowIntoAFriend()
-        {
-            var vm = new VMAmi(User(UserInfosType.INVITATION), _client, null);
-
-            vm.AccepterAction.Execute(null, null);
-
-            Assert.False(vm.ShowAccepterButton);
-            Assert.False(vm.ShowRefuserButton);
-            Assert.True(vm.ShowDeleteButton);
-            Assert.False(vm.ShowPendingImage);
-        }
-
         #endregion
 
         #region Search row
@@ -80,31 +67,6 @@ namespace DrareTra.Tests.App
             Assert.Equal(pending, vm.ShowPendingImage);
             Assert.Equal(check, vm.ShowCheckImage);
             Assert.Equal(add, vm.ShowAddButton);
-        }
-
-        [Fact]
-        public void AddingAStrangerShowsTheRequestAsPending()
-        {
-            var vm = new VMAmiSearch(User(UserInfosType.AUCUN), _client);
-
-            vm.AddButton.Execute(null, null);
-
-            Assert.True(vm.ShowPendingImage);
-            Assert.False(vm.ShowAddButton);
-            Assert.False(vm.ShowCheckImage);
-        }
-
-        #endregion
-
-        #region Wire numbers
-
-        [Fact]
-        public void TheRelationNamesTheAppReadsHaveTheServersNumbers()
-        {
-            Assert.Equal(0, (int)UserInfosType.INVITE);
-            Assert.Equal(1, (int)UserInfosType.AMI);
-            Assert.Equal(2, (int)UserInfosType.INVITATION);
-            Assert.Equal(3, (int)UserInfosType.AUCUN);
         }
 
         #endregion

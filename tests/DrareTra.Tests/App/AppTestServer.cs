@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -46,7 +45,7 @@ namespace DrareTra.Tests.App
         /// A new account of the sign-in service, through the app's own client; the result holds
         /// its session.
         /// </summary>
-        public static LoginResult Register(string firstName, List<WSUserProperty> properties = null)
+        public static LoginResult Register(string firstName)
         {
             Start();
             var result = TortezoMobileAuth.Client.Register(new RegisterParams
@@ -55,8 +54,7 @@ namespace DrareTra.Tests.App
                 Email = firstName.ToLowerInvariant() + "." + Guid.NewGuid().ToString("N") + "@test.example",
                 Password = "secret " + firstName,
                 FirstName = firstName,
-                LastName = "Test",
-                Properties = properties
+                LastName = "Test"
             });
             Xunit.Assert.True(result.IsSuccess);
             return result;

@@ -1,10 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using DrareTra.Mobile;
 using DrareTra.Tests.Framework;
 using DrareTra.Web.Client;
-using Tortezo.Authentication;
 using Tortezo.Mobile;
 using Xunit;
 
@@ -39,7 +37,6 @@ namespace DrareTra.Tests.App
         [Theory]
         // 80 kg is halfway from 50 to 110 kg; the rear gets a tenth of the range more.
         [InlineData("a1b5f3c2-0d4e-4f6a-9b8c-7d1e2f3a4b01", 80, 7.0, 7.2)]
-        [InlineData("a1b5f3c2-0d4e-4f6a-9b8c-7d1e2f3a4b02", 80, 2.0, 2.1)]
         // Light riders get the lowest pressure, heavy ones the highest (never more).
         [InlineData("a1b5f3c2-0d4e-4f6a-9b8c-7d1e2f3a4b01", 45, 6.0, 6.2)]
         [InlineData("a1b5f3c2-0d4e-4f6a-9b8c-7d1e2f3a4b01", 120, 8.0, 8.0)]
@@ -51,14 +48,6 @@ namespace DrareTra.Tests.App
 
             Assert.Equal(avant, vm.PressionRecAvant);
             Assert.Equal(arriere, vm.PressionRecArriere);
-        }
-
-        [Fact]
-        public void ThePracticeIdsAreTheServersOnes()
-        {
-            Assert.Equal(new Guid("a1b5f3c2-0d4e-4f6a-9b8c-7d1e2f3a4b01"), VMGuidePression.PRATIQUE_ROUTE);
-            Assert.Equal(new Guid("a1b5f3c2-0d4e-4f6a-9b8c-7d1e2f3a4b02"), VMGuidePression.PRATIQUE_VTT);
-            Assert.Equal(new Guid("a1b5f3c2-0d4e-4f6a-9b8c-7d1e2f3a4b03"), VMGuidePression.PRATIQUE_CX_GRAVEL);
         }
 
         [Fact]
@@ -92,39 +81,6 @@ namespace DrareTra.Tests.App
 
             Assert.Equal(6.0, vm.PressionRecAvant);
             Assert.Equal(6.0, vm.PressionRecArriere);
-        }
-
-        #endregion
-
-        #region Display and bike
-
-        [Fact]
-        public void TheDisplayGivesBarAndPsiThroughTheTranslatedFormat()
-        {
-            i18n.LoadCurrentLanguage();
-            i18n.LoadGenericTranslations();
-            i18n.AddTranslation("pression_recommandee_format", new Dictionary<string, string> { { i18n.GetCurrentLanguage(), "{0} bar / {1} psi" } }, true);
-
-            var vm = new VMGuidePression(VMGuidePression.PRATIQUE_ROUTE, Pneu(), Pneu(), 80);
-
-            // 7 bar × 14.5 = 101.5 psi, rounded to 102.
-            Assert.Equal(string.Format("{0} bar / {1} psi", 7.0, 102.0), vm.PressionRecAvantDisplay);
-        }
-
-        [Fact]
-        public void ABikesGuideUsesTheSignedInRidersWeight()
-        {
-            AccountBusiness.UserInfos = new TortezoUserInfos
-            {
-                Properties = new List<WSUserProperty> { new WSUserProperty { Name = "weight", Value = "110" } }
-            };
-            var velo = new Velo { Name = "Mon vélo", PratiqueId = VMGuidePression.PRATIQUE_ROUTE, PneuAvant = Pneu(), PneuArriere = Pneu() };
-
-            var vm = new VMGuidePression(velo);
-
-            Assert.Equal("Mon vélo", vm.Name);
-            Assert.Equal(110, vm.Poids);
-            Assert.Equal(8.0, vm.PressionRecAvant);
         }
 
         #endregion

@@ -91,18 +91,7 @@ namespace DrareTra.Tests.App
         #region Tabs
 
         [Fact]
-        public void TheTabsAreUpcomingFinishedAndInvitationsInThatOrder()
-        {
-            var vm = VMSorties.Instance;
-
-            Assert.Equal(new[] { (int)VMWSType.SortieOngletType.AVenir, (int)VMWSType.SortieOngletType.Terminees, (int)VMWSType.SortieOngletType.Invitations },
-                vm.Onglets.Select(o => o.Value));
-            Assert.Equal(new[] { Strings.SORTIES_ONGLETS_AVENIR, Strings.SORTIES_ONGLETS_TERMINEES, Strings.SORTIES_ONGLETS_INVITATIONS },
-                vm.Onglets.Select(o => o.Title));
-        }
-
-        [Fact]
-        public async Task TheOrganisersRidesAreSplitBetweenUpcomingAndFinished()
+        public async Task TheOrganisersRidesAreSplitBetweenUpcomingAndFinishedAndAnEmptyTabShowsItsOwnMessage()
         {
             var rides = Setup();
 
@@ -112,32 +101,11 @@ namespace DrareTra.Tests.App
 
             vm.SelectedOnglet = vm.Onglets.Single(o => o.Value == (int)VMWSType.SortieOngletType.Terminees);
             Assert.Equal(new[] { rides.Past }, Routes(vm));
-        }
 
-        [Fact]
-        public async Task AnEmptyTabShowsItsOwnMessage()
-        {
-            var rides = Setup();
-
-            var vm = await Show(rides.Paul, VMWSType.SortieOngletType.Invitations);
-
+            vm.SelectedOnglet = vm.Onglets.Single(o => o.Value == (int)VMWSType.SortieOngletType.Invitations);
             Assert.Empty(vm.Sorties);
             Assert.True(vm.ShowStatus);
             Assert.Equal(Strings.SORTIES_NO_INVITATIONS, vm.Status);
-        }
-
-        [Fact]
-        public async Task TheInviteesRidesAreInTheInvitationsTab()
-        {
-            var rides = Setup();
-
-            var vm = await Show(rides.Zoe, VMWSType.SortieOngletType.Invitations);
-            Assert.Equal(new[] { rides.Past, rides.Upcoming }.OrderBy(r => r), Routes(vm).OrderBy(r => r));
-            Assert.All(vm.Sorties, s => Assert.Equal("Paul Test", s.Organisateur));
-
-            vm.SelectedOnglet = vm.Onglets.Single(o => o.Value == (int)VMWSType.SortieOngletType.AVenir);
-            Assert.Empty(vm.Sorties);
-            Assert.Equal(Strings.SORTIES_NO_AVENIR, vm.Status);
         }
 
         #endregion

@@ -25,7 +25,7 @@ namespace DrareTra.Tests.Framework
         }
 
         [Fact]
-        public void AWideRegionGivesOneClusterPerTown()
+        public void AWideRegionGivesOneClusterPerTownAndZoomingInSplitsTheClustersAndDropsWhatIsOutOfView()
         {
             var map = MapWithPins();
             map.MoveToRegion(MapSpan.FromCenterAndRadius(new Position(47.3, 3.6), Distance.FromKilometers(500)));
@@ -36,14 +36,6 @@ namespace DrareTra.Tests.Framework
             var lyon = map.Clusters.Single(c => c.Count == 5);
             Assert.Equal(Enumerable.Range(0, 5).Select(i => "lyon" + i), lyon.Items.Cast<string>().OrderBy(s => s));
             Assert.Equal("5", lyon.Title);
-        }
-
-        [Fact]
-        public void ZoomingInSplitsTheClustersAndDropsWhatIsOutOfView()
-        {
-            var map = MapWithPins();
-            map.MoveToRegion(MapSpan.FromCenterAndRadius(new Position(47.3, 3.6), Distance.FromKilometers(500)));
-            map.StartClustering();
 
             // Moving the region reclusters by itself.
             map.MoveToRegion(MapSpan.FromCenterAndRadius(new Position(48.859, 2.35), Distance.FromKilometers(1.5)));

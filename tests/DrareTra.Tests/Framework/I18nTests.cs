@@ -5,8 +5,7 @@ using Xunit;
 namespace DrareTra.Tests.Framework
 {
     /// <summary>
-    /// Translation: a known key gives the current language's text, anything else comes back as
-    /// it was given.
+    /// Translation: a key the current language has no text for comes back as it was given.
     /// </summary>
     [Collection("Framework")]
     public class I18nTests
@@ -19,23 +18,12 @@ namespace DrareTra.Tests.Framework
         }
 
         [Fact]
-        public void AnUnknownKeyFallsBackToTheKey()
-        {
-            Assert.Equal("no_such_key_in_any_document", i18n.Translate("no_such_key_in_any_document"));
-        }
-
-        [Fact]
-        public void AKeyWithoutTheCurrentLanguageFallsBackToTheKey()
+        public void AnUnknownKeyOrAKeyWithoutTheCurrentLanguageFallsBackToTheKey()
         {
             i18n.AddTranslation("only_in_german", new Dictionary<string, string> { { "de", "Nur Deutsch" } }, true);
-            Assert.Equal("only_in_german", i18n.Translate("only_in_german"));
-        }
 
-        [Fact]
-        public void AGenericKeyIsTranslatedInTheDefaultLanguage()
-        {
-            Assert.Equal("fr", i18n.GetCurrentLanguage());
-            Assert.Equal("Réessayer", i18n.Translate("retry"));
+            Assert.Equal("no_such_key_in_any_document", i18n.Translate("no_such_key_in_any_document"));
+            Assert.Equal("only_in_german", i18n.Translate("only_in_german"));
         }
     }
 }

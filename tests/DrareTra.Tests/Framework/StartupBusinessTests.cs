@@ -16,7 +16,7 @@ namespace DrareTra.Tests.Framework
     [Collection("Framework")]
     public class StartupBusinessTests
     {
-        readonly TestFileIOSync _fileIO = TestServices.Register();
+        readonly IFileIOSync _fileIO = TestServices.Register();
 
         static byte[] Zip(string name, string content)
         {

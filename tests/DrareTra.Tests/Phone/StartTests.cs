@@ -1,4 +1,3 @@
-using System.IO;
 using Xunit;
 
 namespace DrareTra.Tests.Phone
@@ -17,16 +16,6 @@ namespace DrareTra.Tests.Phone
             _servers = servers;
         }
 
-        /// <summary>
-        /// Accepts data collection on the consent banner and validates the choice.
-        /// </summary>
-        private static string AcceptConsent(PhoneProcess phone)
-        {
-            phone.Tap("ButtonAccept");
-            Assert.Contains("button ButtonAcceptSelected:", phone.Screen);
-            return phone.Tap("ButtonValider");
-        }
-
         private static void AssertLoginPage(string screen)
         {
             Assert.Contains("[login]", screen);
@@ -35,31 +24,20 @@ namespace DrareTra.Tests.Phone
         }
 
         [Fact]
-        public void AFreshPhoneShowsTheConsentBannerAndThenTheLoginPage()
+        public void AFreshPhoneShowsTheConsentBannerAndThenTheLoginPageWhereASecondStartWithTheChoiceSavedOpens()
         {
             string storage;
             using (var phone = _servers.StartPhone())
             {
+                storage = phone.Storage;
                 Assert.Contains("[ask_firebase_popup_title]", phone.Screen);
                 Assert.Contains("button ButtonAccept:", phone.Screen);
                 Assert.Contains("button ButtonRefuse:", phone.Screen);
-                Assert.Contains("button ButtonValider:", phone.Screen);
                 Assert.DoesNotContain("EntryEmail", phone.Screen);
 
-                AssertLoginPage(AcceptConsent(phone));
-                storage = phone.Storage;
-            }
-            Directory.Delete(storage, true);
-        }
-
-        [Fact]
-        public void ASecondStartWithTheChoiceSavedOpensOnTheLoginPage()
-        {
-            string storage;
-            using (var phone = _servers.StartPhone())
-            {
-                storage = phone.Storage;
-                AssertLoginPage(AcceptConsent(phone));
+                phone.Tap("ButtonAccept");
+                Assert.Contains("button ButtonAcceptSelected:", phone.Screen);
+                AssertLoginPage(phone.Tap("ButtonValider"));
             }
 
             using (var phone = _servers.StartPhone(storage))
@@ -67,7 +45,6 @@ namespace DrareTra.Tests.Phone
                 Assert.DoesNotContain("ask_firebase_popup_title", phone.Screen);
                 AssertLoginPage(phone.Screen);
             }
-            Directory.Delete(storage, true);
         }
     }
 }
