@@ -1,6 +1,7 @@
 // Stand-in for the Android host: Android.App (activities, services, notifications and the manifest
 // attributes).
 using System;
+using System.Collections.Generic;
 using Android.Content;
 using Android.Content.PM;
 using Android.Content.Res;
@@ -115,21 +116,44 @@ namespace Android.App
         }
     }
 
+    /// <summary>
+    /// What the notification shows and the intent its tap sends.
+    /// </summary>
     public class Notification : Java.Lang.Object
     {
         public NotificationFlags Flags { get; set; }
 
+        public string Title { get; internal set; }
+
+        public string Text { get; internal set; }
+
+        public PendingIntent ContentIntent { get; internal set; }
+
         public class Builder : Java.Lang.Object
         {
+            private readonly Notification _notification = new Notification();
+
             public Builder(Context context, string channelId)
             {
             }
 
-            public Builder SetContentTitle(string title) => this;
+            public Builder SetContentTitle(string title)
+            {
+                _notification.Title = title;
+                return this;
+            }
 
-            public Builder SetContentText(string text) => this;
+            public Builder SetContentText(string text)
+            {
+                _notification.Text = text;
+                return this;
+            }
 
-            public Builder SetContentIntent(PendingIntent intent) => this;
+            public Builder SetContentIntent(PendingIntent intent)
+            {
+                _notification.ContentIntent = intent;
+                return this;
+            }
 
             public Builder SetSmallIcon(int icon) => this;
 
@@ -137,7 +161,7 @@ namespace Android.App
 
             public Builder SetStyle(Style style) => this;
 
-            public Notification Build() => new Notification();
+            public Notification Build() => _notification;
         }
 
         public abstract class Style : Java.Lang.Object
@@ -165,24 +189,37 @@ namespace Android.App
         }
     }
 
+    /// <summary>
+    /// The phone's notification shade: the notifications posted, by id (a new one replaces the
+    /// one of its id).
+    /// </summary>
     public class NotificationManager : Java.Lang.Object
     {
+        public SortedDictionary<int, Notification> Shown { get; } = new SortedDictionary<int, Notification>();
+
         public void CreateNotificationChannel(NotificationChannel channel)
         {
         }
 
         public void Notify(int id, Notification notification)
         {
+            Shown[id] = notification;
         }
 
         public void Cancel(int id)
         {
+            Shown.Remove(id);
         }
     }
 
+    /// <summary>
+    /// An intent for an activity, kept for whoever sends it later (a tapped notification).
+    /// </summary>
     public sealed class PendingIntent : Java.Lang.Object, IParcelable
     {
-        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => default;
+        public Intent Intent { get; private set; }
+
+        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent { Intent = intent };
 
         public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => default;
     }
@@ -244,7 +281,10 @@ namespace Android.App
     {
         public IntentFilterAttribute(string[] actions)
         {
+            Actions = actions;
         }
+
+        public string[] Actions { get; }
 
         public string[] Categories { get; set; }
 

@@ -25,9 +25,12 @@ namespace Android.Content
 
         public virtual AssetManager Assets => default;
 
-        public virtual PackageManager PackageManager => default;
+        /// <summary>
+        /// The phone's package manager, which knows the one app installed.
+        /// </summary>
+        public virtual PackageManager PackageManager => PackageManager.Installed;
 
-        public virtual string PackageName => default;
+        public virtual string PackageName => PackageManager.Package;
 
         public virtual ContentResolver ContentResolver => default;
 
@@ -159,7 +162,7 @@ namespace Android.Content
         /// <summary>
         /// The component class given to the (Context, Type) constructor.
         /// </summary>
-        internal Type ComponentType { get; }
+        public Type ComponentType { get; }
 
         public Intent SetAction(string action)
         {
@@ -265,11 +268,26 @@ namespace Android.Content.PM
         Portrait = 1
     }
 
+    /// <summary>
+    /// The package manager of a phone with one app installed, described by the host from the app's
+    /// manifest: its package, version code and launch activity.
+    /// </summary>
     public class PackageManager : Java.Lang.Object
     {
-        public Intent GetLaunchIntentForPackage(string packageName) => default;
+        internal static readonly PackageManager Installed = new PackageManager();
 
-        public PackageInfo GetPackageInfo(string packageName, int flags) => default;
+        public static string Package { get; set; }
+
+        public static int VersionCode { get; set; }
+
+        /// <summary>
+        /// The activity whose intent filter is MAIN/LAUNCHER.
+        /// </summary>
+        public static Type LaunchActivity { get; set; }
+
+        public Intent GetLaunchIntentForPackage(string packageName) => new Intent(null, LaunchActivity);
+
+        public PackageInfo GetPackageInfo(string packageName, int flags) => new PackageInfo { VersionCode = VersionCode };
     }
 
     public class PackageInfo : Java.Lang.Object

@@ -192,11 +192,15 @@ namespace Android.Gms.Maps.Model
 
 namespace Android.Gms.Gcm
 {
+    /// <summary>
+    /// Registration with the push service: each registration gives a new token for this app on
+    /// this phone.
+    /// </summary>
     public class GoogleCloudMessaging : Java.Lang.Object
     {
-        public static GoogleCloudMessaging GetInstance(Context context) => default;
+        public static GoogleCloudMessaging GetInstance(Context context) => new GoogleCloudMessaging();
 
-        public string Register(params string[] senderIds) => default;
+        public string Register(params string[] senderIds) => "gcm-" + System.Guid.NewGuid().ToString("N");
 
         public void Unregister()
         {

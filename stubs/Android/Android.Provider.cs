@@ -36,7 +36,15 @@ namespace Android.Provider
         {
             public const string AndroidId = "android_id";
 
-            public static string GetString(ContentResolver resolver, string name) => default;
+            /// <summary>
+            /// The phone's secure settings (android_id: the host's id of this phone).
+            /// </summary>
+            public static System.Collections.Generic.Dictionary<string, string> Values { get; } = new System.Collections.Generic.Dictionary<string, string>();
+
+            /// <summary>
+            /// Null for a setting the phone does not have.
+            /// </summary>
+            public static string GetString(ContentResolver resolver, string name) => Values.TryGetValue(name, out string value) ? value : null;
         }
     }
 
