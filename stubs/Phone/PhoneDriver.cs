@@ -79,11 +79,18 @@ namespace DrareTra.Phone
         private Screen _screen;
         private int _openedShown;
 
-        public PhoneDriver(string serverUrl, string storage)
+        /// <summary>
+        /// startIntent: the intent that starts MainActivity (e.g. a tapped notification's); null
+        /// for the launcher's.
+        /// </summary>
+        public PhoneDriver(string serverUrl, string storage, Intent startIntent = null)
         {
             ServerUrl = serverUrl.TrimEnd('/');
             Storage = storage;
+            _startIntent = startIntent;
         }
+
+        private readonly Intent _startIntent;
 
         /// <summary>
         /// The servers the app talks to, e.g. "http://127.0.0.1:41234".
@@ -129,10 +136,17 @@ namespace DrareTra.Phone
             var owner = Regex.Replace(Path.GetFileName(Storage).ToLowerInvariant(), "[^a-z0-9]", "");
             Xamarin.Auth.Presenters.OAuthLoginPresenter.NextUser = owner.Length == 0 ? "user" : owner.Substring(Math.Max(0, owner.Length - 8));
             Xamarin.Forms.Forms.UserStoreFolder = Path.Combine(Storage, "UserStore");
+            // The app installed, as 006's AndroidManifest.xml describes it, and this phone's id.
+            Android.Content.PM.PackageManager.Package = "draretra.mobile.droid";
+            Android.Content.PM.PackageManager.VersionCode = 1;
+            Android.Content.PM.PackageManager.LaunchActivity = typeof(MainActivity);
+            Android.Provider.Settings.Secure.Values[Android.Provider.Settings.Secure.AndroidId] = Convert.ToHexString(System.Security.Cryptography.SHA256.HashData(Encoding.UTF8.GetBytes(Storage))).Substring(0, 16).ToLowerInvariant();
 
             Looper.PrepareMainLooper();
             HttpWatch.Start();
             Activity = new MainActivity();
+            if (_startIntent != null)
+                Activity.Intent = _startIntent;
             // The activity's theme, MainTheme of 006 Resources/values/styles.xml.
             Activity.Theme.SetDimension(Tortezo.Mobile.Droid.Resource.Attribute.actionBarSize, 56, ComplexUnitType.Dip);
             Run(() => Activity.PerformCreate(null));
@@ -337,36 +351,62 @@ namespace DrareTra.Phone
         }
 
         /// <summary>
-        /// A push as the push service sends it ({"title", "text", "payload"}). The app declares
-        /// no push receiver (GcmBroadcastReceiver has no subclass), so the phone does what the
-        /// receiver and a tap on its notification would: the launch intent with the extras
-        /// title, message and payload reaches MainActivity.OnNewIntent. Without a title the
-        /// receiver shows no notification, so nothing reaches the app.
+        /// A push as the push service sends it ({"title", "text", "payload"}): a RECEIVE broadcast
+        /// with these extras, to the app's receiver whose [IntentFilter] takes it.
         /// </summary>
         private void Push(string json)
         {
-            JObject push;
+            var intent = Extras(json, new Intent(GcmService.ACTION_RECEIVE));
+            var receiverType = new[] { typeof(MainActivity).Assembly, typeof(TortezoMainActivity).Assembly }
+                .SelectMany(a => a.GetTypes())
+                .FirstOrDefault(t => typeof(BroadcastReceiver).IsAssignableFrom(t) && !t.IsAbstract && t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions.Contains(intent.Action)));
+            if (receiverType == null)
+            {
+                _notes.Add("push: no listener (no receiver of the app takes " + intent.Action + ")");
+                return;
+            }
+            _notes.Add("push: " + receiverType.Name);
+            Run(() => ((BroadcastReceiver)System.Activator.CreateInstance(receiverType)).OnReceive(Application.Context, intent));
+        }
+
+        /// <summary>
+        /// The tap on a notification: it leaves the shade if it cancels itself, and its intent
+        /// goes to the running activity it names (OnNewIntent).
+        /// </summary>
+        private void OpenNotification(int id)
+        {
+            var shade = (NotificationManager)Activity.GetSystemService(Context.NotificationService);
+            var notification = shade.Shown[id];
+            if ((notification.Flags & NotificationFlags.AutoCancel) != 0)
+                shade.Cancel(id);
+            var intent = notification.ContentIntent?.Intent;
+            if (intent == null || intent.ComponentType != Activity.GetType() || Activity.IsFinishing)
+            {
+                _notes.Add("notification: " + (intent?.ComponentType?.Name ?? "nothing") + " is not running (the phone started with --intent-extras starts the app from a notification)");
+                return;
+            }
+            _notes.Add("notification: " + intent.ComponentType.Name + ".OnNewIntent");
+            Activity.PerformNewIntent(intent);
+        }
+
+        /// <summary>
+        /// Puts the members of a JSON object on intent as string extras (other values as their
+        /// JSON text), as the push service and the notification pass them.
+        /// </summary>
+        public static Intent Extras(string json, Intent intent)
+        {
+            JObject extras;
             try
             {
-                push = JObject.Parse(json);
+                extras = JObject.Parse(json);
             }
             catch (Newtonsoft.Json.JsonException e)
             {
-                throw new FormatException("push JSON, e.g. push {\"title\":\"Hello\",\"text\":\"Body\",\"payload\":{\"k\":\"v\"}}: " + e.Message);
+                throw new FormatException("a JSON object is expected, e.g. {\"title\":\"Hello\",\"text\":\"Body\",\"payload\":{\"k\":\"v\"}}: " + e.Message);
             }
-            string title = (string)push["title"] ?? "";
-            if (title == "")
-            {
-                _notes.Add("push: no title, so no notification is shown");
-                return;
-            }
-            var payload = push["payload"];
-            var intent = new Intent();
-            intent.PutExtra(GcmBroadcastReceiver.EXTRA_TITLE, title);
-            intent.PutExtra(GcmBroadcastReceiver.EXTRA_MESSAGE, (string)push["text"] ?? "");
-            intent.PutExtra(GcmBroadcastReceiver.EXTRA_PAYLOAD, payload == null ? "" : payload.Type == JTokenType.String ? (string)payload : payload.ToString(Newtonsoft.Json.Formatting.None));
-            _notes.Add("push: notification \"" + title + "\" tapped: MainActivity.OnNewIntent");
-            Run(() => Activity.PerformNewIntent(intent));
+            foreach (var extra in extras.Properties())
+                intent.PutExtra(extra.Name, extra.Value.Type == JTokenType.String ? (string)extra.Value : extra.Value.ToString(Newtonsoft.Json.Formatting.None));
+            return intent;
         }
 
         /// <summary>
@@ -513,7 +553,7 @@ namespace DrareTra.Phone
             foreach (var note in _notes)
                 text.Append("! ").Append(note).Append('\n');
             _notes.Clear();
-            _screen = new Screen(Activity, _pages);
+            _screen = new Screen(Activity, _pages, OpenNotification);
             foreach (var line in _screen.Lines)
                 text.Append(line).Append('\n');
             text.Append(EndMarker).Append('\n');

@@ -1,7 +1,7 @@
 // Stand-in for the phone and its OS: the screen as text. The current page (top of the modal
 // stack, else of the navigation stack, through a master-detail page to its detail), then each
-// visible control, numbered, with what a person sees, then the open popups. Controls carry the
-// names they have in app.json.
+// visible control, numbered, with what a person sees, then the open popups and the notifications.
+// Controls carry the names they have in app.json.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -51,7 +51,7 @@ namespace DrareTra.Phone
             return number >= 1 && number <= _shown.Count ? _shown[number - 1] : null;
         }
 
-        public Screen(FormsAppCompatActivity activity, PageTracker pages)
+        public Screen(FormsAppCompatActivity activity, PageTracker pages, Action<int> openNotification)
         {
             _pages = pages;
             if (activity.IsFinishing)
@@ -129,6 +129,11 @@ namespace DrareTra.Phone
                 Lines.Add("popup: " + Quote(popup.Title ?? "") + (string.IsNullOrEmpty(popup.Message) ? "" : " " + Quote(popup.Message)));
                 Lines.Add("  buttons: " + string.Join(" ", popup.Buttons.Select(b => "[" + b + "]")) + "  (answer BUTTON)");
             }
+
+            // The notification shade, pulled down over the screen.
+            var shade = (Android.App.NotificationManager)activity.GetSystemService(Android.Content.Context.NotificationService);
+            foreach (var shown in shade.Shown.ToList())
+                Add("notification", null, Quote(shown.Value.Title) + " " + Quote(shown.Value.Text), () => openNotification(shown.Key));
         }
 
         private static Element PageContent(Page page)

@@ -164,6 +164,7 @@ namespace DrareTra.Tests.Guides
 
                 // The rules open from their link (garsatra://bcr), here from a notification.
                 phone.Send("push {\"title\":\"BCR\",\"payload\":{\"ec_action\":\"garsatra://bcr\"}}");
+                phone.Send("tap " + phone.Screen.Split('\n').First(l => l.Contains(". notification: \"BCR\"")).Trim().Split('.')[0]);
                 Assert.Contains("[bcr_title]", phone.Screen);
                 Assert.Contains("web view WebView: \"Règles d'entreprise contraignantes Les données personnelles", phone.Screen);
             });
