@@ -59,9 +59,12 @@ namespace DrareTra.Mobile
 
                             // Bikes are loaded before Home is shown.
                             VMVelos.Instance.LoadVelos();
-                            Device.BeginInvokeOnMainThread(() =>
+                            Device.BeginInvokeOnMainThread(async () =>
                             {
                                 TortezoMobile.Navigate(Ids.phoneandroidios320568.Home.Id, null, true);
+
+                                // The push the app was opened from, as on the login path.
+                                await PushNotifications.HandleStartupPushNotificationIfNeeded();
                             });
                         }
                         else
