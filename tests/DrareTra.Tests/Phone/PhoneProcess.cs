@@ -35,11 +35,12 @@ namespace DrareTra.Tests.Phone
         public ServerStore Store => Servers.Store;
 
         /// <summary>
-        /// A phone with the app on it: a fresh one, or the one that last used storage.
+        /// A phone with the app on it: a fresh one, or the one that last used storage; options are
+        /// more start options of the phone program (e.g. --intent-extras JSON).
         /// </summary>
-        public PhoneProcess StartPhone(string storage = null)
+        public PhoneProcess StartPhone(string storage = null, params string[] options)
         {
-            return PhoneProcess.Start(BaseUrl, storage);
+            return PhoneProcess.Start(BaseUrl, storage, options);
         }
 
         public void Dispose()
@@ -84,10 +85,10 @@ namespace DrareTra.Tests.Phone
         public string Screen { get; private set; }
 
         /// <summary>
-        /// Starts the phone on server with storage (null: a new temporary folder) and reads its
-        /// first screen.
+        /// Starts the phone on server with storage (null: a new temporary folder) and more start
+        /// options, and reads its first screen.
         /// </summary>
-        public static PhoneProcess Start(string server, string storage = null)
+        public static PhoneProcess Start(string server, string storage = null, params string[] options)
         {
             storage = storage ?? Path.Combine(Path.GetTempPath(), "DrareTra.Tests", "Phone-" + Guid.NewGuid().ToString("N"));
             var start = new ProcessStartInfo(DotnetHost())
@@ -104,6 +105,8 @@ namespace DrareTra.Tests.Phone
             start.ArgumentList.Add(server);
             start.ArgumentList.Add("--storage");
             start.ArgumentList.Add(storage);
+            foreach (var option in options)
+                start.ArgumentList.Add(option);
 
             var phone = new PhoneProcess(Process.Start(start), storage);
             phone._process.ErrorDataReceived += (sender, e) =>
