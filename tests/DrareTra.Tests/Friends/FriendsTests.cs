@@ -53,22 +53,6 @@ namespace DrareTra.Tests.Friends
             return phone.WaitFor("list V2ListView:");
         }
 
-        /// <summary>
-        /// Whether the server's store comes to satisfy check within a few seconds: a row's buttons
-        /// send their call without waiting for it.
-        /// </summary>
-        private bool ServerSees(Func<ServerStore, bool> check)
-        {
-            for (int i = 0; i < 50; i++)
-            {
-                lock (_servers.Store.Lock)
-                    if (check(_servers.Store))
-                        return true;
-                System.Threading.Thread.Sleep(100);
-            }
-            return false;
-        }
-
         [Fact]
         public void ANewUserHasAnEmptyFriendList()
         {
@@ -104,7 +88,7 @@ namespace DrareTra.Tests.Friends
             phone.Tap("ImageButtonAdd");
             Assert.Contains("pending.png", phone.Row(1));
             Assert.DoesNotContain("ImageButtonAdd", phone.Row(1));
-            Assert.True(ServerSees(s => s.Invitations.Any(i => i.UserId == user.UserInfos.Id && i.AmiUserId == bob.Id)));
+            Assert.True(_servers.Sees(s => s.Invitations.Any(i => i.UserId == user.UserInfos.Id && i.AmiUserId == bob.Id)));
 
             phone.Send("back");
             phone.WaitFor(FullName(bob));
@@ -166,12 +150,12 @@ namespace DrareTra.Tests.Friends
             phone.Tap("ImageButtonRefuser");
             Assert.Contains("list V2ListView: 1 rows", phone.Screen);
             Assert.DoesNotContain(FullName(zoe), phone.Screen);
-            Assert.True(ServerSees(s => s.Amis.Any(a => a.User1Id == anne.Id && a.User2Id == user.Id)
+            Assert.True(_servers.Sees(s => s.Amis.Any(a => a.User1Id == anne.Id && a.User2Id == user.Id)
                 && !s.Invitations.Any(i => i.AmiUserId == user.Id) && !s.Amis.Any(a => a.User1Id == zoe.Id)));
 
             phone.Tap("ImageButtonSupprimer");
             Assert.Contains("list V2ListView: 0 rows", phone.Screen);
-            Assert.True(ServerSees(s => !s.Amis.Any(a => a.User1Id == anne.Id || a.User2Id == anne.Id)));
+            Assert.True(_servers.Sees(s => !s.Amis.Any(a => a.User1Id == anne.Id || a.User2Id == anne.Id)));
         }
     }
 }

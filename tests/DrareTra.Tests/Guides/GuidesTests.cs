@@ -141,6 +141,7 @@ namespace DrareTra.Tests.Guides
 
             // The rules open from their link (garsatra://bcr), here from a notification.
             phone.Send("push {\"title\":\"BCR\",\"payload\":{\"ec_action\":\"garsatra://bcr\"}}");
+            phone.TapLine("notification: \"BCR\"");
             Assert.Contains("[bcr_title]", phone.Screen);
             Assert.Contains("web view WebView: \"Règles d'entreprise contraignantes Les données personnelles", phone.Screen);
         }

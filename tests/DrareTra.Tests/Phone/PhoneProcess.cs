@@ -38,15 +38,32 @@ namespace DrareTra.Tests.Phone
         private readonly List<string> _storages = new List<string>();
 
         /// <summary>
-        /// A phone with the app on it: a fresh one, or the one that last used storage. Its storage
-        /// goes with the servers.
+        /// A phone with the app on it: a fresh one, or the one that last used storage; options are
+        /// more start options of the phone program (e.g. --intent-extras JSON). Its storage goes
+        /// with the servers.
         /// </summary>
-        public PhoneProcess StartPhone(string storage = null)
+        public PhoneProcess StartPhone(string storage = null, params string[] options)
         {
-            var phone = PhoneProcess.Start(BaseUrl, storage);
+            var phone = PhoneProcess.Start(BaseUrl, storage, options);
             lock (_storages)
                 _storages.Add(phone.Storage);
             return phone;
+        }
+
+        /// <summary>
+        /// Whether the server's store comes to satisfy check within a few seconds: the app may send
+        /// a call without waiting for it.
+        /// </summary>
+        public bool Sees(Func<ServerStore, bool> check)
+        {
+            for (int i = 0; i < 50; i++)
+            {
+                lock (Store.Lock)
+                    if (check(Store))
+                        return true;
+                System.Threading.Thread.Sleep(100);
+            }
+            return false;
         }
 
         public void Dispose()
@@ -109,10 +126,10 @@ namespace DrareTra.Tests.Phone
         public string Screen { get; private set; }
 
         /// <summary>
-        /// Starts the phone on server with storage (null: a new temporary folder) and reads its
-        /// first screen.
+        /// Starts the phone on server with storage (null: a new temporary folder) and more start
+        /// options, and reads its first screen.
         /// </summary>
-        public static PhoneProcess Start(string server, string storage = null)
+        public static PhoneProcess Start(string server, string storage = null, params string[] options)
         {
             storage = storage ?? Path.Combine(Path.GetTempPath(), "DrareTra.Tests", "Phone-" + Guid.NewGuid().ToString("N"));
             var start = new ProcessStartInfo(DotnetHost())
@@ -129,6 +146,8 @@ namespace DrareTra.Tests.Phone
             start.ArgumentList.Add(server);
             start.ArgumentList.Add("--storage");
             start.ArgumentList.Add(storage);
+            foreach (var option in options)
+                start.ArgumentList.Add(option);
 
             var phone = new PhoneProcess(Process.Start(start), server, storage);
             phone._process.ErrorDataReceived += (sender, e) =>
