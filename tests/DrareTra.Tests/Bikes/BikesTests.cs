@@ -58,7 +58,8 @@ namespace DrareTra.Tests.Bikes
 
         /// <summary>
         /// An empty list says so; the form refuses a missing field, then creates the bike with a
-        /// catalogue front tyre and a reinforced rear tyre of another make, and the list shows it.
+        /// catalogue front tyre, a reinforced rear tyre of another make and a photo, and the list
+        /// shows it with its photo.
         /// </summary>
         [Fact]
         public void ANewUserCreatesABikeFromTheEmptyList()
@@ -87,13 +88,15 @@ namespace DrareTra.Tests.Bikes
             phone.Pick("V2ComboBoxPneuArriereTechnologie", 1);
             Assert.Contains("image CochePARUnselectedImage", phone.Screen);
             Assert.Contains("image CochePARSelectedImage", phone.Tap("renfortPARV2ClickBox"));
+            phone.Tap("ImageButtonMediaPicker");
+            phone.Tap("ButtonPrendreunephoto");
             phone.Tap("ButtonCreate");
             Assert.Contains("popup: \"Vélo ajouté\"", phone.Screen);
             phone.Send("answer OK");
 
             Assert.Contains("[velos_title]", phone.Screen);
-            Assert.Contains("row 1: Route.jpg | Vélo de test", phone.Screen);
             var velo = Assert.Single(VelosOf(userId));
+            Assert.Contains("row 1: " + phone.Server + velo.VignetteUrl + " | Vélo de test", phone.Screen);
             Assert.Equal(PNEU_ROUTE_COURSE, velo.PneuAvantId);
             var arriere = _servers.Store.PneusAutreMarque.Single(p => p.Id == velo.PneuArriereId);
             Assert.Equal(("Pneu maison", 700.0, 28.0, TechnologieEnum.Tubeless, true), (arriere.Name, arriere.Dimension, arriere.Section, arriere.Technologie, arriere.Renfort));
