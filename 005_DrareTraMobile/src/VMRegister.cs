@@ -501,28 +501,11 @@ namespace DrareTra.Mobile
             Device.BeginInvokeOnMainThread(async () =>
             {
                 CloseMediaPicker();
-                try
+                var bytes = await PhotoBusiness.PickPhotoAsync(takePhoto, AVATAR_SIZE);
+                if (bytes != null)
                 {
-                    if (takePhoto && !await PermissionsService.RequestCamera())
-                    {
-                        await TortezoMobile.MainPage.DisplayAlert(Strings.PERMISSIONS_CAMERA_TITLE, Strings.PERMISSIONS_CAMERA_MESSAGE, Strings.OK);
-                        return;
-                    }
-
-                    var picker = Services.Get<IMediaPicker>();
-                    var file = takePhoto
-                        ? await picker.TakePhotoAsync(new CameraMediaStorageOptions())
-                        : await picker.SelectPhotoAsync(new CameraMediaStorageOptions());
-                    if (file != null)
-                    {
-                        var bytes = Services.Get<IImageService>().ResizeImage(FileIOSync.ReadAllBytes(file.Path), AVATAR_SIZE, AVATAR_SIZE);
-                        _avatar = bytes;
-                        AvatarImageSource = ImageSource.FromStream(() => new MemoryStream(bytes));
-                    }
-                }
-                catch (Exception e)
-                {
-                    Logger.Log(e);
+                    _avatar = bytes;
+                    AvatarImageSource = ImageSource.FromStream(() => new MemoryStream(bytes));
                 }
             });
         }

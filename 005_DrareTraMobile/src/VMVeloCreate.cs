@@ -465,28 +465,11 @@ namespace DrareTra.Mobile
             Device.BeginInvokeOnMainThread(async () =>
             {
                 _customizer?.CloseMediaPicker();
-                try
+                var bytes = await PhotoBusiness.PickPhotoAsync(takePhoto, VIGNETTE_SIZE);
+                if (bytes != null)
                 {
-                    if (takePhoto && !await PermissionsService.RequestCamera())
-                    {
-                        await TortezoMobile.MainPage.DisplayAlert(Strings.PERMISSIONS_CAMERA_TITLE, Strings.PERMISSIONS_CAMERA_MESSAGE, Strings.OK);
-                        return;
-                    }
-
-                    var picker = Services.Get<IMediaPicker>();
-                    var file = takePhoto
-                        ? await picker.TakePhotoAsync(new CameraMediaStorageOptions())
-                        : await picker.SelectPhotoAsync(new CameraMediaStorageOptions());
-                    if (file != null)
-                    {
-                        var bytes = Services.Get<IImageService>().ResizeImage(FileIOSync.ReadAllBytes(file.Path), VIGNETTE_SIZE, VIGNETTE_SIZE);
-                        _vignette = bytes;
-                        VignetteImageSource = ImageSource.FromStream(() => new MemoryStream(bytes));
-                    }
-                }
-                catch (Exception e)
-                {
-                    Logger.Log(e);
+                    _vignette = bytes;
+                    VignetteImageSource = ImageSource.FromStream(() => new MemoryStream(bytes));
                 }
             });
         }
