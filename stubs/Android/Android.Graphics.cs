@@ -1,7 +1,9 @@
 // Stand-in for the Android host: Android.Graphics (colours, paints, canvases, bitmaps, geometry)
-// and Android.Graphics.Drawables. Nothing is drawn; decoding reads only the size of a PNG or JPEG.
+// and Android.Graphics.Drawables. Nothing is drawn; decoding, scaling and compressing bitmaps are
+// handed on to SkiaSharp.
 using Android.Content.Res;
 using Android.Views;
+using SkiaSharp;
 
 namespace Android.Graphics
 {
@@ -120,39 +122,43 @@ namespace Android.Graphics
 
     public sealed class Bitmap : Java.Lang.Object
     {
-        public int Width { get; private set; }
+        private readonly SKBitmap _pixels;
 
-        public int Height { get; private set; }
+        private Bitmap(SKBitmap pixels)
+        {
+            _pixels = pixels;
+        }
+
+        public int Width => _pixels.Width;
+
+        public int Height => _pixels.Height;
 
         /// <summary>
-        /// A bitmap of the size in the header of PNG or JPEG data; null for other data.
+        /// The bitmap of pixels SkiaSharp decoded; null when it could not decode them.
         /// </summary>
-        internal static Bitmap FromHeader(byte[] data, int offset, int length)
-        {
-            int end = offset + length;
-            int Read16(int at) => (data[at] << 8) | data[at + 1];
-            if (length >= 24 && data[offset] == 0x89 && data[offset + 1] == 'P' && data[offset + 2] == 'N' && data[offset + 3] == 'G')
-                return new Bitmap { Width = (Read16(offset + 16) << 16) | Read16(offset + 18), Height = (Read16(offset + 20) << 16) | Read16(offset + 22) };
-            if (length < 4 || data[offset] != 0xFF || data[offset + 1] != 0xD8)
-                return null;
-            // JPEG: segments FF marker, big-endian length; a start-of-frame holds the size.
-            for (int at = offset + 2; at + 9 <= end && data[at] == 0xFF; at += 2 + Read16(at + 2))
-            {
-                int marker = data[at + 1];
-                if (marker >= 0xC0 && marker <= 0xCF && marker != 0xC4 && marker != 0xC8 && marker != 0xCC)
-                    return new Bitmap { Height = Read16(at + 5), Width = Read16(at + 7) };
-            }
-            return null;
-        }
+        internal static Bitmap Of(SKBitmap pixels) => pixels == null ? null : new Bitmap(pixels);
 
         public static Bitmap CreateBitmap(int width, int height, Config config) => default;
 
-        public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter) => default;
+        public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter)
+        {
+            return Of(src._pixels.Resize(src._pixels.Info.WithSize(dstWidth, dstHeight), new SKSamplingOptions(filter ? SKFilterMode.Linear : SKFilterMode.Nearest)));
+        }
 
-        public bool Compress(CompressFormat format, int quality, System.IO.Stream stream) => default;
+        public bool Compress(CompressFormat format, int quality, System.IO.Stream stream)
+        {
+            using (var data = _pixels.Encode(format == CompressFormat.Jpeg ? SKEncodedImageFormat.Jpeg : SKEncodedImageFormat.Png, quality))
+            {
+                if (data == null)
+                    return false;
+                data.SaveTo(stream);
+                return true;
+            }
+        }
 
         public void Recycle()
         {
+            _pixels.Dispose();
         }
 
         public enum Config
@@ -169,11 +175,25 @@ namespace Android.Graphics
 
     public static class BitmapFactory
     {
-        public static Bitmap DecodeFile(string pathName) => default;
+        public static Bitmap DecodeFile(string pathName) => Bitmap.Of(SKBitmap.Decode(pathName));
 
-        public static Bitmap DecodeFile(string pathName, Options opts) => default;
+        /// <summary>
+        /// With InJustDecodeBounds, reads only the size into OutWidth and OutHeight (-1 when the
+        /// file cannot be decoded) and returns null.
+        /// </summary>
+        public static Bitmap DecodeFile(string pathName, Options opts)
+        {
+            if (!opts.InJustDecodeBounds)
+                return DecodeFile(pathName);
+            using (var codec = SKCodec.Create(pathName))
+            {
+                opts.OutWidth = codec?.Info.Width ?? -1;
+                opts.OutHeight = codec?.Info.Height ?? -1;
+            }
+            return null;
+        }
 
-        public static Bitmap DecodeByteArray(byte[] data, int offset, int length) => Bitmap.FromHeader(data, offset, length);
+        public static Bitmap DecodeByteArray(byte[] data, int offset, int length) => Bitmap.Of(SKBitmap.Decode(new System.ReadOnlySpan<byte>(data, offset, length)));
 
         public static Bitmap DecodeResource(Resources res, int id) => default;
 

@@ -22,6 +22,7 @@ using Android.Util;
 using DrareTra.Mobile;
 using DrareTra.Mobile.Droid;
 using Newtonsoft.Json.Linq;
+using SkiaSharp;
 using Tortezo.Mobile;
 using Tortezo.Mobile.Droid;
 
@@ -55,10 +56,21 @@ namespace DrareTra.Phone
         private static readonly TimeSpan TimerQuietPeriod = TimeSpan.FromSeconds(1);
 
         /// <summary>
-        /// The picture the camera and the gallery give: a small real PNG (48 x 48, a blue disc on
-        /// orange).
+        /// The picture the camera and the gallery give: a camera-sized PNG (1600 x 1200, a blue
+        /// disc on orange).
         /// </summary>
-        private const string Photo = "iVBORw0KGgoAAAANSUhEUgAAADAAAAAwCAIAAADYYG7QAAAAeElEQVR42u3YwQ2AMAxDUU/Cmek4d0QmYY5uQFOgkYO+5AHeLXZ0tc0qAgQIECBAvwXtx3mfPNCQ8oalpZoHJq3WzJqUoJkyKUcTNylNEzQVBH2oiZgAAQIECFB9EMe1Yh9ybIyOndpxdTjuMsflyrMBECBAgDLTAVNhFWbJHOP9AAAAAElFTkSuQmCC";
+        private static byte[] Photo()
+        {
+            using (var picture = new SKBitmap(1600, 1200))
+            using (var canvas = new SKCanvas(picture))
+            using (var paint = new SKPaint { Color = new SKColor(0x1E, 0x64, 0xC8), IsAntialias = true })
+            {
+                canvas.Clear(new SKColor(0xF0, 0x8C, 0x28));
+                canvas.DrawCircle(800, 600, 450, paint);
+                using (var data = picture.Encode(SKEncodedImageFormat.Png, 100))
+                    return data.ToArray();
+            }
+        }
 
         /// <summary>
         /// How long new timers may keep the thread pool busy before they count as the app's own:
@@ -130,7 +142,7 @@ namespace DrareTra.Phone
             FileIO.BaseFolder = Storage;
             var photo = Path.Combine(Storage, "DCIM", "photo.png");
             Directory.CreateDirectory(Path.GetDirectoryName(photo));
-            File.WriteAllBytes(photo, Convert.FromBase64String(Photo));
+            File.WriteAllBytes(photo, Photo());
             Tortezo.Mobile.Droid.MediaPicker.PicturePath = photo;
             // The phone's owner at Facebook and Google: one per storage folder.
             var owner = Regex.Replace(Path.GetFileName(Storage).ToLowerInvariant(), "[^a-z0-9]", "");

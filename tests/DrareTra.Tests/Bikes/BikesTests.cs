@@ -97,6 +97,7 @@ namespace DrareTra.Tests.Bikes
             Assert.Contains("[velos_title]", phone.Screen);
             var velo = Assert.Single(VelosOf(userId));
             Assert.Contains("row 1: " + phone.Server + velo.VignetteUrl + " | Vélo de test", phone.Screen);
+            Assert.Equal((SkiaSharp.SKEncodedImageFormat.Jpeg, 800, 600), _servers.Picture(velo.VignetteUrl));
             Assert.Equal(PNEU_ROUTE_COURSE, velo.PneuAvantId);
             var arriere = _servers.Store.PneusAutreMarque.Single(p => p.Id == velo.PneuArriereId);
             Assert.Equal(("Pneu maison", 700.0, 28.0, TechnologieEnum.Tubeless, true), (arriere.Name, arriere.Dimension, arriere.Section, arriere.Technologie, arriere.Renfort));

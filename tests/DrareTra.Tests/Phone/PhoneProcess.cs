@@ -66,6 +66,18 @@ namespace DrareTra.Tests.Phone
             return false;
         }
 
+        /// <summary>
+        /// The format and size of the picture the server keeps at url (/files/...).
+        /// </summary>
+        public (SkiaSharp.SKEncodedImageFormat, int, int) Picture(string url)
+        {
+            byte[] bytes;
+            lock (Store.Lock)
+                bytes = Store.Fichiers[url.Substring(url.IndexOf("/files/") + "/files/".Length)].Bytes;
+            using (var codec = SkiaSharp.SKCodec.Create(new System.IO.MemoryStream(bytes)))
+                return (codec.EncodedFormat, codec.Info.Width, codec.Info.Height);
+        }
+
         public void Dispose()
         {
             Servers.Dispose();

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using DrareTra.Servers;
 using DrareTra.Tests.Phone;
@@ -51,7 +50,6 @@ namespace DrareTra.Tests.SignIn
             Assert.Contains("popup: \"Bienvenue\"", phone.Screen);
             Assert.Contains("[home_title]", phone.Send("answer OK"));
 
-            var photo = File.ReadAllBytes(Path.Combine(phone.Storage, "DCIM", "photo.png"));
             var store = _servers.Store;
             lock (store.Lock)
             {
@@ -61,7 +59,8 @@ namespace DrareTra.Tests.SignIn
                 Assert.Equal("62", Property(compte, "weight"));
                 Assert.Equal("true", Property(compte, "newsletter"));
                 var avatar = compte.Proprietes.Single(p => p.Name == "avatar").Fichier;
-                Assert.Equal(photo, store.Fichiers[avatar.Substring("/files/".Length)].Bytes);
+                // The camera's 1600 x 1200 picture, resized to fit 250 x 250.
+                Assert.Equal((SkiaSharp.SKEncodedImageFormat.Jpeg, 250, 187), _servers.Picture(avatar));
                 Assert.True(store.Newsletter[email].Abonne);
             }
         }
