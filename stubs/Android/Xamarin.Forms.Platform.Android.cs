@@ -44,8 +44,8 @@ namespace Xamarin.Forms.Platform.Android
         }
 
         /// <summary>
-        /// Makes application the current one and starts it. Every page of the app is enabled as
-        /// the platform's, so that its alerts and action sheets reach Popups.
+        /// Makes application the current one and starts it. Every page of the app, a new main page
+        /// included, is enabled as the platform's, so that its alerts and action sheets reach Popups.
         /// </summary>
         protected void LoadApplication(Application application)
         {
@@ -53,6 +53,7 @@ namespace Xamarin.Forms.Platform.Android
             MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, alert) => Looper.MainLooper.Post(() => Popups.Add(new Popup(Popups, alert))));
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, sheet) => Looper.MainLooper.Post(() => Popups.Add(new Popup(Popups, sheet))));
             application.DescendantAdded += (sender, e) => EnablePlatform(e.Element);
+            application.PropertyChanged += (sender, e) => { if (e.PropertyName == nameof(Application.MainPage)) EnablePlatform(application.MainPage); };
             EnablePlatform(application);
             application.SendStart();
         }

@@ -92,6 +92,9 @@ namespace DrareTra.Tests.Guides
             OpenFromMenu(phone, "V2ClickBoxParamtres");
             Assert.Contains("== \"Settings\"", phone.Screen);
             Assert.Contains("combo box V2ComboBoxLangues: \"English\" (2 items: French | English)", phone.Screen);
+            // The restarted app still shows its alerts.
+            phone.Tap("ButtonRemarqueSend");
+            Assert.Contains("popup: \"Thank you\"", phone.Screen);
         }
 
         /// <summary>
