@@ -107,13 +107,11 @@ namespace DrareTra.Phone
                 }
                 else
                 {
-                    // The page's toolbar items (the action bar and its overflow menu).
-                    foreach (var item in page.ToolbarItems.ToList())
-                        Add("toolbar item", null, Quote(item.Text), () => { if (item.IsEnabled) ((IMenuItemController)item).Activate(); });
                     MapNames(chain, pages);
-                    // The page's toolbar items sit in the title bar, before its controls.
+                    // The page's toolbar items (the action bar and its overflow menu) sit in the
+                    // title bar, before its controls.
                     foreach (var item in page.ToolbarItems.ToList())
-                        Add("toolbar item", null, string.IsNullOrEmpty(item.Text) ? Source(item.IconImageSource) : Quote(item.Text), () => ((IMenuItemController)item).Activate());
+                        Add("toolbar item", null, string.IsNullOrEmpty(item.Text) ? Source(item.IconImageSource) : Quote(item.Text), () => { if (item.IsEnabled) ((IMenuItemController)item).Activate(); });
                     Walk(PageContent(page), null, null);
                     break;
                 }
