@@ -1,3 +1,6 @@
+using System;
+using System.Globalization;
+using System.Linq;
 using Tortezo.Mobile.Attributes;
 using Xamarin.Forms;
 
@@ -26,33 +29,48 @@ namespace Tortezo.Mobile
             _image.Aspect = ViewModel.Aspect;
             _image.CornerRadius = ViewModel.CornerRadius;
             _image.TintColor = ViewModel.TintColor;
-            UpdateSource();
-
-            // A rebinding of ImageResource or ImageSource swaps the shown image.
-            ViewModel.PropertyChanged -= ViewModel_PropertyChanged;
-            ViewModel.PropertyChanged += ViewModel_PropertyChanged;
+            // Bound, the image follows the bound one of ImageSource, ImageResource and Url as it
+            // changes.
+            var bound = new[] { nameof(ViewModel.ImageSource), nameof(ViewModel.ImageResource), nameof(ViewModel.Url) }
+                .FirstOrDefault(name => ViewModel.Bindings.Any(b => b.VMPropertyName == name)) ?? nameof(ViewModel.ImageSource);
+            SetBinding(_image, Xamarin.Forms.Image.SourceProperty, bound, BindingMode.OneWay, new SourceConverter(this, bound));
         }
 
-        private void ViewModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        /// <summary>
+        /// The image shown for a value of the bound property, the others read from the view model.
+        /// </summary>
+        private sealed class SourceConverter : IValueConverter
         {
-            if (e.PropertyName == nameof(ImageViewModel.ImageResource) || e.PropertyName == nameof(ImageViewModel.ImageSource))
-            {
-                Device.BeginInvokeOnMainThread(UpdateSource);
-            }
-        }
+            private readonly Image _control;
+            private readonly string _bound;
 
-        private void UpdateSource()
-        {
-            ImageSource source = ViewModel.ImageSource;
-            if (source == null && ViewModel.ImageResource != null)
+            public SourceConverter(Image control, string bound)
             {
-                source = ViewModel.ImageResource.ToImageSource();
+                _control = control;
+                _bound = bound;
             }
-            if (source == null && !string.IsNullOrWhiteSpace(ViewModel.Url))
+
+            public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
             {
-                source = Services.Files.CachedImageSource(ViewModel.Url);
+                var viewModel = _control.ViewModel;
+                ImageSource source = _bound == nameof(viewModel.ImageSource) ? value as ImageSource : viewModel.ImageSource;
+                var resource = _bound == nameof(viewModel.ImageResource) ? value as AppResourceReference : viewModel.ImageResource;
+                var url = _bound == nameof(viewModel.Url) ? value as string : viewModel.Url;
+                if (source == null && resource != null)
+                {
+                    source = resource.ToImageSource();
+                }
+                if (source == null && !string.IsNullOrWhiteSpace(url))
+                {
+                    source = Services.Files.CachedImageSource(url);
+                }
+                return source;
             }
-            _image.Source = source;
+
+            public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+            {
+                return Binding.DoNothing;
+            }
         }
     }
 }

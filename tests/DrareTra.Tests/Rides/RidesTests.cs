@@ -313,6 +313,15 @@ namespace DrareTra.Tests.Rides
             Assert.Contains("image ImageMto: Soleil.png", screen);
             Assert.Contains("label LabelCommentaire: \"Belle montée\"", screen);
 
+            // An edited rating shows on the page at once.
+            phone.Toolbar("edit");
+            phone.Pick("V2GridMeteos", 4);
+            phone.Pick("V2GridTerrains", 4);
+            phone.Tap("ButtonValider");
+            screen = phone.Send("answer OK");
+            Assert.Contains("image ImageMto: Orage.png", screen);
+            Assert.Contains("image ImageTerrain: Humide.png", screen);
+
             screen = phone.Tap("ButtonAmis");
             Assert.Contains("list V2ListView: 2 rows", screen);
             Assert.Contains("Ana Test | Soleil.png | Boue.png | Commentaire | Un peu de boue", screen);
