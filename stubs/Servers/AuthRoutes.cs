@@ -303,7 +303,7 @@ namespace DrareTra.Servers
         {
             var nom = Regex.Replace(identite.ToLowerInvariant(), "[^a-z0-9._-]", "-");
             var fournisseur = service.ToString().ToLowerInvariant();
-            var email = nom + "@" + fournisseur + ".example";
+            var email = nom + "@" + fournisseur + ".test";
             var image = baseUrl + "/files/social/" + fournisseur + "/" + nom;
             switch (service)
             {

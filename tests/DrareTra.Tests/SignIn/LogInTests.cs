@@ -92,6 +92,11 @@ namespace DrareTra.Tests.SignIn
                 var avatar = compte.Proprietes.Single(p => p.Name == "avatar").Fichier;
                 Assert.True(store.Fichiers.ContainsKey(avatar.Substring("/files/".Length)));
             }
+
+            // The provider's e-mail passes the account form's rule.
+            SignInSteps.OpenFromMenu(phone, "V2ClickBoxMoncompte");
+            phone.Type("EntryPoids", "70");
+            Assert.Contains("popup: \"Compte mis à jour\"", phone.Tap("ButtonRegister"));
         }
     }
 }
