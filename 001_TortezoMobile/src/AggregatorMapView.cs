@@ -80,6 +80,11 @@ namespace Tortezo.Mobile
 				_datasourceVM.DisplayedItems.Add(context as Dictionary<string, object>);
 
 			}
+			else
+			{
+				// With neither, the map shows no pins.
+				_datasourceVM = new DataSourceViewModel<Dictionary<string, object>>();
+			}
 
 			if (!ViewModel.AutoCenterOnPins)
 			{
@@ -195,7 +200,7 @@ namespace Tortezo.Mobile
 
 			// Auto-centering uses the pins actually added, so items that failed to become pins do
 			// not affect the region.
-			if (_datasourceVM.DisplayedItems != null && _datasourceVM.DisplayedItems.Count > 0 && ViewModel.AutoCenterOnPins == true)
+			if (_datasourceVM.DisplayedItems != null && _datasourceVM.DisplayedItems.Count > 0 && _map.CustomPins.Count > 0 && ViewModel.AutoCenterOnPins == true)
 			{
 				var minLatitude = _map.CustomPins.Min(p => p.Pin.Position.Latitude);
 				var maxLatitude = _map.CustomPins.Max(p => p.Pin.Position.Latitude);

@@ -63,8 +63,10 @@ namespace Tortezo.Mobile
 
         protected override void OnContextChanged(object context)
         {
-            // The carousel is built here, not in CreateView, so every context change adds a new
-            // carousel and new children to the same layout.
+            // The carousel is built here, not in CreateView, so every context change builds a new
+            // carousel; clearing drops the one from an earlier context before the new one and the
+            // overlays are added again.
+            _layout.Children.Clear();
             _carousel = new CarouselXamView();
             _carousel.HeightRequest = Height;
             _carousel.WidthRequest = Width;

@@ -27,8 +27,8 @@ namespace Tortezo.Mobile
 			SetBinding (_picker, Picker.TitleProperty, "Title");
 			SetBinding (_picker, Picker.TextColorProperty, "TextColor");
 			// Options are added before binding the selected index so the bound index refers to an
-			// existing entry; a repeated context change appends them again.
-			if (ViewModel.Options != null) {
+			// existing entry; a repeated context change finds them there and adds none.
+			if (ViewModel.Options != null && _picker.Items.Count == 0) {
 				foreach (var opt in ViewModel.Options) {
 					_picker.Items.Add (opt);
 				}

@@ -157,13 +157,14 @@ namespace Tortezo.Mobile
 
 
             // The null check keeps repeated context changes from stacking recognizers. The command
-            // keeps the context from the first call, so later contexts don't reach the tap action.
+            // reads Context at tap time, so a rebound control (a reused list cell) acts on its
+            // current context.
             if (_viewmodel.TapAction != null && _tapGestureRecognizer == null)
             {
                 _tapGestureRecognizer = new TapGestureRecognizer();
                 _tapGestureRecognizer.Command = new Command(() =>
                 {
-                    _viewmodel.TapAction.Execute(this, context);
+                    _viewmodel.TapAction.Execute(this, Context);
                 });
                 _view.GestureRecognizers.Add(_tapGestureRecognizer);
             }

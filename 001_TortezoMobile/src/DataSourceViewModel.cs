@@ -81,7 +81,8 @@ namespace Tortezo.Mobile
 					Device.BeginInvokeOnMainThread(() =>
 					{
 						DisplayedItems.Clear();
-						DisplayedItems.AddRange(items);
+						if (items != null)
+							DisplayedItems.AddRange(items);
 
 						AllItems.Clear();
 						if (items != null)

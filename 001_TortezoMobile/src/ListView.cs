@@ -106,13 +106,6 @@ namespace Tortezo.Mobile
 
 			DatasourceViewModel = new DataSourceViewModel<T>(dataSource, GetOrderByFunc());
 
-			// Loading runs off the UI thread; the handlers below are attached after it starts, so
-			// an early change could be raised before they exist.
-			Task.Run(async () =>
-			{ 
-				await DatasourceViewModel.LoadAsync();
-			});
-
 			DatasourceViewModel.AllItems.CollectionChanged +=	(sender, e) => 
 			{
 				Logger.Debug("************ auto navigate " + viewmodel.AutoNavigate + " nb items : " + DatasourceViewModel.AllItems.Count);
@@ -190,6 +183,13 @@ namespace Tortezo.Mobile
 				
 				}
 			};
+
+			// Loading runs off the UI thread; it starts once the handlers above are attached, so
+			// no early change is raised before they exist.
+			Task.Run(async () =>
+			{ 
+				await DatasourceViewModel.LoadAsync();
+			});
 
 			_listview.ItemsSource = DatasourceViewModel.DisplayedItems;
 

@@ -7,6 +7,7 @@ namespace Tortezo.Mobile
 	public class MediaPicker : Control, IEditable
 	{
 		MediaPickerView _button;
+		TapGestureRecognizer _tapGestureRecognizer;
 
 		[Tortezo.Mobile.Attributes.ViewModel] public MediaPickerViewModel ViewModel { get; set; }
 
@@ -21,10 +22,13 @@ namespace Tortezo.Mobile
 			_button.Aspect = ViewModel.Aspect;
 			_button.NormalImage = ViewModel.NormalImageResource.ToImageSource();
 			_button.PressedImage = ViewModel.PressedImageResource.ToImageSource();
-			// Both the view's own click callback and a tap gesture route to the same picker call.
+			// Both the view's own click callback and a tap gesture route to the same picker call;
+			// the recognizer of an earlier context change is removed first, so one tap picks once.
 			_button.Clicked = new System.Action(() => { Click(); });
 			var tapCommand = new Command(() => { Click(); });
-			_button.GestureRecognizers.Add(new TapGestureRecognizer { Command = tapCommand });
+			_button.GestureRecognizers.Remove(_tapGestureRecognizer);
+			_tapGestureRecognizer = new TapGestureRecognizer { Command = tapCommand };
+			_button.GestureRecognizers.Add(_tapGestureRecognizer);
 
 			// Two-way binding writes the picked file path back to the view model, which GetValue
 			// then returns.

@@ -8,7 +8,7 @@ namespace Tortezo.Mobile
     public class MediaPickerView : ImageButtonView
     {
         public static readonly BindableProperty CurrentFilePathProperty =
-            BindableProperty.Create(propertyName: "CurrentFilePath", returnType: typeof(string), declaringType: typeof(string), defaultValue: null);
+            BindableProperty.Create(propertyName: "CurrentFilePath", returnType: typeof(string), declaringType: typeof(MediaPickerView), defaultValue: null);
 
         public string CurrentFilePath
         {

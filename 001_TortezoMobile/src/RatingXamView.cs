@@ -16,7 +16,7 @@ namespace Tortezo.Mobile
 		public const string STAR_RIGHT_EMPTY = "star_right_empty.png";
 		public const string STAR_RIGHT_FULL = "star_right_full.png";
 
-        public static readonly BindableProperty NoteProperty = BindableProperty.Create (propertyName: "Note", returnType: typeof(int), declaringType: typeof(int), defaultValue: 0);
+        public static readonly BindableProperty NoteProperty = BindableProperty.Create (propertyName: "Note", returnType: typeof(int), declaringType: typeof(RatingXamView), defaultValue: 0);
         List<CachedImage> _ratings;
         int _lastNote;
 
@@ -81,6 +81,8 @@ namespace Tortezo.Mobile
                 }
                 index++;
             }
+            // The note the stars now show: a note set through its binding skips the setter above.
+            _lastNote = Note;
         }
 
 		void SetUpImage ()

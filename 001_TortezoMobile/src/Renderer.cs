@@ -128,14 +128,18 @@ namespace Tortezo.Mobile
         }
 
         /// <summary>
-        /// Two passes: every control is bound and sized before any is placed. Relative constraints
-        /// read sibling sizes, so each binding must be in place before those sizes are computed.
+        /// Three passes: every control is bound before any is sized, and sized before any is
+        /// placed. Relative constraints read sibling sizes, even of a later sibling, so each
+        /// binding must be in place before those sizes are computed.
         /// </summary>
         public void RenderControlsToLayout(List<Control> controls, AbsoluteLayout layout, object context)
         {
             foreach (var control in controls)
             {
                 TortezoMobile.Renderer.BindControlContext(control, context);
+            }
+            foreach (var control in controls)
+            {
                 TortezoMobile.Renderer.SetControlBounds(control);
                 // Runs after X, Y, Width and Height are assigned, so handlers see the new values.
                 control.OnBoundsChanged();

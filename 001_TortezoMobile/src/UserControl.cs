@@ -13,6 +13,7 @@ namespace Tortezo.Mobile
     public class UserControl : Control, IControlParent
     {
         private Xamarin.Forms.AbsoluteLayout _layout;
+        private TapGestureRecognizer _tapGestureRecognizer;
 
         [ViewModel]
         public UserControlViewModel ViewModel { get; set; }
@@ -37,8 +38,10 @@ namespace Tortezo.Mobile
 
         protected override void OnContextChanged(object context)
         {
-            // Each context change adds another tap recognizer and another PropertyChanged handler.
-            this._layout.GestureRecognizers.Add(new TapGestureRecognizer()
+            // The recognizer and the PropertyChanged handler of an earlier context change are
+            // removed first, so a repeated context change (a page's ForceLayout) adds none twice.
+            this._layout.GestureRecognizers.Remove(this._tapGestureRecognizer);
+            this._tapGestureRecognizer = new TapGestureRecognizer()
             {
                 Command = new Xamarin.Forms.Command((a) =>
                 {
@@ -47,8 +50,10 @@ namespace Tortezo.Mobile
                         this.ViewModel.Action.Execute(this, this.ViewModel.ActionContext);
                     }
                 })
-            });
+            };
+            this._layout.GestureRecognizers.Add(this._tapGestureRecognizer);
 
+            this.ViewModel.PropertyChanged -= this.ViewModel_PropertyChanged;
             this.ViewModel.PropertyChanged += this.ViewModel_PropertyChanged;
         }
 

@@ -43,10 +43,11 @@ namespace Tortezo.Mobile
 
         /// <summary>
         /// Each context change creates a new carousel and adds it, the loader and the status label
-        /// again, without clearing the layout first.
+        /// again, after clearing the layout of those from an earlier context.
         /// </summary>
         protected override void OnContextChanged(object context)
         {
+            _layout.Children.Clear();
             // Create carousel
             _carousel = new CarouselXamView();
             _carousel.BackgroundColor = ViewModel.BackgroundColor;

@@ -31,10 +31,12 @@ namespace Tortezo.Mobile
 		protected override void OnContextChanged(object context)
 		{
 			// Bindings are by property name on the context, so renaming a view model property
-			// silently breaks the binding.
-			SetBinding(_slider, Slider.ValueProperty, "Value");
-			SetBinding(_slider, Slider.MinimumProperty, "Minimum");
+			// silently breaks the binding. The range is bound before the value, and its maximum
+			// first, so a value or minimum above the slider's default maximum of 1 is not clamped
+			// or refused.
 			SetBinding(_slider, Slider.MaximumProperty, "Maximum");
+			SetBinding(_slider, Slider.MinimumProperty, "Minimum");
+			SetBinding(_slider, Slider.ValueProperty, "Value");
 			SetBinding(_slider, Slider.ThumbColorProperty, "ThumbColor");
 			SetBinding(_slider, Slider.ThumbImageProperty, "ThumbImage");
 		}

@@ -57,8 +57,10 @@ namespace Tortezo.Mobile
 
 		protected override void OnContextChanged(object context)
 		{
-			// Children are added on every context change without clearing, so calling this twice
-			// adds them again.
+			// Children are added on every context change, after clearing those of an earlier one,
+			// and the right buttons are made anew.
+			_layout.Children.Clear();
+			_rightsButtons.Clear();
 			_layout.Children.Add(
 				_buttonLeft,
 				Constraint.Constant(8),
