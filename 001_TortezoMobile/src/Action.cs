@@ -85,10 +85,18 @@ namespace Tortezo.Mobile
             if (_func != null)
             {
                 // An async delegate runs on the thread pool, so Execute returns before it
-                // completes.
+                // completes. An exception from a delegate is logged, as for a Type handler, and
+                // the action is reset all the same.
                 Task.Run(async () =>
                 {
-                    await _func(control, context);
+                    try
+                    {
+                        await _func(control, context);
+                    }
+                    catch (Exception e)
+                    {
+                        Logger.Log(LogLevel.Warning, "An error occured when executing the action" + "\n" + e.Message + "\n" + e.StackTrace);
+                    }
                     Device.BeginInvokeOnMainThread(() =>
                     {
                         if (!_canExecuteChangedDuringExecution)
@@ -101,7 +109,14 @@ namespace Tortezo.Mobile
             }
             else if (_action != null)
             {
-                _action(control, context);
+                try
+                {
+                    _action(control, context);
+                }
+                catch (Exception e)
+                {
+                    Logger.Log(LogLevel.Warning, "An error occured when executing the action" + "\n" + e.Message + "\n" + e.StackTrace);
+                }
                 Device.BeginInvokeOnMainThread(() =>
                 {
                     if (!_canExecuteChangedDuringExecution)
@@ -116,7 +131,7 @@ namespace Tortezo.Mobile
                 try
                 {
                     // An unknown Type throws KeyNotFoundException here, and the catch only logs
-                    // it. Exceptions from the delegates above are not caught.
+                    // it.
                     Get(Type).Invoke(control, this, context);
                 }
                 catch (Exception e)

@@ -167,6 +167,9 @@ namespace Tortezo.Mobile
                     response.EnsureSuccessStatusCode();
 
                     string jsonResult = await response.Content.ReadAsStringAsync();
+                    // Parsed before the cache is replaced, so a body that does not parse leaves
+                    // the cache for the fallback below.
+                    var items = JsonConvert.DeserializeObject<V3Items>(jsonResult).Items;
 
                     // Save data to cache
                     if (Services.FileIOSync.FileExists(cacheFilePath))
@@ -179,7 +182,7 @@ namespace Tortezo.Mobile
                     // stale data.
                     Services.FileIOSync.WriteAllText(lastDownloadFilePath, JsonConvert.SerializeObject(DateTime.UtcNow));
 
-                    return JsonConvert.DeserializeObject<V3Items>(jsonResult).Items;
+                    return items;
                 }
             }
             catch (Exception ex)
@@ -241,14 +244,15 @@ namespace Tortezo.Mobile
                     response.EnsureSuccessStatusCode();
 
                     string jsonResult = await response.Content.ReadAsStringAsync();
+
+                    // The response wraps the item under "item"; only the inner dictionary is
+                    // cached, so LoadItemFromCache reads it back as a plain dictionary. It is
+                    // parsed before the cached item is deleted.
+                    var item = JsonConvert.DeserializeObject<V3Item>(jsonResult);
                     if (Services.FileIOSync.FileExists(cacheFilePath))
                     {
                         Services.FileIOSync.DeleteFile(cacheFilePath);
                     }
-
-                    // The response wraps the item under "item"; only the inner dictionary is
-                    // cached, so LoadItemFromCache reads it back as a plain dictionary.
-                    var item = JsonConvert.DeserializeObject<V3Item>(jsonResult);
 
                     string cleanJson = JsonConvert.SerializeObject(item.Item);
                     Services.FileIOSync.WriteAllText(cacheFilePath, cleanJson);

@@ -30,8 +30,7 @@ namespace Tortezo.Mobile
         {
             EnsureValidConfigurationWithUser(user);
 
-            // SendJsonAsync returns null on failure, and DeserializeObject then throws on the null
-            // string, so subscribe errors still surface.
+            // SendJsonAsync throws on failure, so subscribe errors surface.
             var response = await SendJsonAsync<PushUser>(user, HttpMethod.Post, @"/users/subscribe", timeout, ct);
 
             return response;
@@ -45,7 +44,7 @@ namespace Tortezo.Mobile
             // registered yet.
             if (user.UserId == -1) // If the user has not been registered yet, subscribe him
             {
-                await SubscribeUserAsync(user, ct, timeout);
+                user.UserId = (await SubscribeUserAsync(user, ct, timeout)).UserId;
             }
             else
             {
@@ -86,8 +85,7 @@ namespace Tortezo.Mobile
 
         /// <summary>
         /// Only POST and PUT are sent; any other method leaves res null, and the resulting
-        /// exception is caught. Every exception is logged and null is returned, so callers see
-        /// failure only as a null result.
+        /// exception is caught. Every exception is logged and thrown again to the caller.
         /// </summary>
         private async Task<string> SendJsonAsync(object objectToSerialize, HttpMethod httpMethod, string apiPath,
                                                   TimeSpan timeout, CancellationToken ct,
@@ -131,14 +129,13 @@ namespace Tortezo.Mobile
             catch (Exception ex)
             {
                 Logger.Log(LogLevel.Warning, "An error occured in EPNSClient : " + ex.Message + " " + ex.StackTrace);
+                throw;
             }
-            return null;
         }
 
         
         private async Task<T> SendJsonAsync<T>(object objectToSerialize, HttpMethod httpMethod, string apiPath, TimeSpan timeout, CancellationToken ct , JsonSerializerSettings jsonSettings = null)
         {
-            // Deserializing a null result throws ArgumentNullException to the caller.
             return JsonConvert.DeserializeObject<T>(await SendJsonAsync(objectToSerialize, httpMethod, apiPath, timeout, ct, jsonSettings));
         }
 

@@ -75,7 +75,7 @@ namespace Tortezo.Mobile
 
                 Logger.Log(LogLevel.Info, "Requesting " + uri);
 
-                var response = client.GetAsync(uri).Result;
+                var response = await client.GetAsync(uri);
                 if (response.StatusCode == System.Net.HttpStatusCode.NoContent)
                 {
                     return true;

@@ -115,16 +115,20 @@ namespace Tortezo.Mobile
             });
         }
 
-        async void DisplayAlert(Exception ex, string title)
+        void DisplayAlert(Exception ex, string title)
         {
             if (TortezoSettings.StartupPageSettings.ShowErrorPopup)
             {
                 string message = ex.Message + "\n" + ex.StackTrace;
-                bool response = await TortezoMobile.MainPage.DisplayAlert(title, message, "Send", "Cancel");
-                if (response)
+                // Called from the loading task, so the alert goes through the main thread.
+                Device.BeginInvokeOnMainThread(async () =>
                 {
-                    Device.OpenUri(new Uri("mailto:support@mail.example?subject=Debug&body=" + message));
-                }
+                    bool response = await TortezoMobile.MainPage.DisplayAlert(title, message, "Send", "Cancel");
+                    if (response)
+                    {
+                        Device.OpenUri(new Uri("mailto:support@mail.example?subject=Debug&body=" + message));
+                    }
+                });
             }
         }
     }

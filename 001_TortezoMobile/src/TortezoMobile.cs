@@ -241,8 +241,7 @@ namespace Tortezo.Mobile
 
         /// <summary>
         /// Result order runs from the page's own customizers, through those of each parent page
-        /// found recursively, and ends with the default customizers. Defaults are therefore
-        /// appended again at every level of the recursion.
+        /// found recursively, and ends with the default customizers, each appended once.
         /// </summary>
         public static List<IPageCustomizer> FindPageCustomizers(Components.Page page)
         {
@@ -259,7 +258,8 @@ namespace Tortezo.Mobile
             {
                 customizers.AddRange(FindPageCustomizers(parentPage));
             }
-            customizers.AddRange(_defaultPageCustomizers);
+            // A parent's list already ends with the defaults.
+            customizers.AddRange(_defaultPageCustomizers.Where(c => !customizers.Contains(c)));
             return customizers;
         }
 

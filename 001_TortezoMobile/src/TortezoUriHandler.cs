@@ -121,7 +121,8 @@ namespace Tortezo.Mobile
             try
             {
                 var uri = new Uri(uriStr);
-                var splitedUri = uriStr.Split('/');
+                // The query string is left out, so it does not end up in the last id.
+                var splitedUri = uriStr.Split('?')[0].Split('/');
 
                 var serviceId = splitedUri[3];
                 var itemId = splitedUri[5];
@@ -154,7 +155,8 @@ namespace Tortezo.Mobile
             try
             {
                 var uri = new Uri(uriStr);
-                var splitedUri = uriStr.Split('/');
+                // The query string is left out, so it does not end up in the last id.
+                var splitedUri = uriStr.Split('?')[0].Split('/');
 
                 var dataSourceId = splitedUri[3];
 

@@ -14,7 +14,9 @@ namespace Tortezo.Mobile
                 {
                     var viewModelTypeObj = Type.GetType(viewModelType);
 
-                    if (context == null || !viewModelTypeObj.IsAssignableFrom(context.GetType()))
+                    // A type name that does not resolve ends in the logged failure below, and the
+                    // context is kept.
+                    if (context == null || viewModelTypeObj == null || !viewModelTypeObj.IsAssignableFrom(context.GetType()))
                     {
                         Services.Logger.Log(LogLevel.Info, "Instanciate PageViewModel : " + viewModelType);
 

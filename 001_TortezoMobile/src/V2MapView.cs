@@ -188,6 +188,7 @@ namespace Tortezo.Mobile
         public bool AutoCenterAfterKmlSet { get; set; }
 
         DateTime _lastClusterRefresh = DateTime.UtcNow;
+        bool _clusterRefreshPending;
 
         /// <summary>
         /// Pins are rebuilt first, so centring and clustering both use the current ItemsSource.
@@ -552,10 +553,21 @@ namespace Tortezo.Mobile
             if (!force)
             {
                 // VisibleRegion changes arrive in bursts while panning or zooming, so non-forced
-                // redraws less than 200 ms after the last one are dropped. Forced calls always go
-                // through and reset the timer.
+                // redraws less than 200 ms after the last one are put off: one redraw 200 ms later
+                // draws the region the burst ended on. Forced calls always go through and reset
+                // the timer.
                 if (DateTime.UtcNow - _lastClusterRefresh < TimeSpan.FromMilliseconds(200))
                 {
+                    if (!_clusterRefreshPending)
+                    {
+                        _clusterRefreshPending = true;
+                        Device.StartTimer(TimeSpan.FromMilliseconds(200), () =>
+                        {
+                            _clusterRefreshPending = false;
+                            DrawVisibleClusters(true);
+                            return false;
+                        });
+                    }
                     return;
                 }
             }

@@ -39,7 +39,10 @@ namespace DrareTra.Tests.Framework
             using var listener = new HttpListener();
             listener.Prefixes.Add($"http://127.0.0.1:{port}/");
             listener.Start();
-            var pending = Task.Run(() => StartupBusiness.DownloadAppAsync(appId, Channel.Beta, 0, false, TimeSpan.FromHours(12), outputDir));
+            // The download gives its caller back its task while it waits for the studio.
+            var started = Task.Factory.StartNew(() => StartupBusiness.DownloadAppAsync(appId, Channel.Beta, 0, false, TimeSpan.FromHours(12), outputDir));
+            Assert.True(started.Wait(TimeSpan.FromSeconds(10)), "the download held its caller until the studio answered");
+            var pending = started.Result;
             var context = await listener.GetContextAsync();
             context.Response.StatusCode = status;
             if (date != null)

@@ -9,9 +9,9 @@ using Xunit;
 namespace DrareTra.Tests.Push
 {
     /// <summary>
-    /// Pushes and garsatra:// links on the phone: the registration made after log-in, a push shown
-    /// as a notification whose tap (app running, or starting it) opens its link, and each link the
-    /// app takes.
+    /// Pushes and garsatra:// links on the phone: the registration made after log-in (and sent
+    /// again when the push service refused it), a push shown as a notification whose tap (app
+    /// running, or starting it) opens its link, and each link the app takes.
     /// </summary>
     [Collection("Phone")]
     public class PushTests
@@ -40,6 +40,43 @@ namespace DrareTra.Tests.Push
                 Assert.StartsWith("gcm-", user.UserToken);
                 Assert.Matches("^[0-9a-f]{16}$", user.DeviceId);
                 Assert.Equal(0, user.Platform);
+            }
+        }
+
+        [Fact]
+        public void AnUpdateThePushServiceRefusedIsSentAgainAtTheNextStart()
+        {
+            var email = SignInSteps.NewEmail();
+            var next = SignInSteps.RegisterOnServer(_servers, email).UserInfos.Id.ToString();
+            string storage, first;
+            using (var phone = SignInSteps.StartLoggedIn(_servers, out var account))
+            {
+                storage = phone.Storage;
+                first = account.UserInfos.Id.ToString();
+                Assert.True(_servers.Sees(s => s.PushUsers.Values.Any(u => u.Aliases.Contains(first))), phone.Log);
+            }
+
+            // The first user's session ends, and the push service is without the phone's
+            // registration while the next user logs in on the phone.
+            int id;
+            Servers.PushUser kept;
+            lock (_servers.Store.Lock)
+            {
+                id = _servers.Store.PushUsers.Single(u => u.Value.Aliases.Contains(first)).Key;
+                kept = _servers.Store.PushUsers[id];
+                _servers.Store.PushUsers.Remove(id);
+                foreach (var token in _servers.Store.Sessions.Where(s => s.Value.ToString() == first).Select(s => s.Key).ToList())
+                    _servers.Store.Sessions.Remove(token);
+            }
+            using (var phone = _servers.StartPhone(storage))
+                SignInSteps.LogIn(phone, email);
+
+            lock (_servers.Store.Lock)
+                _servers.Store.PushUsers[id] = kept;
+            using (var phone = _servers.StartPhone(storage))
+            {
+                Assert.Contains("[home_title]", phone.Screen);
+                Assert.True(_servers.Sees(s => s.PushUsers[id].Aliases.SequenceEqual(new[] { next })), phone.Log);
             }
         }
 
