@@ -85,8 +85,9 @@ namespace Tortezo.Mobile
             if (_func != null)
             {
                 // An async delegate runs on the thread pool, so Execute returns before it
-                // completes. An exception from a delegate is logged, as for a Type handler, and
-                // the action is reset all the same.
+                // completes. An exception from it is logged, as for a Type handler, and the
+                // action is reset all the same; a plain delegate's exception still reaches the
+                // caller, after the reset is queued.
                 Task.Run(async () =>
                 {
                     try
@@ -113,18 +114,17 @@ namespace Tortezo.Mobile
                 {
                     _action(control, context);
                 }
-                catch (Exception e)
+                finally
                 {
-                    Logger.Log(LogLevel.Warning, "An error occured when executing the action" + "\n" + e.Message + "\n" + e.StackTrace);
-                }
-                Device.BeginInvokeOnMainThread(() =>
-                {
-                    if (!_canExecuteChangedDuringExecution)
+                    Device.BeginInvokeOnMainThread(() =>
                     {
-                        CanExecute = true;
-                    }
-                    IsExecuting = false;
-                });
+                        if (!_canExecuteChangedDuringExecution)
+                        {
+                            CanExecute = true;
+                        }
+                        IsExecuting = false;
+                    });
+                }
             }
             else if (Type != null)
             {
