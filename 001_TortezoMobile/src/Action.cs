@@ -85,10 +85,19 @@ namespace Tortezo.Mobile
             if (_func != null)
             {
                 // An async delegate runs on the thread pool, so Execute returns before it
-                // completes.
+                // completes. An exception from it is logged, as for a Type handler, and the
+                // action is reset all the same; a plain delegate's exception still reaches the
+                // caller, after the reset is queued.
                 Task.Run(async () =>
                 {
-                    await _func(control, context);
+                    try
+                    {
+                        await _func(control, context);
+                    }
+                    catch (Exception e)
+                    {
+                        Logger.Log(LogLevel.Warning, "An error occured when executing the action" + "\n" + e.Message + "\n" + e.StackTrace);
+                    }
                     Device.BeginInvokeOnMainThread(() =>
                     {
                         if (!_canExecuteChangedDuringExecution)
@@ -101,22 +110,28 @@ namespace Tortezo.Mobile
             }
             else if (_action != null)
             {
-                _action(control, context);
-                Device.BeginInvokeOnMainThread(() =>
+                try
                 {
-                    if (!_canExecuteChangedDuringExecution)
+                    _action(control, context);
+                }
+                finally
+                {
+                    Device.BeginInvokeOnMainThread(() =>
                     {
-                        CanExecute = true;
-                    }
-                    IsExecuting = false;
-                });
+                        if (!_canExecuteChangedDuringExecution)
+                        {
+                            CanExecute = true;
+                        }
+                        IsExecuting = false;
+                    });
+                }
             }
             else if (Type != null)
             {
                 try
                 {
                     // An unknown Type throws KeyNotFoundException here, and the catch only logs
-                    // it. Exceptions from the delegates above are not caught.
+                    // it.
                     Get(Type).Invoke(control, this, context);
                 }
                 catch (Exception e)
