@@ -76,13 +76,12 @@ namespace Tortezo.Mobile.Auth
                     IsAuthenticated = eventArgs.IsAuthenticated,
                     FacebookAccessToken = accessToken
                 };
-                // SetResult throws if the source has already completed, so a Completed after an
-                // Error, or a second event, for the same login would throw here.
-                _facebookTcs.SetResult(auth);
+                // A Completed after an Error, or a second event, for the same login is ignored.
+                _facebookTcs.TrySetResult(auth);
             };
             _facebookAuthenticator.Error += (sender, e) =>
             {
-               _facebookTcs.SetResult(new FacebookAuthentication() {IsAuthenticated = false });
+               _facebookTcs.TrySetResult(new FacebookAuthentication() {IsAuthenticated = false });
             };
         }
 
@@ -220,12 +219,12 @@ namespace Tortezo.Mobile.Auth
                     IsAuthenticated = eventArgs.IsAuthenticated,
                     GoogleAccessToken = accessToken
                 };
-                // Throws if this login's completion source has already completed.
-                _googleTcs.SetResult(auth);
+                // Ignored if this login's completion source has already completed.
+                _googleTcs.TrySetResult(auth);
             };
             GoogleAuthenticator.Error += (sender, e) =>
             {
-                _googleTcs.SetResult(new GoogleAuthentication() { IsAuthenticated = false });
+                _googleTcs.TrySetResult(new GoogleAuthentication() { IsAuthenticated = false });
             };
         }
 
@@ -324,7 +323,7 @@ namespace Tortezo.Mobile.Auth
                     auth.TwitterTokenSecret = eventArgs.Account.Properties["oauth_token_secret"];
                 }
 
-                _twitterTcs.SetResult(auth);
+                _twitterTcs.TrySetResult(auth);
             };
             _twitterAuthenticator.Error += (sender, e) =>
             {
@@ -332,7 +331,7 @@ namespace Tortezo.Mobile.Auth
                 // operator because the exception may be absent.
                 Services.Logger.Debug(e.Message + " " + e.Exception?.ToString());
 
-                _twitterTcs.SetResult(new TwitterAuthentication() { IsAuthenticated = false });
+                _twitterTcs.TrySetResult(new TwitterAuthentication() { IsAuthenticated = false });
             };
         }
 

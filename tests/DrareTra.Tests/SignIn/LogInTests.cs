@@ -98,5 +98,20 @@ namespace DrareTra.Tests.SignIn
             phone.Type("EntryPoids", "70");
             Assert.Contains("popup: \"Compte mis à jour\"", phone.Tap("ButtonRegister"));
         }
+
+        /// <summary>
+        /// Google's sign-in page answering again once the sign-in is over (the user cancels in
+        /// the browser tab left open) changes nothing.
+        /// </summary>
+        [Fact]
+        public void ALateGoogleRedirectAfterTheSignInIsIgnored()
+        {
+            using var phone = StartOnLogin();
+            Assert.Contains("[home_title]", phone.Tap("ImageButtonGoogleplus"));
+
+            var screen = phone.Send("open com.googleusercontent.apps.your-google-client-id:/oauth2redirect?error=access_denied");
+            Assert.DoesNotContain("app error", screen);
+            Assert.Contains("[home_title]", screen);
+        }
     }
 }
