@@ -12,9 +12,9 @@ namespace Tortezo.Mobile
         //Verify that the user has BLE on and ask it to turn it on if needed. Return true if it's turned on. Returns false if the user don't want to.
         public static Task<bool> TurnOnBluetoothIfNeeded()
         {
-            // Each call replaces the shared source, so two overlapping calls leave the field
-            // pointing only at the latest one.
-            _tcsTurnOnBLE = new TaskCompletionSource<bool>();
+            // Each call replaces the shared source; the callback below completes the call's own
+            // source, so two overlapping calls each get their answer.
+            var tcs = _tcsTurnOnBLE = new TaskCompletionSource<bool>();
             // The check and the alert run on the UI thread; the returned task completes once the
             // user has answered.
             Device.BeginInvokeOnMainThread(async () => {
@@ -26,20 +26,20 @@ namespace Tortezo.Mobile
                         // Bluetooth actually came on.
                         await scanner.EnableBluetoothAsync();
 
-                        _tcsTurnOnBLE.SetResult(true);
+                        tcs.SetResult(true);
                     }
                     else {
-                        _tcsTurnOnBLE.SetResult(false);
+                        tcs.SetResult(false);
                     }
                 }
                 else {
-                    _tcsTurnOnBLE.SetResult(true);
+                    tcs.SetResult(true);
                 }
                 
             });
 
 
-            return _tcsTurnOnBLE.Task;
+            return tcs.Task;
         }
     }
 }

@@ -98,11 +98,12 @@ namespace DrareTra.Mobile
         /// <summary>
         /// The prompt runs on the main thread because it shows an alert. The returned task
         /// completes only after that callback has run. A second call replaces the shared completion
-        /// source, and the first task still completes through its own lambda.
+        /// source, and the first task still completes through its own lambda, which keeps its own
+        /// source.
         /// </summary>
         public static Task<bool> TurnOnBluetoothIfNeeded()
         {
-            _tcsTurnOnBLE = new TaskCompletionSource<bool>();
+            var tcs = _tcsTurnOnBLE = new TaskCompletionSource<bool>();
 
             Device.BeginInvokeOnMainThread(async () => {
                 var scanner = Services.Get<IBLEScannerBuilder>().Create();
@@ -114,19 +115,19 @@ namespace DrareTra.Mobile
                         await scanner.EnableBluetoothAsync();
                         // This reports true once the enable call returns, without checking the
                         // adapter state again.
-                        _tcsTurnOnBLE.SetResult(true);
+                        tcs.SetResult(true);
                     }
                     else
                     {
-                        _tcsTurnOnBLE.SetResult(false);
+                        tcs.SetResult(false);
                     }
                 }
                 else
                 {
-                    _tcsTurnOnBLE.SetResult(true);
+                    tcs.SetResult(true);
                 }
             });
-            return _tcsTurnOnBLE.Task;
+            return tcs.Task;
         }
 
         /// <summary>
