@@ -65,23 +65,31 @@ namespace DrareTra.Mobile
                 {
                     string avatarUrl = AccountBusiness.GetAvatarUrl();
                     // The address is recorded before the download, so a repeated update with the
-                    // same address does not fetch it again.
+                    // same address does not fetch it again, unless the download failed.
                     if (avatarUrl != _lastUri)
                     {
                         _lastUri = avatarUrl;
                         byte[] bytes = null;
-                        using (System.Net.Http.HttpClient client = new System.Net.Http.HttpClient())
+                        try
                         {
-                            bytes = await client.GetByteArrayAsync(_lastUri);
+                            using (System.Net.Http.HttpClient client = new System.Net.Http.HttpClient())
+                            {
+                                bytes = await client.GetByteArrayAsync(_lastUri);
+                            }
+                            // The factory builds a new stream over the same bytes on every call, so
+                            // the image can be decoded again without downloading it again.
+                            AvatarImageSource = ImageSource.FromStream(
+                                () => {
+                                    MemoryStream ms = new MemoryStream(bytes);
+                                    ms.Seek(0, SeekOrigin.Begin);
+                                    return ms;
+                                });
                         }
-                        // The factory builds a new stream over the same bytes on every call, so
-                        // the image can be decoded again without downloading it again.
-                        AvatarImageSource = ImageSource.FromStream(
-                            () => {
-                                MemoryStream ms = new MemoryStream(bytes);
-                                ms.Seek(0, SeekOrigin.Begin);
-                                return ms;
-                            });
+                        catch (Exception)
+                        {
+                            // The next update downloads it again.
+                            _lastUri = null;
+                        }
                     }
                     this.Name = AccountBusiness.UserInfos.FirstName + " " + AccountBusiness.UserInfos.LastName;
                 }
@@ -92,7 +100,7 @@ namespace DrareTra.Mobile
                     _lastUri = "";
                 }
             }
-            else
+            else if (AccountBusiness.UserInfos != null)
             {
                 // On other platforms the address string becomes an image source that loads itself.
                 AvatarImageSource = AccountBusiness.GetAvatarUrl();
