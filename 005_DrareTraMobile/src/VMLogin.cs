@@ -284,7 +284,7 @@ namespace DrareTra.Mobile
                 ShowLoader = true;
 
                 LoginResult result = await TortezoMobileAuth.LoginFacebook();
-                if (result.IsSuccess)
+                if (result != null && result.IsSuccess)
                 {
                     AccountBusiness.AccessParams = result.AccessParams;
                     AccountBusiness.SaveAccessToken(result.AccessParams);
@@ -296,42 +296,51 @@ namespace DrareTra.Mobile
                     // A null e-mail marks a social account that has no profile copied yet. Only
                     // then are the provider's e-mail and picture written to the user account, so
                     // later sign-ins keep any edits.
-                    if (AccountBusiness.UserInfos.Email == null)
+                    try
                     {
-                        // Data holds the provider's raw profile JSON.
-                        FacebookModel json = JsonConvert.DeserializeObject<FacebookModel>(result.UserInfos.Data);
-
-                        string avatarUrl = json.picture.data.url;
-                        // The extension comes from the picture URL, so "…/pic.png" gives ".png". A
-                        // URL without one gives an empty string.
-                        string ext = System.IO.Path.GetExtension(avatarUrl);
-
-                        // download image
-                        byte[] imgBytes = null;
-                        using (HttpClient client = new HttpClient())
+                        if (AccountBusiness.UserInfos.Email == null)
                         {
-                            imgBytes = client.GetAsync(avatarUrl).Result.Content.ReadAsByteArrayAsync().Result;
-                        }
+                            // Data holds the provider's raw profile JSON.
+                            FacebookModel json = JsonConvert.DeserializeObject<FacebookModel>(result.UserInfos.Data);
 
-                        // Update user informations
-                        TortezoMobileAuth.Client.UpdateUser(new UpdateUserParams
-                        {
-                            AccessParams = result.AccessParams,
-                            DirectoryId = TortezoMobileAuth.DirectoryId,
-                            NewEmail = json.email,
-                            Properties = new List<WSUserProperty> {
-                                new WSUserProperty {
-                                    // The picture is saved under the user property named "avatar".
-                                    // Other code reading the avatar must use the same name.
-                                    Name = "avatar",
-                                    ValueFile = new WSUserPropertyFile {
-                                        Bytes = imgBytes,
-                                        Ext = ext
+                            string avatarUrl = json.picture.data.url;
+                            // The extension comes from the picture URL, so "…/pic.png" gives ".png". A
+                            // URL without one gives an empty string.
+                            string ext = System.IO.Path.GetExtension(avatarUrl);
+
+                            // download image
+                            byte[] imgBytes = null;
+                            using (HttpClient client = new HttpClient())
+                            {
+                                imgBytes = await client.GetByteArrayAsync(avatarUrl);
+                            }
+
+                            // Update user informations
+                            TortezoMobileAuth.Client.UpdateUser(new UpdateUserParams
+                            {
+                                AccessParams = result.AccessParams,
+                                DirectoryId = TortezoMobileAuth.DirectoryId,
+                                NewEmail = json.email,
+                                Properties = new List<WSUserProperty> {
+                                    new WSUserProperty {
+                                        // The picture is saved under the user property named "avatar".
+                                        // Other code reading the avatar must use the same name.
+                                        Name = "avatar",
+                                        ValueFile = new WSUserPropertyFile {
+                                            Bytes = imgBytes,
+                                            Ext = ext
+                                        }
                                     }
-                                }
-                            },
-                            UserId = AccountBusiness.UserInfos.Id
-                        });
+                                },
+                                UserId = AccountBusiness.UserInfos.Id
+                            });
+                        }
+                    }
+                    catch (Exception e)
+                    {
+                        // With no network or no picture the profile is not copied; the next sign-in
+                        // copies it, since the e-mail is still empty.
+                        Logger.Log(e);
                     }
 
                     LoadUserInfosAsync();
@@ -345,49 +354,58 @@ namespace DrareTra.Mobile
                 ShowLoader = true;
 
                 LoginResult result = await TortezoMobileAuth.LoginTwitter();
-                if (result.IsSuccess)
+                if (result != null && result.IsSuccess)
                 {
                     AccountBusiness.AccessParams = result.AccessParams;
                     AccountBusiness.SaveAccessToken(result.AccessParams);
 
                     AccountBusiness.LoadUserInfos();
 
-                    if (AccountBusiness.UserInfos.Email == null)
+                    try
                     {
-                        TwitterModel json = JsonConvert.DeserializeObject<TwitterModel>(result.UserInfos.Data);
-
-                        // Removing "_normal" asks for the larger picture, so "…/abc_normal.jpg"
-                        // becomes "…/abc.jpg". The extension is fixed to ".jpg" rather than read
-                        // from the URL.
-                        string avatarUrl = json.ProfileImageUrl.Replace("_normal", ""); // Bigger HTTP
-                        string ext = ".jpg";
-
-                        // download image
-                        byte[] imgBytes = null;
-                        using (HttpClient client = new HttpClient())
+                        if (AccountBusiness.UserInfos.Email == null)
                         {
-                            imgBytes = client.GetAsync(avatarUrl).Result.Content.ReadAsByteArrayAsync().Result;
-                            // The picture is resized to 250 by 250 before upload.
-                            imgBytes = Services.Get<IImageService>().ResizeImage(imgBytes, 250, 250);
-                        }
+                            TwitterModel json = JsonConvert.DeserializeObject<TwitterModel>(result.UserInfos.Data);
 
-                        // Update user informations
-                        TortezoMobileAuth.Client.UpdateUser(new UpdateUserParams
-                        {
-                            AccessParams = result.AccessParams,
-                            DirectoryId = TortezoMobileAuth.DirectoryId,
-                            NewEmail = json.email,
-                            Properties = new List<WSUserProperty> {
-                                new WSUserProperty {
-                                    Name = "avatar",
-                                    ValueFile = new WSUserPropertyFile {
-                                        Bytes = imgBytes,
-                                        Ext = ext
+                            // Removing "_normal" asks for the larger picture, so "…/abc_normal.jpg"
+                            // becomes "…/abc.jpg". The extension is fixed to ".jpg" rather than read
+                            // from the URL.
+                            string avatarUrl = json.ProfileImageUrl.Replace("_normal", ""); // Bigger HTTP
+                            string ext = ".jpg";
+
+                            // download image
+                            byte[] imgBytes = null;
+                            using (HttpClient client = new HttpClient())
+                            {
+                                imgBytes = await client.GetByteArrayAsync(avatarUrl);
+                                // The picture is resized to 250 by 250 before upload.
+                                imgBytes = Services.Get<IImageService>().ResizeImage(imgBytes, 250, 250);
+                            }
+
+                            // Update user informations
+                            TortezoMobileAuth.Client.UpdateUser(new UpdateUserParams
+                            {
+                                AccessParams = result.AccessParams,
+                                DirectoryId = TortezoMobileAuth.DirectoryId,
+                                NewEmail = json.email,
+                                Properties = new List<WSUserProperty> {
+                                    new WSUserProperty {
+                                        Name = "avatar",
+                                        ValueFile = new WSUserPropertyFile {
+                                            Bytes = imgBytes,
+                                            Ext = ext
+                                        }
                                     }
-                                }
-                            },
-                            UserId = AccountBusiness.UserInfos.Id
-                        });
+                                },
+                                UserId = AccountBusiness.UserInfos.Id
+                            });
+                        }
+                    }
+                    catch (Exception e)
+                    {
+                        // With no network or no picture the profile is not copied; the next sign-in
+                        // copies it, since the e-mail is still empty.
+                        Logger.Log(e);
                     }
 
                     LoadUserInfosAsync();
@@ -401,55 +419,64 @@ namespace DrareTra.Mobile
                 ShowLoader = true;
 
                 LoginResult result = await TortezoMobileAuth.LoginGoogle();
-                if (result.IsSuccess)
+                if (result != null && result.IsSuccess)
                 {
                     AccountBusiness.AccessParams = result.AccessParams;
                     AccountBusiness.SaveAccessToken(result.AccessParams);
 
                     AccountBusiness.LoadUserInfos();
 
-                    string url =
-                        GoogleProfileUrl +
-                        result.AccessParams.GoogleParams.AccessToken;
-
-                    using (WebClient w = new WebClient())
+                    try
                     {
-                        GoogleModel json = JsonConvert.DeserializeObject<GoogleModel>(w.DownloadString(url));
-                    }
+                        string url =
+                            GoogleProfileUrl +
+                            result.AccessParams.GoogleParams.AccessToken;
 
-                    if (AccountBusiness.UserInfos.Email == null)
-                    {
-                        GoogleModel json = JsonConvert.DeserializeObject<GoogleModel>(result.UserInfos.Data);
-
-                        // Removing "?sz=50" drops the 50-pixel size request, so the picture comes
-                        // at its default size.
-                        string avatarUrl = json.image.url.Replace("?sz=50", "");
-                        string ext = System.IO.Path.GetExtension(avatarUrl);
-
-                        // download image
-                        byte[] imgBytes = null;
-                        using (HttpClient client = new HttpClient())
+                        using (WebClient w = new WebClient())
                         {
-                            imgBytes = client.GetAsync(avatarUrl).Result.Content.ReadAsByteArrayAsync().Result;
+                            GoogleModel json = JsonConvert.DeserializeObject<GoogleModel>(w.DownloadString(url));
                         }
 
-                        // Update user informations
-                        TortezoMobileAuth.Client.UpdateUser(new UpdateUserParams
+                        if (AccountBusiness.UserInfos.Email == null)
                         {
-                            AccessParams = result.AccessParams,
-                            DirectoryId = TortezoMobileAuth.DirectoryId,
-                            NewEmail = json.emails?.FirstOrDefault()?.value,
-                            Properties = new List<WSUserProperty> {
-                                new WSUserProperty {
-                                    Name = "avatar",
-                                    ValueFile = new WSUserPropertyFile {
-                                        Bytes = imgBytes,
-                                        Ext = ext
+                            GoogleModel json = JsonConvert.DeserializeObject<GoogleModel>(result.UserInfos.Data);
+
+                            // Removing "?sz=50" drops the 50-pixel size request, so the picture comes
+                            // at its default size.
+                            string avatarUrl = json.image.url.Replace("?sz=50", "");
+                            string ext = System.IO.Path.GetExtension(avatarUrl);
+
+                            // download image
+                            byte[] imgBytes = null;
+                            using (HttpClient client = new HttpClient())
+                            {
+                                imgBytes = await client.GetByteArrayAsync(avatarUrl);
+                            }
+
+                            // Update user informations
+                            TortezoMobileAuth.Client.UpdateUser(new UpdateUserParams
+                            {
+                                AccessParams = result.AccessParams,
+                                DirectoryId = TortezoMobileAuth.DirectoryId,
+                                NewEmail = json.emails?.FirstOrDefault()?.value,
+                                Properties = new List<WSUserProperty> {
+                                    new WSUserProperty {
+                                        Name = "avatar",
+                                        ValueFile = new WSUserPropertyFile {
+                                            Bytes = imgBytes,
+                                            Ext = ext
+                                        }
                                     }
-                                }
-                            },
-                            UserId = AccountBusiness.UserInfos.Id
-                        });
+                                },
+                                UserId = AccountBusiness.UserInfos.Id
+                            });
+                        }
+                    }
+                    catch (Exception e)
+                    {
+                        // With no network or no picture the profile is not copied; the next sign-in
+                        // copies it, since the e-mail is still empty.
+                        Logger.Log(e);
                     }
 
                     LoadUserInfosAsync();
