@@ -230,7 +230,7 @@ namespace DrareTra.Mobile
                 }
 
                 // Runs after both success and failure, so a failed send lets the user try again.
-                ShowLoader = false;
+                Device.BeginInvokeOnMainThread(() => ShowLoader = false);
             });
         }
 
