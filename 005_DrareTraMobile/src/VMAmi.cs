@@ -4,6 +4,8 @@ using DrareTra.Web.Client;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
+using Xamarin.Forms;
 using Action = Tortezo.Mobile.Action;
 
 namespace DrareTra.Mobile
@@ -113,32 +115,56 @@ namespace DrareTra.Mobile
                     ShowPendingImage = false;
                     break;
             }
-            // The entry is removed from the parent list right after the call is made; the call's
-            // result is not checked, so a server failure still removes the row.
-            DeleteAction = new Action((Control control, object context) =>
+            // The entry is removed from the parent list once the server has done the call; a
+            // failed call leaves the row as it was.
+            DeleteAction = new Action(async (Control control, object context) =>
             {
-                _client.DeleteFriend(new DeleteFriendParams() { AccessParams = AccountBusiness.AccessParams, AmiId = UserInfos.Id });
-                _vmParent.Amis.Remove(this);
+                if (await Succeeds(_client.DeleteFriend(new DeleteFriendParams() { AccessParams = AccountBusiness.AccessParams, AmiId = UserInfos.Id })))
+                {
+                    Device.BeginInvokeOnMainThread(() => _vmParent.Amis.Remove(this));
+                }
             });
 
-            RefuserAction = new Action((Control control, object context) =>
+            RefuserAction = new Action(async (Control control, object context) =>
             {
                 // InvitationId.Value throws if the entry has no invitation id, so this action must
                 // only be reachable for INVITATION entries.
-                _client.RespondToFriendInvitation(new RespondToFriendInvitationParams() { AccessParams = AccountBusiness.AccessParams, InvitationId = UserInfos.InvitationId.Value, Accept = false });
-                _vmParent.Amis.Remove(this);
+                if (await Succeeds(_client.RespondToFriendInvitation(new RespondToFriendInvitationParams() { AccessParams = AccountBusiness.AccessParams, InvitationId = UserInfos.InvitationId.Value, Accept = false })))
+                {
+                    Device.BeginInvokeOnMainThread(() => _vmParent.Amis.Remove(this));
+                }
             });
 
-            // Accepting keeps the row in place and switches it to the friend layout, with only the
-            // delete button shown.
-            AccepterAction = new Action((Control control, object context) =>
+            // Accepting keeps the row in place and, once the server has accepted, switches it to
+            // the friend layout, with only the delete button shown.
+            AccepterAction = new Action(async (Control control, object context) =>
             {
-                _client.RespondToFriendInvitation(new RespondToFriendInvitationParams() { AccessParams = AccountBusiness.AccessParams, InvitationId = UserInfos.InvitationId.Value, Accept = true });
-                ShowRefuserButton = false;
-                ShowAccepterButton = false;
-                ShowDeleteButton = true;
-                ShowPendingImage = false;
+                if (await Succeeds(_client.RespondToFriendInvitation(new RespondToFriendInvitationParams() { AccessParams = AccountBusiness.AccessParams, InvitationId = UserInfos.InvitationId.Value, Accept = true })))
+                {
+                    Device.BeginInvokeOnMainThread(() =>
+                    {
+                        ShowRefuserButton = false;
+                        ShowAccepterButton = false;
+                        ShowDeleteButton = true;
+                        ShowPendingImage = false;
+                    });
+                }
             });
+        }
+
+        /// <summary>
+        /// Whether the call reached the server and it did what was asked.
+        /// </summary>
+        private static async Task<bool> Succeeds(Task<GarsatraWSResult> call)
+        {
+            try
+            {
+                return (await call).IsSuccess;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
     }
 }

@@ -180,6 +180,7 @@ namespace DrareTra.Mobile
                 {
                     // Results replace the previous search; the old rows are cleared only when the
                     // new search succeeds.
+                    ShowStatus = false;
                     AmisSearch.Clear();
                     AmisSearch.AddRange(result.Users.Select(f => new VMAmiSearch(f, WSClient)));
                     // With no match, the text decides the message: a valid e-mail gets an invite
@@ -227,8 +228,6 @@ namespace DrareTra.Mobile
                 }
                 else
                 {
-                    // ShowStatus is never reset to false here, so an error message stays visible
-                    // after a later successful search.
                     ShowStatus = true;
                     if (result.Error != null)
                     {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using DrareTra.Servers;
 using DrareTra.Tests.Phone;
@@ -45,6 +46,26 @@ namespace DrareTra.Tests.Friends
         }
 
         /// <summary>
+        /// The server forgets the user's sessions, so the backend refuses the phone's calls until
+        /// the returned sessions are given back (Resume).
+        /// </summary>
+        private List<string> EndSessions(Guid userId)
+        {
+            lock (_servers.Store.Lock)
+            {
+                var tokens = _servers.Store.Sessions.Where(s => s.Value == userId).Select(s => s.Key).ToList();
+                tokens.ForEach(t => _servers.Store.Sessions.Remove(t));
+                return tokens;
+            }
+        }
+
+        private void Resume(List<string> tokens, Guid userId)
+        {
+            lock (_servers.Store.Lock)
+                tokens.ForEach(t => _servers.Store.Sessions[t] = userId);
+        }
+
+        /// <summary>
         /// Opens the menu's "Mes amis" entry and waits for the list to be loaded.
         /// </summary>
         private static string OpenFriends(PhoneProcess phone)
@@ -79,11 +100,16 @@ namespace DrareTra.Tests.Friends
             phone.WaitFor("label LabelEmptySearch: \"Aucun résultat pour « " + nothing + " »\"");
             Assert.DoesNotContain("ButtonInvite", phone.Screen);
 
+            // A search the server refuses, then one it answers: its error is gone.
+            var sessions = EndSessions(user.UserInfos.Id);
             phone.Type("V2SearchBar", bob.LastName);
+            phone.Tap("ButtonSearch");
+            Resume(sessions, user.UserInfos.Id);
             phone.Tap("ButtonSearch");
             phone.WaitFor("ImageButtonAdd");
             Assert.Contains(FullName(bob), phone.Row(1));
             Assert.DoesNotContain("LabelEmptySearch", phone.Screen);
+            Assert.DoesNotContain("label V2ListView:", phone.Screen);
 
             phone.Tap("ImageButtonAdd");
             Assert.Contains("pending.png", phone.Row(1));
@@ -144,6 +170,12 @@ namespace DrareTra.Tests.Friends
             Assert.Contains("ImageButtonAccepter", phone.Row(2));
             Assert.Contains("ImageButtonRefuser", phone.Row(2));
 
+            // An answer the server refuses leaves the request as it was.
+            var sessions = EndSessions(user.Id);
+            phone.Tap("ImageButtonAccepter");
+            Assert.Contains("ImageButtonAccepter", phone.Row(1));
+            Resume(sessions, user.Id);
+
             phone.Tap("ImageButtonAccepter");
             Assert.Contains("ImageButtonSupprimer", phone.Row(1));
             Assert.DoesNotContain("ImageButtonAccepter", phone.Row(1));
@@ -152,6 +184,11 @@ namespace DrareTra.Tests.Friends
             Assert.DoesNotContain(FullName(zoe), phone.Screen);
             Assert.True(_servers.Sees(s => s.Amis.Any(a => a.User1Id == anne.Id && a.User2Id == user.Id)
                 && !s.Invitations.Any(i => i.AmiUserId == user.Id) && !s.Amis.Any(a => a.User1Id == zoe.Id)));
+
+            sessions = EndSessions(user.Id);
+            phone.Tap("ImageButtonSupprimer");
+            Assert.Contains("list V2ListView: 1 rows", phone.Screen);
+            Resume(sessions, user.Id);
 
             phone.Tap("ImageButtonSupprimer");
             Assert.Contains("list V2ListView: 0 rows", phone.Screen);
