@@ -61,10 +61,13 @@ namespace Android.Content
 
         /// <summary>
         /// The app's running services, one per service class, and the binder each gave its first
-        /// client (Android asks a service for its binder once and hands it to every client).
+        /// client (Android asks a service for its binder once and hands it to every client); the
+        /// started ones and the bound clients, which keep a service alive.
         /// </summary>
         private static readonly Dictionary<Type, Android.App.Service> RunningServices = new Dictionary<Type, Android.App.Service>();
         private static readonly Dictionary<Type, IBinder> Binders = new Dictionary<Type, IBinder>();
+        private static readonly HashSet<Type> StartedServices = new HashSet<Type>();
+        private static readonly List<(Type type, IServiceConnection conn)> Connections = new List<(Type, IServiceConnection)>();
         private static int _startId;
 
         /// <summary>
@@ -75,8 +78,43 @@ namespace Android.Content
         {
             if (!IsService(service.ComponentType))
                 return null;
-            Looper.MainLooper.Post(() => RunService(service.ComponentType).OnStartCommand(service, default, ++_startId));
+            Looper.MainLooper.Post(() =>
+            {
+                StartedServices.Add(service.ComponentType);
+                RunService(service.ComponentType).OnStartCommand(service, default, ++_startId);
+            });
             return new ComponentName();
+        }
+
+        /// <summary>
+        /// Stops the service of the intent's class; as on Android, it is destroyed once no client
+        /// is bound to it.
+        /// </summary>
+        public virtual bool StopService(Intent service)
+        {
+            if (!IsService(service.ComponentType))
+                return false;
+            Looper.MainLooper.Post(() =>
+            {
+                StartedServices.Remove(service.ComponentType);
+                DestroyIfUnused(service.ComponentType);
+            });
+            return true;
+        }
+
+        /// <summary>
+        /// Unbinds conn; a service neither started nor bound any more is destroyed.
+        /// </summary>
+        public virtual void UnbindService(IServiceConnection conn)
+        {
+            Looper.MainLooper.Post(() =>
+            {
+                foreach (var bound in Connections.FindAll(c => c.conn == conn))
+                {
+                    Connections.Remove(bound);
+                    DestroyIfUnused(bound.type);
+                }
+            });
         }
 
         public virtual ComponentName StartForegroundService(Intent service) => StartService(service);
@@ -96,6 +134,7 @@ namespace Android.Content
                 var running = RunService(service.ComponentType);
                 if (!Binders.TryGetValue(service.ComponentType, out IBinder binder))
                     Binders[service.ComponentType] = binder = running.OnBind(service);
+                Connections.Add((service.ComponentType, conn));
                 conn.OnServiceConnected(new ComponentName(), binder);
             });
             return true;
@@ -114,6 +153,14 @@ namespace Android.Content
             if (!RunningServices.TryGetValue(type, out var running))
                 RunningServices[type] = running = (Android.App.Service)Activator.CreateInstance(type);
             return running;
+        }
+
+        private static void DestroyIfUnused(Type type)
+        {
+            if (StartedServices.Contains(type) || Connections.Exists(c => c.type == type) || !RunningServices.Remove(type, out var running))
+                return;
+            Binders.Remove(type);
+            running.OnDestroy();
         }
     }
 

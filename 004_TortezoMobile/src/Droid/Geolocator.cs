@@ -26,6 +26,7 @@ namespace Tortezo.Mobile.Droid
 		bool _isListening, _isListeningBackground;
 		TaskCompletionSource<TortezoPosition> _singleRequestTcs;
         Context _context;
+        LocationServiceConnection _locationServiceConnection;
 
         public event EventHandler<TortezoPosition> PositionChanged;
 
@@ -52,10 +53,10 @@ namespace Tortezo.Mobile.Droid
             // posted. Re-creating a channel with the same id has no effect.
             if ((int)Build.VERSION.SdkInt >= 26)
             {
-                Intent stopIntent = new Intent();
+                Intent stopIntent = new Intent(_context, typeof(CustomActionReceiver));
                 stopIntent.SetAction("STOP");
-                // The "STOP" broadcast is matched by CustomActionReceiver through its intent
-                // filter.
+                // The "STOP" broadcast names CustomActionReceiver, as from API 26 an implicit
+                // broadcast no longer reaches a receiver declared in the manifest.
                 PendingIntent pendingIntent = PendingIntent.GetBroadcast(_context, 0, stopIntent, PendingIntentFlags.CancelCurrent);
 
                 Notification notification = new NotificationCompat.Builder(this, NOTIFICATION_CHANNEL_ID)
@@ -87,7 +88,7 @@ namespace Tortezo.Mobile.Droid
         {
             new Task(() => 
             {
-                LocationServiceConnection locationServiceConnection = new LocationServiceConnection(null);
+                LocationServiceConnection locationServiceConnection = _locationServiceConnection = new LocationServiceConnection(null);
                 // The bound service listens in its own instance: its fixes go on to this
                 // instance's subscribers.
                 locationServiceConnection.ServiceConnected += (sender, e) => (e.Binder as LocationServiceBinder).Service.PositionChanged += (s, p) => PositionChanged?.Invoke(this, p);
@@ -113,10 +114,11 @@ namespace Tortezo.Mobile.Droid
         [IntentFilter(new string[] { "STOP" })]
         public class CustomActionReceiver : BroadcastReceiver
         {
-            // The notification is cancelled only when the intent carries an int extra
-            // "NotificationIdKey"; -1 means absent.
+            // Tracking is stopped. The notification is cancelled only when the intent carries an
+            // int extra "NotificationIdKey"; -1 means absent.
             public override void OnReceive(Context context, Intent intent)
             {
+                Services.Geolocator.StopListening();
                 var extras = intent.Extras;
                 if (extras != null && !extras.IsEmpty)
                 {
@@ -140,8 +142,8 @@ namespace Tortezo.Mobile.Droid
 		{
             // The background path only starts the service and returns. The bound service then
             // listens with zero time and distance, so minTime and minDistance are not used in this
-            // path. Once the flag is set, later background requests fall through to direct
-            // listening.
+            // path. Until StopListening clears the flag, later background requests fall through to
+            // direct listening.
             if (allowBackgroundUpdates && !_isListeningBackground)
             {
                 _isListeningBackground = true;
@@ -185,14 +187,16 @@ namespace Tortezo.Mobile.Droid
 		{
             try
             {
-				// Does nothing unless direct listening is active. Any exception is logged and
+				// The background service is stopped and unbound (its OnDestroy removes its updates
+				// and notification), then direct listening ends. Any exception is logged and
 				// swallowed.
+                if (_isListeningBackground) {
+                    _isListeningBackground = false;
+                    Application.Context.StopService(new Intent(Application.Context, typeof(Geolocator)));
+                    Application.Context.UnbindService(_locationServiceConnection);
+                }
 				if (_isListening)
 				{
-                    if (_isListeningBackground) {
-                        StopForeground(true);
-                        _isListeningBackground = false;
-                    }
 					_isListening = false;
 					_locMan.RemoveUpdates(this);
 				}

@@ -238,9 +238,12 @@ namespace DrareTra.Tests.Rides
             var line = System.Text.RegularExpressions.Regex.Match(screen, "1 line of \\d+ points").Value;
             Thread.Sleep(6000);
             Assert.Contains(line, phone.Send("screen"));
+            // The GPS is off while paused, and on again once resumed.
+            Assert.Contains("gps: no listener", phone.Send("gps 45.22 5.72"));
             screen = phone.Tap("ButtonPauseorResume");
             Assert.Contains("label LabelState: \"RESUMED\"", screen);
             Assert.Contains("button ButtonPauseorResume: \"Pause\"", screen);
+            Assert.Contains("gps: 1 listener", phone.Send("gps 45.21 5.71"));
 
             // Leaving the page stops the recording, which stays in the phone's cache.
             Assert.Contains("popup: \"Sortie en pause\"", phone.Send("back"));
