@@ -12,15 +12,17 @@ namespace Android.Bluetooth
 
     /// <summary>
     /// The phone's Bluetooth, switched on until the host disables it. It keeps the callbacks of the
-    /// running scans.
+    /// running scans. As on Android, there is no LE scanner while Bluetooth is off, and nothing is
+    /// heard then.
     /// </summary>
     public sealed class BluetoothAdapter : Java.Lang.Object
     {
         private readonly List<ILeScanCallback> _leScans = new List<ILeScanCallback>();
+        private readonly LE.BluetoothLeScanner _leScanner = new LE.BluetoothLeScanner();
 
         public bool IsEnabled { get; private set; } = true;
 
-        public LE.BluetoothLeScanner BluetoothLeScanner { get; } = new LE.BluetoothLeScanner();
+        public LE.BluetoothLeScanner BluetoothLeScanner => IsEnabled ? _leScanner : null;
 
         public bool Enable()
         {
@@ -53,13 +55,15 @@ namespace Android.Bluetooth
         /// </summary>
         public int ReceiveAdvertisement(string address, string name, byte[] scanRecord, int rssi)
         {
+            if (!IsEnabled)
+                return 0;
             var device = new BluetoothDevice(address, name);
             List<ILeScanCallback> leScans;
             lock (_leScans)
                 leScans = new List<ILeScanCallback>(_leScans);
             foreach (var callback in leScans)
                 Looper.MainLooper.Post(() => callback.OnLeScan(device, rssi, scanRecord));
-            return leScans.Count + BluetoothLeScanner.Deliver(new LE.ScanResult(device, rssi, new LE.ScanRecord(scanRecord)));
+            return leScans.Count + _leScanner.Deliver(new LE.ScanResult(device, rssi, new LE.ScanRecord(scanRecord)));
         }
 
         public interface ILeScanCallback

@@ -54,10 +54,11 @@ namespace Tortezo.Mobile.Droid
             Services.Logger.Debug("StartScan>=21");
 
             // The scan stops on its own after scanTimeSecs. An earlier StopScan cancels the delay,
-            // and the resulting cancellation exception is only logged.
+            // and the resulting cancellation exception is only logged. While Bluetooth is off
+            // there is no LE scanner: the scan hears nothing and still ends.
             Task.Run(async () =>
             {
-                _adapter.BluetoothLeScanner.StartScan(this);
+                _adapter.BluetoothLeScanner?.StartScan(this);
                 try
                 {
                     await Task.Delay(TimeSpan.FromSeconds(scanTimeSecs), _cts.Token);
@@ -80,7 +81,7 @@ namespace Tortezo.Mobile.Droid
             _isScanning = false;
 
             _cts.Cancel();
-            _adapter.BluetoothLeScanner.StopScan(this);
+            _adapter.BluetoothLeScanner?.StopScan(this);
 
             Services.Logger.Debug("StopScan>=21");
 

@@ -129,9 +129,9 @@ namespace Tortezo.Mobile.Droid
 
         public void StartScanBeacon(List<string> beacons, int scanTimeSecs)
         {
-            _isScanningBeacons = true;
-
             StartScan(scanTimeSecs);
+            // Must follow StartScan, which resets beacon mode to false.
+            _isScanningBeacons = true;
         }
 
         public void StopScanBeacon()

@@ -202,5 +202,23 @@ namespace DrareTra.Tests.Bikes
             Assert.Contains("[maj_detail_title]", phone.Screen);
             Assert.Contains("label LabelUpdatemessage: \"La version 3 du logiciel des capteurs est disponible pour le capteur C0:FF:EE:00:00:0B.\"", phone.Screen);
         }
+
+        /// <summary>
+        /// Bluetooth switched off during the scan: the scan still ends, and tells that the sensor
+        /// was not found.
+        /// </summary>
+        [Fact]
+        public void TheUpdateScanEndsWhenBluetoothIsSwitchedOffDuringIt()
+        {
+            using var phone = StartWithBikes(out _, new Velo
+            {
+                Name = "Vélo capteur", PratiqueId = PRATIQUE_ROUTE, TypeId = TYPE_ROUTE,
+                PneuAvantId = PNEU_ROUTE_COURSE, PneuArriereId = PNEU_ROUTE_COURSE, CapteurAvant = "C0:FF:EE:00:00:0C"
+            });
+
+            Assert.Contains("label LabelStatus: \"Recherche des capteurs...\"", OpenFromMenu(phone, "V2ClickBoxMAJ"));
+            phone.Send("bluetooth off");
+            phone.WaitFor("label LabelStatus: \"Capteur introuvable\"");
+        }
     }
 }
