@@ -80,7 +80,8 @@ namespace Tortezo.Mobile.Droid
             string destRoot = destPath.EndsWith(Path.DirectorySeparatorChar.ToString(), StringComparison.Ordinal)
                 ? destPath
                 : destPath + Path.DirectorySeparatorChar;
-            foreach (ZipArchiveEntry entry in ZipFile.OpenRead(GetCompletePath(zipPath, true)).Entries) {
+            using ZipArchive archive = ZipFile.OpenRead(GetCompletePath(zipPath, true));
+            foreach (ZipArchiveEntry entry in archive.Entries) {
                 // Backslashes become '/' before resolving, so ".." segments written with either
                 // separator are caught by the check below.
                 string dirPath = Path.GetFullPath(Path.Combine(destPath, entry.FullName.Replace('\\', '/')));

@@ -48,5 +48,22 @@ namespace DrareTra.Tests.Android
             // Entries before the refused one stay on disk.
             Assert.True(File.Exists(Path.Combine(dest, "first.txt")));
         }
+
+        /// <summary>
+        /// Once unpacked, the archive is closed: it can be opened for writing alone at once.
+        /// </summary>
+        [Fact]
+        public void ExtractZipClosesTheArchive()
+        {
+            var zip = At("app.zip");
+            using (var archive = ZipFile.Open(zip, ZipArchiveMode.Create))
+                using (var writer = new StreamWriter(archive.CreateEntry("app.json").Open()))
+                    writer.Write("{}");
+
+            new FileIOSync().ExtractZip(zip, At("out"));
+
+            using (File.Open(zip, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                Assert.True(File.Exists(At("out/app.json")));
+        }
     }
 }
