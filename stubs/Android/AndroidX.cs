@@ -86,33 +86,9 @@ namespace AndroidX.Core.Content
         /// </summary>
         internal static readonly System.Collections.Concurrent.ConcurrentDictionary<string, bool> GrantedTable = new System.Collections.Concurrent.ConcurrentDictionary<string, bool>();
 
-        public static PermissionCheck CheckSelfPermission(Context context, string permission)
+        public static Permission CheckSelfPermission(Context context, string permission)
         {
-            return new PermissionCheck(GrantedTable.ContainsKey(permission) ? Permission.Granted : Permission.Denied);
-        }
-    }
-
-    /// <summary>
-    /// What CheckSelfPermission answers: compares with Permission values and with their int codes
-    /// alike.
-    /// </summary>
-    public struct PermissionCheck
-    {
-        private readonly Permission _result;
-
-        internal PermissionCheck(Permission result)
-        {
-            _result = result;
-        }
-
-        public static implicit operator Permission(PermissionCheck check)
-        {
-            return check._result;
-        }
-
-        public static implicit operator int(PermissionCheck check)
-        {
-            return (int)check._result;
+            return GrantedTable.ContainsKey(permission) ? Permission.Granted : Permission.Denied;
         }
     }
 }

@@ -55,14 +55,21 @@ namespace Tortezo.Mobile.Droid
 
         /// <summary>
         /// Resolves true at once when nothing is denied; otherwise the task completes only when a
-        /// result with REQUEST_CODE comes back.
+        /// result with REQUEST_CODE comes back. Android asks one set at a time, so a request made
+        /// while another is pending waits for its result.
         /// </summary>
         public Task<bool> GrantPermissions(params string[] permissions)
         {
+            var pending = _tcs;
+            if (pending != null)
+            {
+                return pending.Task.ContinueWith(t => GrantPermissions(permissions)).Unwrap();
+            }
+
             var toRequest = new List<string>();
             foreach (var permission in permissions)
             {
-                if (ContextCompat.CheckSelfPermission(_context, permission) == (int)Android.Content.PM.Permission.Denied)
+                if (ContextCompat.CheckSelfPermission(_context, permission) == Android.Content.PM.Permission.Denied)
                 {
                     toRequest.Add(permission);
                 }
@@ -73,13 +80,13 @@ namespace Tortezo.Mobile.Droid
                 return Task.FromResult(true);
             }
 
+            // Made before the request, as Android answers at once (with empty results) while
+            // another request is on screen.
+            var tcs = _tcs = new TaskCompletionSource<bool>();
             // The full list is passed, not just toRequest, so already granted permissions are
             // asked again in the same dialog.
             ActivityCompat.RequestPermissions(_context, permissions, REQUEST_CODE);
-            // Only one request can be pending; a second call replaces _tcs and the earlier task
-            // never completes.
-            _tcs = new TaskCompletionSource<bool>();
-            return _tcs.Task;
+            return tcs.Task;
 
         }
 
@@ -96,13 +103,14 @@ namespace Tortezo.Mobile.Droid
                 {
                     Services.Logger.Debug(r);
                 }
-                // All returns true on an empty result array, which Android delivers when the
-                // request is interrupted.
-                var allGranted = e.GrantResults.All(g => g == Android.Content.PM.Permission.Granted);
-                _tcs.SetResult(allGranted);
-                // Cleared so a repeated callback for the same code finds no task; a later callback
-                // with no pending request would throw on the null.
+                // An empty result array, which Android delivers when the request is interrupted,
+                // grants nothing.
+                var allGranted = e.GrantResults.Length > 0 && e.GrantResults.All(g => g == Android.Content.PM.Permission.Granted);
+                // Cleared before the result is set, so a request waiting for it makes its own; a
+                // repeated callback for the same code finds no task.
+                var tcs = _tcs;
                 _tcs = null;
+                tcs?.SetResult(allGranted);
             }
         }
 
