@@ -8,6 +8,7 @@ namespace Tortezo.Mobile.Droid
     public class DeviceService : IDeviceService
     {
         private Context _context;
+        private ToneGenerator _beep;
 
         public DeviceService(Context context)
         {
@@ -17,9 +18,11 @@ namespace Tortezo.Mobile.Droid
         public void Beep()
         {
             // Volume 100 is the top of ToneGenerator's 0–100 range. The tone plays on the alarm
-            // stream for 300 ms.
-            var beep = new ToneGenerator(Stream.Alarm, 100);
-            beep.StartTone(Tone.DtmfC, 300);
+            // stream for 300 ms. One generator serves every beep, as each holds native audio
+            // resources.
+            if (_beep == null)
+                _beep = new ToneGenerator(Stream.Alarm, 100);
+            _beep.StartTone(Tone.DtmfC, 300);
         }
 
         /// <summary>

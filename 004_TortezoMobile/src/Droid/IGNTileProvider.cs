@@ -46,8 +46,9 @@ namespace Tortezo.Mobile.Droid
                     try
                     {
                         // The blocking Result calls fit Google Maps' usual use of GetTile from a
-                        // background thread. Any exception yields an empty byte array.
-                        image = client.GetAsync(url).Result.Content.ReadAsByteArrayAsync().Result;
+                        // background thread. An error status or any exception yields an empty
+                        // byte array, which is not cached.
+                        image = client.GetAsync(url).Result.EnsureSuccessStatusCode().Content.ReadAsByteArrayAsync().Result;
                         if (ENABLE_AUTO_CACHE)
                         {
                             string dirPath = Path.GetDirectoryName(path);

@@ -134,8 +134,11 @@ namespace Tortezo.Mobile.Droid
 
         public byte[] GetVideoThumb(string path)
         {
-            // The thumbnail uses the mini size and is re-encoded as JPEG at quality 100.
+            // The thumbnail uses the mini size and is re-encoded as JPEG at quality 100. A video
+            // with no frame to show gives null.
             Bitmap bitmap = ThumbnailUtils.CreateVideoThumbnail(path, ThumbnailKind.MiniKind);
+            if (bitmap == null)
+                return null;
             byte[] data;
             using (MemoryStream stream = new System.IO.MemoryStream()) {
                 bitmap.Compress(Android.Graphics.Bitmap.CompressFormat.Jpeg, 100, stream);

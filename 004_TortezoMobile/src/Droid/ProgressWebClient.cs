@@ -15,7 +15,7 @@ namespace Tortezo.Mobile.Droid
     {
         #region Fields
 
-        private WebClient _client;
+        private CancellationTokenSource _downloadCts;
         private CancellationTokenSource _uploadCts;
 
         #endregion
@@ -44,21 +44,24 @@ namespace Tortezo.Mobile.Droid
 
         public async Task<byte[]> DownloadDataAsync( string uri )
         {
-            // Stays null when the response has no Content-Length or when reading fails in any way.
+            // Stays null when the response has an error status or no Content-Length, or when
+            // reading the body fails in any way, a cancel included.
             byte[] result = null;
 
             CancelDownload();
+            // A fresh source per download; CancelDownload cancels this token.
+            var token = ( _downloadCts = new CancellationTokenSource() ).Token;
 
             using( var client = new HttpClient() )
             {
                 // Send an HTTP GET request to the target URL
-                var response = await client.GetAsync( uri, HttpCompletionOption.ResponseHeadersRead );
+                var response = await client.GetAsync( uri, HttpCompletionOption.ResponseHeadersRead, token );
 
                 // Null when the server sends no Content-Length; the body is then never read.
                 var length = response.Content.Headers.ContentLength;
 
-                // If a content length is provided…
-                if( length != null )
+                // If the server answers with success and a content length…
+                if( response.IsSuccessStatusCode && length != null )
                 {
                     try
                     {
@@ -72,7 +75,7 @@ namespace Tortezo.Mobile.Droid
                             // Create a buffer
                             var buffer = new byte[4096];
                             int read = -1;
-                            while( ( read = cs.Read( buffer, 0, buffer.Length ) ) > 0 )
+                            while( ( read = await cs.ReadAsync( buffer, 0, buffer.Length, token ) ) > 0 )
                             {
                                 // Bytes beyond the declared Content-Length raise
                                 // InvalidDataException, which the catch below swallows, so the
@@ -118,21 +121,24 @@ namespace Tortezo.Mobile.Droid
 
         /// <summary>
         /// Returns true only after the file is written and the finishing event is raised; false for
-        /// a missing Content-Length or any exception.
+        /// an error status, a missing Content-Length, or a cancel or any exception while reading
+        /// the body.
         /// </summary>
         public async Task<bool> DownloadFileAsync( string uri, string filePath )
         {
             CancelDownload();
+            // A fresh source per download; CancelDownload cancels this token.
+            var token = ( _downloadCts = new CancellationTokenSource() ).Token;
 
             using( var client = new HttpClient() )
             {
                 // Send an HTTP GET request to the target URL
-                var response = await client.GetAsync( uri, HttpCompletionOption.ResponseHeadersRead );
+                var response = await client.GetAsync( uri, HttpCompletionOption.ResponseHeadersRead, token );
 
                 var length = response.Content.Headers.ContentLength;
 
-                // If a content length is provided…
-                if( length != null )
+                // If the server answers with success and a content length…
+                if( response.IsSuccessStatusCode && length != null )
                 {
                     try
                     {
@@ -146,7 +152,7 @@ namespace Tortezo.Mobile.Droid
                             // Create a buffer
                             var buffer = new byte[4096];
                             int read = -1;
-                            while( ( read = cs.Read( buffer, 0, buffer.Length ) ) > 0 )
+                            while( ( read = await cs.ReadAsync( buffer, 0, buffer.Length, token ) ) > 0 )
                             {
                                 if( currentIndex + (long)read > length.Value )
                                 {
@@ -224,10 +230,10 @@ namespace Tortezo.Mobile.Droid
 
         public void CancelDownload()
         {
-            if( _client != null )
+            if( _downloadCts != null )
             {
-                _client.CancelAsync();
-                _client = null;
+                _downloadCts.Cancel();
+                _downloadCts = null;
             }
         }
 
