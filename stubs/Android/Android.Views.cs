@@ -86,6 +86,10 @@ namespace Android.Views
 
         public virtual bool OnTouchEvent(MotionEvent e) => default;
 
+        protected virtual void OnAttachedToWindow()
+        {
+        }
+
         protected virtual void OnDetachedFromWindow()
         {
         }

@@ -180,7 +180,11 @@ namespace AndroidX.ViewPager.Widget
     /// </summary>
     public abstract class PagerAdapter : Java.Lang.Object
     {
+        public const int PositionNone = -2;
+
         public abstract int Count { get; }
+
+        public virtual int GetItemPosition(Java.Lang.Object @object) => -1;
 
         public abstract bool IsViewFromObject(View view, Java.Lang.Object @object);
 

@@ -118,7 +118,7 @@ namespace Tortezo.Mobile.Droid
 						{
 							var left1 = (Width - RequestToPixels(BaseElement.ImageWidthRequest)) / 2;
 							drawable.SetBounds(0, (paddingLeft), RequestToPixels(BaseElement.ImageWidthRequest), RequestToPixels(BaseElement.ImageHeightRequest) + paddingLeft);							
-							top = drawable;
+							bottom = drawable;
 						}
 						else if (vElement.Orientation == ImageOrientation.Top)
 						{

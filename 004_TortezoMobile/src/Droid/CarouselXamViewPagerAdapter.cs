@@ -3,6 +3,7 @@ using Android.Views;
 using AndroidX.ViewPager.Widget;
 using System;
 using System.Collections.Specialized;
+using System.Linq;
 using Xamarin.Forms;
 
 namespace Tortezo.Mobile.Droid
@@ -16,6 +17,7 @@ namespace Tortezo.Mobile.Droid
         CarouselXamView _carousel;
         Context _context;
         CellControlParent[] _parents;
+        INotifyCollectionChanged _collection;
 
         public CarouselXamViewPagerAdapter(Context context, CarouselXamView carousel)
         {
@@ -23,7 +25,8 @@ namespace Tortezo.Mobile.Droid
             _carousel = carousel;
             if (_carousel.ItemsSource is INotifyCollectionChanged)
             {
-                (_carousel.ItemsSource as INotifyCollectionChanged).CollectionChanged += ItemsSource_CollectionChanged;
+                _collection = _carousel.ItemsSource as INotifyCollectionChanged;
+                _collection.CollectionChanged += ItemsSource_CollectionChanged;
             }
             // Sized on the main thread after construction; until this runs _parents is null, which
             // the change handler tolerates.
@@ -52,6 +55,18 @@ namespace Tortezo.Mobile.Droid
         }
 
         /// <summary>
+        /// The collection may outlive the pager: the disposed adapter stops following it.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (_collection != null)
+            {
+                _collection.CollectionChanged -= ItemsSource_CollectionChanged;
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
         /// A null slot or a failing dispose is swallowed, so tearing down one page never stops the
         /// others.
         /// </summary>
@@ -76,6 +91,14 @@ namespace Tortezo.Mobile.Droid
             {
                 return _carousel.ItemsSource.Count;
             }
+        }
+
+        /// <summary>
+        /// Every page is built again after a change, so inserted or replaced items show.
+        /// </summary>
+        public override int GetItemPosition(Java.Lang.Object objectValue)
+        {
+            return PositionNone;
         }
 
         /// <summary>
@@ -110,11 +133,11 @@ namespace Tortezo.Mobile.Droid
         }
 
         /// <summary>
-        /// Position must be within the current _parents length, or indexing throws.
+        /// A position past the current _parents length, or slots not made yet, give no parent.
         /// </summary>
         public override void DestroyItem(ViewGroup container, int position, Java.Lang.Object objectValue)
         {
-            DisposeParent(_parents[position]);
+            DisposeParent(_parents?.ElementAtOrDefault(position));
             container.RemoveView((Android.Views.View)objectValue);
         }
 

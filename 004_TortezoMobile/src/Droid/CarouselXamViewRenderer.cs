@@ -67,12 +67,20 @@ namespace Tortezo.Mobile.Droid
                 {
                     Init();
                 }
+                else if (_viewPager != null)
+                {
+                    // Another collection gets its own adapter; the old one lets go of its
+                    // collection once the pager has dropped its pages.
+                    var oldAdapter = _adapter;
+                    _viewPager.Adapter = _adapter = new CarouselXamViewPagerAdapter(Context, Element);
+                    oldAdapter?.Dispose();
+                }
             }
         }
 
         /// <summary>
-        /// The adapter is released here but the pager keeps its reference, so reattaching shows no
-        /// new adapter.
+        /// The adapter is taken from the pager and released here, and made again in
+        /// OnAttachedToWindow.
         /// </summary>
         protected override void OnDetachedFromWindow()
         {
@@ -80,9 +88,21 @@ namespace Tortezo.Mobile.Droid
             
             if (_adapter != null)
             {
+                _viewPager.Adapter = null;
                 _adapter.Dispose();
                 _adapter = null;
             }       
+        }
+
+        protected override void OnAttachedToWindow()
+        {
+            base.OnAttachedToWindow();
+
+            if (_viewPager != null && _adapter == null)
+            {
+                _viewPager.Adapter = _adapter = new CarouselXamViewPagerAdapter(Context, Element);
+                _viewPager.SetCurrentItem(Element.SelectedIndex, false);
+            }
         }
 
         /// <summary>

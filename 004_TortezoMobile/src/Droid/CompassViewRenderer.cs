@@ -57,19 +57,13 @@ namespace Tortezo.Mobile.Droid
             base.OnElementChanged(e);
 
             // Location needs a provider name; an empty one is enough for bearing and distance
-            // maths.
-            if (Element.Target != null)
+            // maths. A renderer losing its element has none.
+            if (Element?.Target != null)
             {
                 _targetedLocation = new Location("");
                 _targetedLocation.Latitude = Element.Target.Latitude;
                 _targetedLocation.Longitude = Element.Target.Longitude;
             }
-            // Listeners start with the element and are stopped in OnDetachedFromWindow; both
-            // sensors are needed for a heading.
-            _sensorManager.RegisterListener(this, _sensorAccelerometer, SensorDelay.Ui);
-            _sensorManager.RegisterListener(this, _sensorMagneticField, SensorDelay.Ui);
-            Services.Geolocator.PositionChanged += Geolocator_PositionChanged;
-            Services.Geolocator.StartListening(0, 0, false);
         }
 
         protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
@@ -90,6 +84,17 @@ namespace Tortezo.Mobile.Droid
                 }
             }
         }
+        protected override void OnAttachedToWindow()
+        {
+            base.OnAttachedToWindow();
+            // Listeners start whenever the view is attached and are stopped in
+            // OnDetachedFromWindow; both sensors are needed for a heading.
+            _sensorManager.RegisterListener(this, _sensorAccelerometer, SensorDelay.Ui);
+            _sensorManager.RegisterListener(this, _sensorMagneticField, SensorDelay.Ui);
+            Services.Geolocator.PositionChanged += Geolocator_PositionChanged;
+            Services.Geolocator.StartListening(0, 0, false);
+        }
+
         protected override void OnDetachedFromWindow()
         {
             base.OnDetachedFromWindow();
@@ -223,7 +228,7 @@ namespace Tortezo.Mobile.Droid
         }
 
         /// <summary>
-        /// Both heading samples and bearing from position feed the same buffer.
+        /// Heading samples from the sensors feed the buffer; the target bearing is kept apart.
         /// </summary>
         void NewTargetedDirection(double bearing)
         {
@@ -257,7 +262,6 @@ namespace Tortezo.Mobile.Droid
                 _showArrow = true;
                 // BearingTo returns degrees east of true north, in -180..180.
                 _targetedBearing = selfLocation.BearingTo(_targetedLocation);
-                NewTargetedDirection(_targetedBearing);
                 _distance = _targetedLocation.DistanceTo(selfLocation);
             }
         }

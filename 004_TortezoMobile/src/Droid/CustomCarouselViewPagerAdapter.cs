@@ -72,6 +72,14 @@ namespace Tortezo.Mobile.Droid
         }
 
         /// <summary>
+        /// Every page is built again after a change, so inserted or replaced items show.
+        /// </summary>
+        public override int GetItemPosition(Java.Lang.Object objectValue)
+        {
+            return PositionNone;
+        }
+
+        /// <summary>
         /// Pages are keyed by the view itself.
         /// </summary>
         public override bool IsViewFromObject(Android.Views.View view, Java.Lang.Object objectValue)
@@ -101,11 +109,11 @@ namespace Tortezo.Mobile.Droid
         }
 
         /// <summary>
-        /// Position must be inside the current slot array, or indexing throws.
+        /// A position past the current slot array, after items were removed, gives no parent.
         /// </summary>
         public override void DestroyItem(ViewGroup container, int position, Java.Lang.Object objectValue)
         {
-            DisposeParent(_parents[position]);
+            DisposeParent(_parents.ElementAtOrDefault(position));
             container.RemoveView((Android.Views.View)objectValue);
         }
 

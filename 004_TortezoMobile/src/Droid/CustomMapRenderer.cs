@@ -305,7 +305,7 @@ namespace Tortezo.Mobile.Droid
         void _map_InfoWindowClick(object sender, GoogleMap.InfoWindowClickEventArgs e)
         {
             // A single-pin cluster routes to its pin's Clicked; any other cluster routes to its
-            // own Clicked.
+            // own Clicked, if set.
             var cluster = GetCluster(e.Marker.Id);
             if (cluster.Count == 1)
             {
@@ -313,7 +313,7 @@ namespace Tortezo.Mobile.Droid
             }
             else
             {
-                cluster.Clicked.Invoke();
+                cluster.Clicked?.Invoke();
             }
         }
 

@@ -138,10 +138,10 @@ namespace Tortezo.Mobile.Droid
         void ItemsSource_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             // Any change redraws the whole list. The call is posted so the adapter is notified on
-            // the UI thread.
+            // the UI thread, unless the view was detached (and its adapter dropped) meanwhile.
             Device.BeginInvokeOnMainThread(() =>
             {
-                _adapter.NotifyDataSetChanged();
+                _adapter?.NotifyDataSetChanged();
             });
         }
 
