@@ -88,6 +88,13 @@ namespace Tortezo.Mobile
             SetBinding(_statusLabel, VisualElement.IsVisibleProperty, "ShowStatus");
             SetBinding(_statusLabel, Xamarin.Forms.Label.TextProperty, "Status");
             SetBinding(_statusLabel, Xamarin.Forms.Label.TextColorProperty, "StatusColor");
+
+            // A list rebuilt after the control was laid out gets its row template now, since no
+            // size change may follow.
+            if (Width > 0)
+            {
+                OnBoundsChanged();
+            }
         }
         
         public override void OnBoundsChanged()
