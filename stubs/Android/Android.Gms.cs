@@ -211,7 +211,7 @@ namespace Android.Gms.Gcm
 namespace Android.Gms.Common
 {
     /// <summary>
-    /// Keeps the namespace that 004 imports; nothing in it is used.
+    /// Keeps the namespace that Tortezo.Mobile.Droid imports; nothing in it is used.
     /// </summary>
     internal static class NamespaceUsed
     {

@@ -226,7 +226,7 @@ namespace Android.Views
 namespace Android.Views.InputMethods
 {
     /// <summary>
-    /// Keyboard action keys. 004 picks one by member name (EntryAndroidRenderer).
+    /// Keyboard action keys. Tortezo.Mobile.Droid picks one by member name (EntryAndroidRenderer).
     /// </summary>
     public enum ImeAction
     {

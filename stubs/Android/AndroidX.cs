@@ -96,7 +96,7 @@ namespace AndroidX.Core.Content
 namespace AndroidX.Core.Content.PM
 {
     /// <summary>
-    /// Keeps the namespace that 004 imports; nothing in it is used.
+    /// Keeps the namespace that Tortezo.Mobile.Droid imports; nothing in it is used.
     /// </summary>
     internal static class NamespaceUsed
     {

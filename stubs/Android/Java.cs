@@ -1,5 +1,5 @@
 // Stand-in for the Android host: Java.Lang (the base of every Android object) and the Java.Net and
-// Java.Util namespaces that 004 imports.
+// Java.Util namespaces that Tortezo.Mobile.Droid imports.
 using System;
 
 namespace Java.Lang
@@ -27,7 +27,7 @@ namespace Java.Lang
 namespace Java.Net
 {
     /// <summary>
-    /// Keeps the namespace that 004 imports; nothing in it is used.
+    /// Keeps the namespace that Tortezo.Mobile.Droid imports; nothing in it is used.
     /// </summary>
     internal static class NamespaceUsed
     {
@@ -37,7 +37,7 @@ namespace Java.Net
 namespace Java.Util
 {
     /// <summary>
-    /// Keeps the namespace that 004 imports; nothing in it is used.
+    /// Keeps the namespace that Tortezo.Mobile.Droid imports; nothing in it is used.
     /// </summary>
     internal static class NamespaceUsed
     {

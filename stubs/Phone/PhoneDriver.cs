@@ -148,7 +148,7 @@ namespace DrareTra.Phone
             var owner = Regex.Replace(Path.GetFileName(Storage).ToLowerInvariant(), "[^a-z0-9]", "");
             Xamarin.Auth.Presenters.OAuthLoginPresenter.NextUser = owner.Length == 0 ? "user" : owner.Substring(Math.Max(0, owner.Length - 8));
             Xamarin.Forms.Forms.UserStoreFolder = Path.Combine(Storage, "UserStore");
-            // The app installed, as 006's AndroidManifest.xml describes it, and this phone's id.
+            // The app installed, as DrareTra.Mobile.Droid's AndroidManifest.xml describes it, and this phone's id.
             Android.Content.PM.PackageManager.Package = "draretra.mobile.droid";
             Android.Content.PM.PackageManager.VersionCode = 1;
             Android.Content.PM.PackageManager.LaunchActivity = typeof(MainActivity);
@@ -159,7 +159,7 @@ namespace DrareTra.Phone
             Activity = new MainActivity();
             if (_startIntent != null)
                 Activity.Intent = _startIntent;
-            // The activity's theme, MainTheme of 006 Resources/values/styles.xml.
+            // The activity's theme, MainTheme of DrareTra.Mobile.Droid Resources/values/styles.xml.
             Activity.Theme.SetDimension(Tortezo.Mobile.Droid.Resource.Attribute.actionBarSize, 56, ComplexUnitType.Dip);
             Run(() => Activity.PerformCreate(null));
             // TortezoMobile.Init (in App's constructor) has made the registry; no page is rendered

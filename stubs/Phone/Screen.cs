@@ -414,7 +414,7 @@ namespace DrareTra.Phone
 
         /// <summary>
         /// The framework's grid: its items, each drawn from the cell page as its renderer does
-        /// (004 GridViewRenderer); picking an item is the tap on its cell.
+        /// (Tortezo.Mobile.Droid GridViewRenderer); picking an item is the tap on its cell.
         /// </summary>
         private void GridRows(Tortezo.Mobile.GridView grid, string name)
         {

@@ -1,4 +1,4 @@
-// Stand-in for the aggregator data sources that 001 AggregatorCache calls:
+// Stand-in for the aggregator data sources that Tortezo.Mobile AggregatorCache calls:
 // GET /api/v1/services/{dataSourceId}/items -> {"items":[...],"filters":[...]} and
 // GET /api/v1/services/{dataSourceId}/items/{itemId} -> {"item":{...}}, from the "Aggregator"
 // part of catalogue.json (coordinates as floats). Unknown source or item: 404.

@@ -1,5 +1,5 @@
-// Stand-in for the app backend that 007 GarsatraWebClient calls: the 24 POST /api/... routes
-// (matched case-insensitively), each answering HTTP 200 with the result JSON of the 007 classes
+// Stand-in for the app backend that DrareTra.Web.Client GarsatraWebClient calls: the 24 POST /api/... routes
+// (matched case-insensitively), each answering HTTP 200 with the result JSON of the DrareTra.Web.Client classes
 // (Newtonsoft.Json default settings). The caller is the account whose session token is in the
 // body's AccessParams.Token (unknown: IsSuccess false, Error 1 AccessDenied). Any exception gives
 // Error 6 (UnhandledServerError). Bikes, friends, routes, rides, ride data, remarks, newsletter and

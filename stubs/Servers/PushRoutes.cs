@@ -1,4 +1,4 @@
-// Stand-in for the push registration service (EPNS) that 001 EPNSClient (PushService.cs) calls:
+// Stand-in for the push registration service (EPNS) that Tortezo.Mobile EPNSClient (PushService.cs) calls:
 // POST /api/v1/users/subscribe, PUT /api/v1/users/update/{user_id}, POST /api/v1/users/unsubscribe,
 // with the PushUser JSON. Registrations are kept in ServerStore.PushUsers; errors answer
 // {"message": ...} with a 4xx status, as EPNSClient reads them.

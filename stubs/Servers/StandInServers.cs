@@ -25,7 +25,7 @@ namespace DrareTra.Servers
         public const string DefaultUrl = "http://127.0.0.1:5080";
 
         /// <summary>
-        /// Folder the studio zips (the app archive content). Null: 005_DrareTraMobile/App found by
+        /// Folder the studio zips (the app archive content). Null: DrareTra.Mobile/App found by
         /// walking up from the current directory, then from AppContext.BaseDirectory.
         /// </summary>
         public static string AppFolder { get; set; }
@@ -102,7 +102,7 @@ namespace DrareTra.Servers
         }
 
         /// <summary>
-        /// AppFolder, or 005_DrareTraMobile/App under the first parent folder that has it; null
+        /// AppFolder, or DrareTra.Mobile/App under the first parent folder that has it; null
         /// when no such folder is found.
         /// </summary>
         public static string FindAppFolder()
@@ -115,8 +115,8 @@ namespace DrareTra.Servers
                 var dir = new DirectoryInfo(start);
                 while (dir != null)
                 {
-                    if (Directory.Exists(Path.Combine(dir.FullName, "005_DrareTraMobile")))
-                        return Path.Combine(dir.FullName, "005_DrareTraMobile", "App");
+                    if (Directory.Exists(Path.Combine(dir.FullName, "DrareTra.Mobile")))
+                        return Path.Combine(dir.FullName, "DrareTra.Mobile", "App");
                     dir = dir.Parent;
                 }
             }

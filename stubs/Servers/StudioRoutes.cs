@@ -1,6 +1,6 @@
-// Stand-in for the studio (app builder) archive service that 001 StartupBusiness.DownloadAppAsync
+// Stand-in for the studio (app builder) archive service that Tortezo.Mobile StartupBusiness.DownloadAppAsync
 // calls: GET /api/v2/applications/{appId}/archives/{channel}/{version}?date={long} answers a zip of
-// 005_DrareTraMobile/App with header X-tortezo-date (newest file time, unix ms), 204 when nothing
+// DrareTra.Mobile/App with header X-tortezo-date (newest file time, unix ms), 204 when nothing
 // changed since date, 404 while the folder does not exist. Every app id, channel and version gets
 // the same folder.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for the maker's sign-in client library (Tortezo.Authentication), which is not in the repo.
-// Written from its callers in 002, 005 and 007. Every call is synchronous and POSTs its params as JSON
+// Written from its callers in Tortezo.Mobile.Auth, DrareTra.Mobile and DrareTra.Web.Client. Every call is synchronous and POSTs its params as JSON
 // to {scheme}://{hostname}{route}; the reply body is the result as JSON (stubs/Servers answers them):
 //   /auth/login           LoginParams          -> LoginResult
 //   /auth/register        RegisterParams       -> LoginResult

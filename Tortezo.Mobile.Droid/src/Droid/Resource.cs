@@ -1,4 +1,4 @@
-// Resource ids of 004_TortezoMobile/Resources, as aapt numbers them when the app (006) is
+// Resource ids of Tortezo.Mobile.Droid/Resources, as aapt numbers them when the app (DrareTra.Mobile.Droid) is
 // packaged with them: attributes 0x7f01xxxx, drawables 0x7f02xxxx, in name order.
 namespace Tortezo.Mobile.Droid
 {
