@@ -55,7 +55,7 @@ namespace Tortezo.Mobile.Droid
 
                 // From API 24, FromHtml takes flags. Compact mode separates block elements with a
                 // single newline.
-                if ((int)Android.OS.Build.VERSION.SdkInt >= 24)
+                if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.N)
                 {
                     Control.TextFormatted = Html.FromHtml(text, FromHtmlOptions.ModeCompact);
                 }
