@@ -39,8 +39,7 @@ namespace Tortezo.Mobile
         public static Bitmap ToBitmap(this ImageSource source, Context context)
         {
             var task = source.GetHandler().LoadImageAsync(source, context);
-            var bitmap = task.Result;
-            return bitmap;
+            return task.Result;
         }
 
         /// <summary>

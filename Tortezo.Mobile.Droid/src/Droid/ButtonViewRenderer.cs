@@ -159,8 +159,7 @@ namespace Tortezo.Mobile.Droid
 		private Android.Graphics.Drawables.Drawable GetScaleDrawable(Android.Graphics.Drawables.Drawable drawable)
 		{
 			var scaleDrawable = new Android.Graphics.Drawables.ScaleDrawable(drawable, 0, 100f, 100f);
-			var result1 = scaleDrawable.Drawable;
-			return result1;
+			return scaleDrawable.Drawable;
 		}
 
 		/// <summary>

@@ -54,8 +54,7 @@ namespace Tortezo.Mobile.Droid
 
 				// The container starts at the origin and covers the full size, so pages are laid
 				// out under the toolbar rather than below it.
-				var containeur = new Rectangle(0, 0, width, height);
-				Element.ContainerArea = containeur;
+				Element.ContainerArea = new Rectangle(0, 0, width, height);
 				Element.ForceLayout();
 
 				// Every child except the toolbar is stretched to the renderer's full bounds; the
