@@ -155,7 +155,7 @@ namespace Tortezo.Mobile.Droid
                         polylineOptions.InvokeColor(linestring.Color.ToAndroid());
 
                         // Width is in dp. For example, Width 3 on a density-2 screen gives 6 px.
-                        var lineStringThickness = TypedValue.ApplyDimension(ComplexUnitType.Dip, (float)(linestring.Width * 1d), Context.Resources.DisplayMetrics);
+                        var lineStringThickness = TypedValue.ApplyDimension(ComplexUnitType.Dip, (float)linestring.Width, Context.Resources.DisplayMetrics);
                         polylineOptions.InvokeWidth(lineStringThickness);
                         polylineOptions.Clickable(linestring.Clickable);
                         var resultPolyline = NativeMap.AddPolyline(polylineOptions);

@@ -197,7 +197,7 @@ namespace Tortezo.Mobile.Droid
                 // This is the RecyclerView width in dp. A normal cell gets one column's share of
                 // it, for example 360 dp over 3 columns gives 120 dp, while the header gets the
                 // full width.
-                var width = (int)ViewUtils.ConvertPixelsToDp(((Android.Views.View)viewholder.Parent).Width, _context);
+                var width = (int)ViewUtils.ConvertPixelsToDp(viewholder.Parent.Width, _context);
 
                 if (position == 0 && _gridview.HeaderPageReference != null)
                 {

@@ -67,7 +67,7 @@ namespace Tortezo.Mobile.Droid
 			var halfHeight = canvas.Height / 2;
 
 			// ...it will be the min size depending on the device and the centered circle may need to fit window horizontal or vertical space
-			var radius = (float)(System.Math.Min(halfWidth, halfHeight) - _paint.StrokeWidth);
+			var radius = System.Math.Min(halfWidth, halfHeight) - _paint.StrokeWidth;
 
 			// Fill the pin with the color for the circle
 			_paint.SetStyle(Style.Fill);
