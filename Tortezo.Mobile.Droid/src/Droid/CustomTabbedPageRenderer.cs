@@ -37,7 +37,7 @@ namespace Tortezo.Mobile.Droid
 					
 				if (child is Google.Android.Material.Tabs.TabLayout)
 				{
-					Google.Android.Material.Tabs.TabLayout tableLayout = child as Google.Android.Material.Tabs.TabLayout;
+					Google.Android.Material.Tabs.TabLayout tabLayout = child as Google.Android.Material.Tabs.TabLayout;
 														
 					// Both heights are added, so the tab strip starts below the status bar plus
 					// navigation bar.
@@ -48,7 +48,7 @@ namespace Tortezo.Mobile.Droid
 										
 					// Only the top padding is set, so any left, right or bottom padding is reset
 					// to zero on every layout pass.
-					tableLayout.SetPadding(0, (int)pixelsActionBarHeight, 0, 0);						
+					tabLayout.SetPadding(0, (int)pixelsActionBarHeight, 0, 0);						
 				}						
 			}
 		}

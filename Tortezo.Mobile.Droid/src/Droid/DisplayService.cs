@@ -78,9 +78,9 @@ namespace Tortezo.Mobile.Droid
 
             // GetRealSize includes the area under the system bars, so bar heights are subtracted
             // below.
-            var windowManager = _activity.WindowManager.DefaultDisplay;
+            var display = _activity.WindowManager.DefaultDisplay;
             var size = new Android.Graphics.Point();
-            windowManager.GetRealSize(size);
+            display.GetRealSize(size);
 
 
             // On tablets the navigation bar is taken off the height in either orientation.

@@ -190,7 +190,7 @@ namespace Tortezo.Mobile.Droid
 
                 // Every bind renders a fresh Forms layout from the page and converts it to a
                 // native view.
-                var relativelayout = new Xamarin.Forms.AbsoluteLayout();
+                var absoluteLayout = new Xamarin.Forms.AbsoluteLayout();
 
                 var parent = new CellControlParent(item, p);
 
@@ -208,9 +208,9 @@ namespace Tortezo.Mobile.Droid
                     parent.Bounds = new Xamarin.Forms.Rectangle(0, 0, width / _gridview.Columns, _gridview.RowHeight);
                 }
 
-                TortezoMobile.Renderer.RenderComponentControlsToLayout(p.Controls, parent, relativelayout, item);
+                TortezoMobile.Renderer.RenderComponentControlsToLayout(p.Controls, parent, absoluteLayout, item);
 
-                var view = ViewUtils.ConvertFormsToNative(relativelayout, width, (int)parent.Bounds.Height, _context);
+                var view = ViewUtils.ConvertFormsToNative(absoluteLayout, width, (int)parent.Bounds.Height, _context);
 
 
                 viewholder.Bind(view, parent, item);

@@ -124,9 +124,9 @@ namespace Tortezo.Mobile.Droid
 		public Bitmap ToBitmap()
 		{
 			// Width and height both use the same dp size, so the bitmap is square.
-			var numberedPin = GetBitmapSizeForNumber(_number);
-			var dimensionInPixels = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, (float)numberedPin, _r.DisplayMetrics);
-			var heightInPixels = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, (float)numberedPin, _r.DisplayMetrics);
+			var pinSizeDp = GetBitmapSizeForNumber(_number);
+			var dimensionInPixels = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, (float)pinSizeDp, _r.DisplayMetrics);
+			var heightInPixels = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, (float)pinSizeDp, _r.DisplayMetrics);
 			
 			Bitmap bitmap = Bitmap.CreateBitmap(dimensionInPixels, heightInPixels, Bitmap.Config.Argb8888);
 			var canvas = new Canvas(bitmap);

@@ -22,8 +22,8 @@ namespace Tortezo.Mobile.Droid
         /// </summary>
         public async Task<bool> StartRecording()
         {
-            var recorded = await Services.PermissionsService.RequestRecordAudio();
-            if (recorded == false)
+            var granted = await Services.PermissionsService.RequestRecordAudio();
+            if (granted == false)
             {
                 return false;
             }
