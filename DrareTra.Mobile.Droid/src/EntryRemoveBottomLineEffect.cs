@@ -19,19 +19,18 @@ namespace DrareTra.Mobile.Droid
             }
             if (Control is SearchView)
             {
-                SearchView editText = Control as SearchView;
+                SearchView searchView = Control as SearchView;
                 // If the layout differs, a cast returns null or an index is missing; the exception
                 // is swallowed and the underline stays.
                 try
                 {
                     // Walks a fixed child path (0, then 2, then 1) into the SearchView layout to
                     // reach the plate that draws the underline.
-                    LinearLayout linjris = editText;
-                    LinearLayout linjris2 = linjris.GetChildAt(0) as LinearLayout;
-                    LinearLayout linjris3 = linjris2.GetChildAt(2) as LinearLayout;
-                    LinearLayout linjris4 = linjris3.GetChildAt(1) as LinearLayout;
+                    LinearLayout searchBar = searchView.GetChildAt(0) as LinearLayout;
+                    LinearLayout searchEditFrame = searchBar.GetChildAt(2) as LinearLayout;
+                    LinearLayout searchPlate = searchEditFrame.GetChildAt(1) as LinearLayout;
 
-                    linjris4.SetBackgroundColor(Color.Transparent);
+                    searchPlate.SetBackgroundColor(Color.Transparent);
                 }
                 catch (Exception)
                 { }
