@@ -25,7 +25,7 @@ namespace DrareTra.Mobile.Droid
             // Sizes are raw pixels, not scaled by density or user font settings.
             textView.SetTextSize(Android.Util.ComplexUnitType.Px, (float)fontSize);
 
-            var weight = Typeface.Default;
+            var typeface = Typeface.Default;
             if (fontfamily != null)
             {
                 if (fontfamily.Contains("#"))
@@ -34,7 +34,7 @@ namespace DrareTra.Mobile.Droid
                     // "Fonts/Name.ttf".
                     fontfamily = fontfamily.Split('#')[0];
                 }
-                weight = Typeface.CreateFromAsset(Android.App.Application.Context.Assets, fontfamily);
+                typeface = Typeface.CreateFromAsset(Android.App.Application.Context.Assets, fontfamily);
             }
             // Bold and italic apply to the default typeface too when no font family is given.
             TypefaceStyle style = TypefaceStyle.Normal;
@@ -50,7 +50,7 @@ namespace DrareTra.Mobile.Droid
             {
                 style = TypefaceStyle.Italic;
             }
-            textView.SetTypeface(weight, style);
+            textView.SetTypeface(typeface, style);
 
             // Text wraps at this width and the height grows to fit. The cast drops any fraction,
             // so 120.9 becomes 120.
@@ -70,7 +70,7 @@ namespace DrareTra.Mobile.Droid
             var textView = new TextView(_context);
             // The overload that takes FromHtmlOptions needs API 24 or newer; older devices use the
             // one-argument form.
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 24)
+            if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.N)
             {
                 textView.TextFormatted = Html.FromHtml(content, FromHtmlOptions.ModeCompact);
             }
