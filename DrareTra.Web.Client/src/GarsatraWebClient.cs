@@ -49,8 +49,7 @@ namespace DrareTra.Web.Client
                 var responseJson = await response.Content.ReadAsStringAsync();
                 // An empty reply body deserializes to null here, and the method returns that null
                 // to the caller.
-                var result = JsonConvert.DeserializeObject<GetVelosResult>(responseJson);
-                return result;
+                return JsonConvert.DeserializeObject<GetVelosResult>(responseJson);
             }
         }
 
@@ -61,8 +60,7 @@ namespace DrareTra.Web.Client
                 var json = Newtonsoft.Json.JsonConvert.SerializeObject(p);
                 var response = await client.PostAsync(GetBaseUri() + "/api/velos/detail", new StringContent(json, Encoding.UTF8, "application/json"));
                 var responseJson = await response.Content.ReadAsStringAsync();
-                var result = JsonConvert.DeserializeObject<GetVeloResult>(responseJson);
-                return result;
+                return JsonConvert.DeserializeObject<GetVeloResult>(responseJson);
             }
         }
 
@@ -98,8 +96,7 @@ namespace DrareTra.Web.Client
                 var json = Newtonsoft.Json.JsonConvert.SerializeObject(p);
                 var response = await client.PostAsync(GetBaseUri() + "/api/velos/edit", new StringContent(json, Encoding.UTF8, "application/json"));
                 var responseJson = await response.Content.ReadAsStringAsync();
-                var result = JsonConvert.DeserializeObject<GarsatraWSResult>(responseJson);
-                return result;
+                return JsonConvert.DeserializeObject<GarsatraWSResult>(responseJson);
             }
         }
         
@@ -110,8 +107,7 @@ namespace DrareTra.Web.Client
                 var json = Newtonsoft.Json.JsonConvert.SerializeObject(p);
                 var response = await client.PostAsync(GetBaseUri() + "/api/velos/delete", new StringContent(json, Encoding.UTF8, "application/json"));
                 var responseJson = await response.Content.ReadAsStringAsync();
-                var result = JsonConvert.DeserializeObject<GarsatraWSResult>(responseJson);
-                return result;
+                return JsonConvert.DeserializeObject<GarsatraWSResult>(responseJson);
             }
         }
 
@@ -122,8 +118,7 @@ namespace DrareTra.Web.Client
                 var json = Newtonsoft.Json.JsonConvert.SerializeObject(p);
                 var response = await client.PostAsync(GetBaseUri() + "/api/friends/search", new StringContent(json, Encoding.UTF8, "application/json"));
                 var responseJson = await response.Content.ReadAsStringAsync();
-                var result = JsonConvert.DeserializeObject<SearchFriendsResult>(responseJson);
-                return result;
+                return JsonConvert.DeserializeObject<SearchFriendsResult>(responseJson);
             }
         }
 
@@ -134,8 +129,7 @@ namespace DrareTra.Web.Client
                 var json = Newtonsoft.Json.JsonConvert.SerializeObject(p);
                 var response = await client.PostAsync(GetBaseUri() + "/api/friends/add", new StringContent(json, Encoding.UTF8, "application/json"));
                 var responseJson = await response.Content.ReadAsStringAsync();
-                var result = JsonConvert.DeserializeObject<GarsatraWSResult>(responseJson);
-                return result;
+                return JsonConvert.DeserializeObject<GarsatraWSResult>(responseJson);
             }
         }
 
@@ -146,8 +140,7 @@ namespace DrareTra.Web.Client
                 var json = Newtonsoft.Json.JsonConvert.SerializeObject(p);
                 var response = await client.PostAsync(GetBaseUri() + "/api/friends/respond", new StringContent(json, Encoding.UTF8, "application/json"));
                 var responseJson = await response.Content.ReadAsStringAsync();
-                var result = JsonConvert.DeserializeObject<GarsatraWSResult>(responseJson);
-                return result;
+                return JsonConvert.DeserializeObject<GarsatraWSResult>(responseJson);
             }
         }
 
@@ -162,8 +155,7 @@ namespace DrareTra.Web.Client
                 var json = Newtonsoft.Json.JsonConvert.SerializeObject(p);
                 var response = await client.PostAsync(GetBaseUri() + "/api/friends", new StringContent(json, Encoding.UTF8, "application/json"));
                 var responseJson = await response.Content.ReadAsStringAsync();
-                var result = JsonConvert.DeserializeObject<GetFriendsResult>(responseJson);
-                return result;
+                return JsonConvert.DeserializeObject<GetFriendsResult>(responseJson);
             }
         }
 
@@ -174,8 +166,7 @@ namespace DrareTra.Web.Client
                 var json = Newtonsoft.Json.JsonConvert.SerializeObject(p);
                 var response = await client.PostAsync(GetBaseUri() + "/api/friends/delete", new StringContent(json, Encoding.UTF8, "application/json"));
                 var responseJson = await response.Content.ReadAsStringAsync();
-                var result = JsonConvert.DeserializeObject<GarsatraWSResult>(responseJson);
-                return result;
+                return JsonConvert.DeserializeObject<GarsatraWSResult>(responseJson);
             }
         }
 
@@ -186,8 +177,7 @@ namespace DrareTra.Web.Client
                 var json = Newtonsoft.Json.JsonConvert.SerializeObject(p);
                 var response = await client.PostAsync(GetBaseUri() + "/api/user", new StringContent(json, Encoding.UTF8, "application/json"));
                 var responseJson = await response.Content.ReadAsStringAsync();
-                var result = JsonConvert.DeserializeObject<GetUserIdResult>(responseJson);
-                return result;
+                return JsonConvert.DeserializeObject<GetUserIdResult>(responseJson);
             }
         }
 
@@ -198,8 +188,7 @@ namespace DrareTra.Web.Client
                 var json = Newtonsoft.Json.JsonConvert.SerializeObject(p);
                 var response = await client.PostAsync(GetBaseUri() + "/api/invite", new StringContent(json, Encoding.UTF8, "application/json"));
                 var responseJson = await response.Content.ReadAsStringAsync();
-                var result = JsonConvert.DeserializeObject<GarsatraWSResult>(responseJson);
-                return result;
+                return JsonConvert.DeserializeObject<GarsatraWSResult>(responseJson);
             }
         }
 
@@ -210,8 +199,7 @@ namespace DrareTra.Web.Client
                 var json = Newtonsoft.Json.JsonConvert.SerializeObject(p);
                 var response = await client.PostAsync(GetBaseUri() + "/api/guidemontages", new StringContent(json, Encoding.UTF8, "application/json"));
                 var responseJson = await response.Content.ReadAsStringAsync();
-                var result = JsonConvert.DeserializeObject<GetGuideMontagesResult>(responseJson);
-                return result;
+                return JsonConvert.DeserializeObject<GetGuideMontagesResult>(responseJson);
             }
         }
 
@@ -226,8 +214,7 @@ namespace DrareTra.Web.Client
                 var json = Newtonsoft.Json.JsonConvert.SerializeObject(p);
                 var response = await client.PostAsync(GetBaseUri() + "/api/guides", new StringContent(json, Encoding.UTF8, "application/json"));
                 var responseJson = await response.Content.ReadAsStringAsync();
-                var result = JsonConvert.DeserializeObject<GetGuideMontagesResult>(responseJson);
-                return result;
+                return JsonConvert.DeserializeObject<GetGuideMontagesResult>(responseJson);
             }
         }
 
@@ -238,8 +225,7 @@ namespace DrareTra.Web.Client
                 var json = Newtonsoft.Json.JsonConvert.SerializeObject(p);
                 var response = await client.PostAsync(GetBaseUri() + "/api/badges", new StringContent(json, Encoding.UTF8, "application/json"));
                 var responseJson = await response.Content.ReadAsStringAsync();
-                var result = JsonConvert.DeserializeObject<GetBadgesResult>(responseJson);
-                return result;
+                return JsonConvert.DeserializeObject<GetBadgesResult>(responseJson);
             }
         }
 
@@ -254,8 +240,7 @@ namespace DrareTra.Web.Client
                 var json = Newtonsoft.Json.JsonConvert.SerializeObject(p);
                 var response = await client.PostAsync(GetBaseUri() + "/api/getsortieparticipations", new StringContent(json, Encoding.UTF8, "application/json"));
                 var responseJson = await response.Content.ReadAsStringAsync();
-                var result = JsonConvert.DeserializeObject<GetSortieParticipationsResult>(responseJson);
-                return result;
+                return JsonConvert.DeserializeObject<GetSortieParticipationsResult>(responseJson);
             }
         }
 
@@ -266,8 +251,7 @@ namespace DrareTra.Web.Client
                 var json = Newtonsoft.Json.JsonConvert.SerializeObject(p);
                 var response = await client.PostAsync(GetBaseUri() + "/api/pneus", new StringContent(json, Encoding.UTF8, "application/json"));
                 var responseJson = await response.Content.ReadAsStringAsync();
-                var result = JsonConvert.DeserializeObject<GetPneusResult>(responseJson);
-                return result;
+                return JsonConvert.DeserializeObject<GetPneusResult>(responseJson);
             }
         }
 
@@ -278,8 +262,7 @@ namespace DrareTra.Web.Client
                 var json = Newtonsoft.Json.JsonConvert.SerializeObject(p);
                 var response = await client.PostAsync(GetBaseUri() + "/api/parcours", new StringContent(json, Encoding.UTF8, "application/json"));
                 var responseJson = await response.Content.ReadAsStringAsync();
-                var result = JsonConvert.DeserializeObject<GetParcoursResult>(responseJson);
-                return result;
+                return JsonConvert.DeserializeObject<GetParcoursResult>(responseJson);
             }
         }
 
@@ -294,8 +277,7 @@ namespace DrareTra.Web.Client
                 var json = Newtonsoft.Json.JsonConvert.SerializeObject(p);
                 var response = await client.PostAsync(GetBaseUri() + "/api/createeditsortie", new StringContent(json, Encoding.UTF8, "application/json"));
                 var responseJson = await response.Content.ReadAsStringAsync();
-                var result = JsonConvert.DeserializeObject<GarsatraWSResult>(responseJson);
-                return result;
+                return JsonConvert.DeserializeObject<GarsatraWSResult>(responseJson);
             }
         }
 
@@ -308,8 +290,7 @@ namespace DrareTra.Web.Client
                 // matching may depend on case on the server.
                 var response = await client.PostAsync(GetBaseUri() + "/api/SortieParticipationReponse", new StringContent(json, Encoding.UTF8, "application/json"));
                 var responseJson = await response.Content.ReadAsStringAsync();
-                var result = JsonConvert.DeserializeObject<GarsatraWSResult>(responseJson);
-                return result;
+                return JsonConvert.DeserializeObject<GarsatraWSResult>(responseJson);
             }
         }
 
@@ -320,8 +301,7 @@ namespace DrareTra.Web.Client
                 var json = Newtonsoft.Json.JsonConvert.SerializeObject(p);
                 var response = await client.PostAsync(GetBaseUri() + "/api/SortieParticipationData", new StringContent(json, Encoding.UTF8, "application/json"));
                 var responseJson = await response.Content.ReadAsStringAsync();
-                var result = JsonConvert.DeserializeObject<GarsatraWSResult>(responseJson);
-                return result;
+                return JsonConvert.DeserializeObject<GarsatraWSResult>(responseJson);
             }
         }
 
@@ -332,8 +312,7 @@ namespace DrareTra.Web.Client
                 var json = Newtonsoft.Json.JsonConvert.SerializeObject(p);
                 var response = await client.PostAsync(GetBaseUri() + "/api/remarque", new StringContent(json, Encoding.UTF8, "application/json"));
                 var responseJson = await response.Content.ReadAsStringAsync();
-                var result = JsonConvert.DeserializeObject<GarsatraWSResult>(responseJson);
-                return result;
+                return JsonConvert.DeserializeObject<GarsatraWSResult>(responseJson);
             }
         }
 
@@ -347,8 +326,7 @@ namespace DrareTra.Web.Client
                 var json = Newtonsoft.Json.JsonConvert.SerializeObject(p);
                 var response = await client.PostAsync(GetBaseUri() + "/api/lastmaj", new StringContent(json, Encoding.UTF8, "application/json"));
                 var responseJson = await response.Content.ReadAsStringAsync();
-                var result = JsonConvert.DeserializeObject<GetMAJResult>(responseJson);
-                return result;
+                return JsonConvert.DeserializeObject<GetMAJResult>(responseJson);
             }
         }
 
@@ -359,8 +337,7 @@ namespace DrareTra.Web.Client
                 var json = Newtonsoft.Json.JsonConvert.SerializeObject(p);
                 var response = await client.PostAsync(GetBaseUri() + "/api/subscribe", new StringContent(json, Encoding.UTF8, "application/json"));
                 var responseJson = await response.Content.ReadAsStringAsync();
-                var result = JsonConvert.DeserializeObject<GarsatraWSResult>(responseJson);
-                return result;
+                return JsonConvert.DeserializeObject<GarsatraWSResult>(responseJson);
             }
         }
 
