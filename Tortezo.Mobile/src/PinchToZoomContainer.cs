@@ -60,14 +60,14 @@ namespace Tortezo.Mobile
         {
             // A double tap zooms to 4x only from exactly 1x; any other scale returns to 1x and
             // recentres.
-            if(this._view.Scale == 1l)
+            if(this._view.Scale == MIN_SCALE)
             {
                 this.AnchorX = this.AnchorY = (0.5d);
-                this._view.ScaleTo(4, 250, Easing.CubicInOut);
+                this._view.ScaleTo(MAX_SCALE, 250, Easing.CubicInOut);
             }
             else
             {
-                this._view.ScaleTo(1, 250, Easing.CubicInOut);
+                this._view.ScaleTo(MIN_SCALE, 250, Easing.CubicInOut);
                 this._view.TranslateTo(0, 0);
             }
         }
@@ -121,14 +121,14 @@ namespace Tortezo.Mobile
 
                     // The range lets the view overshoot to 0.85..4.15 while pinching; only
                     // overshoot above 4 is animated back on completion.
-                    var min = 0.85;
-                    var max = 4 + 0.15;
+                    var min = MIN_SCALE - OVERSHOOT;
+                    var max = MAX_SCALE + OVERSHOOT;
                     this._view.Scale = Clamp(scale, min, max);
 
                     break;
                 case GestureStatus.Completed:
-                    if (_view.Scale > 4)
-                        _view.ScaleTo(4, 250, Easing.CubicInOut);
+                    if (_view.Scale > MAX_SCALE)
+                        _view.ScaleTo(MAX_SCALE, 250, Easing.CubicInOut);
                     break;
             }
         }
