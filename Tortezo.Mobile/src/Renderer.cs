@@ -228,7 +228,7 @@ namespace Tortezo.Mobile
             var preRenderConstraints = TortezoMobile.PreRenderer.GetComputedConstraints(control.Id);
 
             double constraintHeight = parentBounds.Height;
-            var constraintX = 0.0;
+            var insetY = 0.0;
             // Under a translucent bar, a control on a page or container content is pushed down by
             // the status bar and navigation bar heights, and the usable height shrinks by the same
             // amount. For example, a 40 + 44 inset on an 800 height gives a height base of 716 and
@@ -237,7 +237,7 @@ namespace Tortezo.Mobile
             {
                 var insetAmount = DisplayService.GetStatusBarHeight() + DisplayService.GetNavigationBarHeight();
                 constraintHeight = parentBounds.Height - insetAmount;
-                constraintX = insetAmount;
+                insetY = insetAmount;
             }
 
             if (preRenderConstraints != null)
@@ -347,7 +347,7 @@ namespace Tortezo.Mobile
                                 var YConstraint = ComputeConstraint(parentControl.ComponentsControl.YConstraint, parentControl, ConstraintType.Y);
                                 // A position relative to a sibling already includes the sibling's
                                 // inset, so the inset is cleared to avoid adding it twice.
-                                constraintX = 0;
+                                insetY = 0;
                                 controlConstraint += YConstraint;
 
                                 if (constraint.VerticalPosition == VerticalPosition.Bottom)
@@ -380,8 +380,8 @@ namespace Tortezo.Mobile
                         break;
                     case ConstraintType.Y:
                         // The inset is added only to Y, and only when it was not cleared above.
-                        // Under a translucent bar, constraintX holds the vertical inset.
-                        controlConstraint += constraintX;
+                        // Under a translucent bar, insetY holds the two bar heights.
+                        controlConstraint += insetY;
                         break;
                     case ConstraintType.Width:
                         break;
