@@ -423,11 +423,11 @@ namespace Tortezo.Mobile
                             var p = componentsProperties.FirstOrDefault(cp => cp.Name == myProperty.Name);
                             if (p != null)
                             {
-                                object P = null;
+                                object boundValue = null;
                                 if (!string.IsNullOrWhiteSpace(p.Binding))
                                 {
                                     // A failed or null binding falls back to the literal Value.
-                                    P = GetValueFromContext(context, parentContext, p.Binding);
+                                    boundValue = GetValueFromContext(context, parentContext, p.Binding);
                                     if (value is ControlViewModel)
                                     {
                                         var controlViewModel = value as ControlViewModel;
@@ -439,44 +439,44 @@ namespace Tortezo.Mobile
 
                                     }
                                 }
-                                if (P == null)
+                                if (boundValue == null)
                                 {
-                                    P = p.Value;
+                                    boundValue = p.Value;
                                 }
                                 try {
-                                    if (P != null)
+                                    if (boundValue != null)
                                     {
                                         // to deal with enum
-                                        if (myProperty.PropertyType.GetTypeInfo().IsEnum && P != null)
+                                        if (myProperty.PropertyType.GetTypeInfo().IsEnum && boundValue != null)
                                         {
                                             // Numeric values are converted to the enum type of the
                                             // target property.
-                                            P = Enum.ToObject(myProperty.PropertyType, P);
+                                            boundValue = Enum.ToObject(myProperty.PropertyType, boundValue);
                                         }
 
                                         // Deal with precompiled list change for elements
                                         if (myProperty.PropertyType.IsConstructedGenericType && myProperty.PropertyType.GetGenericTypeDefinition() == typeof(List<>) &&
-                                            P.GetType().IsConstructedGenericType && P.GetType().GetGenericTypeDefinition() == typeof(List<>) &&
-                                            myProperty.PropertyType.GenericTypeArguments[0] != P.GetType().GenericTypeArguments[0])
+                                            boundValue.GetType().IsConstructedGenericType && boundValue.GetType().GetGenericTypeDefinition() == typeof(List<>) &&
+                                            myProperty.PropertyType.GenericTypeArguments[0] != boundValue.GetType().GenericTypeArguments[0])
                                         {
                                             // A list whose element type differs is converted
                                             // element by element through Cast and ToList. This is
                                             // needed because List<T> is not covariant.
                                             var CastMethod = typeof(Enumerable).GetRuntimeMethods().FirstOrDefault(c => c.Name == "Cast");
                                             var ToListMethod = typeof(Enumerable).GetRuntimeMethods().FirstOrDefault(c => c.Name == "ToList");
-                                            var test = CastMethod.MakeGenericMethod(myProperty.PropertyType.GenericTypeArguments[0]).Invoke(null, new object[] { P });
-                                            P = ToListMethod.MakeGenericMethod(myProperty.PropertyType.GenericTypeArguments[0]).Invoke(null, new object[] { test });
+                                            var castItems = CastMethod.MakeGenericMethod(myProperty.PropertyType.GenericTypeArguments[0]).Invoke(null, new object[] { boundValue });
+                                            boundValue = ToListMethod.MakeGenericMethod(myProperty.PropertyType.GenericTypeArguments[0]).Invoke(null, new object[] { castItems });
                                         }
                                     }
-                                    myProperty.SetValue(value, P);
+                                    myProperty.SetValue(value, boundValue);
                                 }
                                 catch (Exception ex)
                                 {
                                     // When assigning to a string property fails, the value's text
                                     // form is assigned instead.
-                                    if (P != null && myProperty.PropertyType == typeof(string))
+                                    if (boundValue != null && myProperty.PropertyType == typeof(string))
                                     {
-                                        myProperty.SetValue(value, P.ToString());
+                                        myProperty.SetValue(value, boundValue.ToString());
                                     }
                                     else if (obj is Control)
                                     {
