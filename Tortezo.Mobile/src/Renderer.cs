@@ -194,19 +194,19 @@ namespace Tortezo.Mobile
                 Services.Logger.Debug("NOT RENDERED RenderControlToLayout Layout is NULL " + control.ComponentsControl.Name);
                 return control;
             }
-            var x = control.GetView();
+            var view = control.GetView();
             var r = new Rectangle(control.X, control.Y, control.Width, control.Height);
             
             // A view already in the layout has its bounds set only when they differ, which avoids
             // a needless layout pass.
-            if (layout.Children.Contains(x))
+            if (layout.Children.Contains(view))
             {
-                if (x.Bounds.X != r.X || x.Bounds.Y != r.Y || x.Bounds.Width != r.Width || x.Bounds.Height != r.Height)
-                    AbsoluteLayout.SetLayoutBounds(x, r);
+                if (view.Bounds.X != r.X || view.Bounds.Y != r.Y || view.Bounds.Width != r.Width || view.Bounds.Height != r.Height)
+                    AbsoluteLayout.SetLayoutBounds(view, r);
             }
             else
             {
-                layout.Children.Add(x, r);
+                layout.Children.Add(view, r);
             }
 
             CustomizeControlAfterRendering(control);
