@@ -101,9 +101,9 @@ namespace Tortezo.Mobile
             var currentScreenRatio = currentScreenWidth / currentScreenHeight;
             // Example: screen 360x640 (0.5625) against target 9x16 gives a difference near 0 and
             // loses almost nothing; against 16x9 it loses about 1.2, so ratio only breaks ties.
-            var checkScrenRation = ((double)target.Width) / ((double)target.Height);
+            var targetRatio = ((double)target.Width) / ((double)target.Height);
 
-            var diffWithScreenRatio = Math.Abs(currentScreenRatio - checkScrenRation);
+            var diffWithScreenRatio = Math.Abs(currentScreenRatio - targetRatio);
 
 
             score -= diffWithScreenRatio;
