@@ -109,7 +109,7 @@ namespace Tortezo.Mobile
             _map.PinLatitudeProperty = ViewModel.PinLatitudeProperty;
             _map.PinLongitudeProperty = ViewModel.PinLongitudeProperty;
             _map.PinIconProperty = ViewModel.PinIconProperty;
-            _map.PinTintColorProperty = ViewModel.TintPinIcon;
+            _map.PinTintColor = ViewModel.TintPinIcon;
             _map.ClusterTitleFormat = ViewModel.ClusterTitleFormat;
             _map.AutoZoomOnClusters = ViewModel.AutoZoomOnClusters;
             _map.ShowUserTrackingButton = ViewModel.ShowUserTrackingButton;

@@ -137,7 +137,7 @@ namespace Tortezo.Mobile
 
         public string PinIconProperty { get; set; }
 
-        public Color PinTintColorProperty { get; set; }
+        public Color PinTintColor { get; set; }
 
         public string ClusterTitleFormat { get; set; }
 
@@ -447,9 +447,9 @@ namespace Tortezo.Mobile
                                 }
 
                                 // Tinting applies only when the tint colour has a positive alpha.
-                                if (PinTintColorProperty.A > 0)
+                                if (PinTintColor.A > 0)
                                 {
-                                    icon = Services.Get<IImageService>().TintImage(icon, PinTintColorProperty);
+                                    icon = Services.Get<IImageService>().TintImage(icon, PinTintColor);
                                 }
                             }
                             catch (Exception ex)
