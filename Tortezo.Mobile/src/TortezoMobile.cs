@@ -210,7 +210,7 @@ namespace Tortezo.Mobile
                           // place.
                           TortezoMobile.MainPage.Navigation.PushAsync(page).Wait();
 
-                          Xamarin.Forms.Application.Current.MainPage = (Xamarin.Forms.Page)newMainPage;
+                          Xamarin.Forms.Application.Current.MainPage = newMainPage;
                 });
         }
 

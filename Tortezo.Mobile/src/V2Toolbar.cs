@@ -72,14 +72,14 @@ namespace Tortezo.Mobile
 			// bar puts it at x = 150.
 			_layout.Children.Add(
 				_logoImage,
-				Constraint.RelativeToParent((p) => { return ((RelativeLayout)p).Width / 2 - 50; }),
+				Constraint.RelativeToParent((p) => { return p.Width / 2 - 50; }),
 				Constraint.Constant(4),
 				Constraint.Constant(100),
 				Constraint.Constant(_navBarHeight - 8));
 
 			_layout.Children.Add(
 				_titleLabel,
-				Constraint.RelativeToParent((p) => { return ((RelativeLayout)p).Width / 2 - 50; }),
+				Constraint.RelativeToParent((p) => { return p.Width / 2 - 50; }),
 				Constraint.Constant(4),
 				Constraint.Constant(100),
 				Constraint.Constant(_navBarHeight - 8));
@@ -96,7 +96,7 @@ namespace Tortezo.Mobile
 					int n = _rightsButtons.Count;
 					_layout.Children.Add(
 						buttonR,
-						Constraint.RelativeToParent((p) => { return ((RelativeLayout)p).Width - n * _navBarHeight - 4; }),
+						Constraint.RelativeToParent((p) => { return p.Width - n * _navBarHeight - 4; }),
 						Constraint.Constant(4),
 						Constraint.Constant(_navBarHeight - 8),
 						Constraint.Constant(_navBarHeight - 8));
