@@ -31,9 +31,7 @@ namespace Tortezo.Mobile
             EnsureValidConfigurationWithUser(user);
 
             // SendJsonAsync throws on failure, so subscribe errors surface.
-            var response = await SendJsonAsync<PushUser>(user, HttpMethod.Post, @"/users/subscribe", timeout, ct);
-
-            return response;
+            return await SendJsonAsync<PushUser>(user, HttpMethod.Post, @"/users/subscribe", timeout, ct);
         }
 
         public async Task UpdateUserAsync(PushUser user, CancellationToken ct = default(CancellationToken), TimeSpan timeout = default(TimeSpan))

@@ -127,8 +127,7 @@ namespace Tortezo.Mobile
                 {
                     try
                     {
-                        var position = await Services.Geolocator.GetPositionAsync();
-                        var userPosition = position;
+                        var userPosition = await Services.Geolocator.GetPositionAsync();
                         Device.BeginInvokeOnMainThread(() =>
                         {
                             _map.MoveToRegion(MapSpan.FromCenterAndRadius(new Position(userPosition.Latitude, userPosition.Longitude),

@@ -33,11 +33,9 @@ namespace Tortezo.Mobile
             // language code.
             if (!fileIO.FileExists(Files.i18nLanguageFile))
             {
-                var language = "fr";
-                fileIO.WriteAllText(Files.i18nLanguageFile, language);
+                fileIO.WriteAllText(Files.i18nLanguageFile, "fr");
             }
-            var current = fileIO.ReadAllText(Files.i18nLanguageFile);
-            _currentLanguage = current;
+            _currentLanguage = fileIO.ReadAllText(Files.i18nLanguageFile);
         }
 
         public static void SetCurrentLanguage(string language){
