@@ -317,34 +317,34 @@ namespace Tortezo.Mobile
                     // two constraints that refer to each other would recurse without end.
                     if (constraint.RelativeToControlId != null)
                     {
-                        var parentControl = control.Parent.Controls.FirstOrDefault(c => c.Id == constraint.RelativeToControlId.Value);
-                        if (parentControl == null)
+                        var relativeToControl = control.Parent.Controls.FirstOrDefault(c => c.Id == constraint.RelativeToControlId.Value);
+                        if (relativeToControl == null)
                         {
                             controlConstraint = 0;
                             // Throwing here hands off to the catch below, which logs the error and
                             // returns 0.
                             throw new Exception(string.Format("No control find with id {0}, please check your constraints !", constraint.RelativeToControlId.Value));
                         }
-                        var parentWidthConstraint = ComputeConstraint(parentControl.ComponentsControl.WidthConstraint, parentControl, ConstraintType.Width);
-                        var parentHeightConstraint = ComputeConstraint(parentControl.ComponentsControl.HeightConstraint, parentControl, ConstraintType.Height);
+                        var relativeToWidth = ComputeConstraint(relativeToControl.ComponentsControl.WidthConstraint, relativeToControl, ConstraintType.Width);
+                        var relativeToHeight = ComputeConstraint(relativeToControl.ComponentsControl.HeightConstraint, relativeToControl, ConstraintType.Height);
                         // For a relative constraint, ParentWidth and ParentHeight multiply the
                         // sibling's size, not the parent's.
-                        controlConstraint = bConstant + (parentWidthConstraint * bParentWidth) + (parentHeightConstraint * bParentHeight);
+                        controlConstraint = bConstant + (relativeToWidth * bParentWidth) + (relativeToHeight * bParentHeight);
                         switch (type)
                         {
                             case ConstraintType.X:
-                                var XConstraint = ComputeConstraint(parentControl.ComponentsControl.XConstraint, parentControl, ConstraintType.X);
+                                var XConstraint = ComputeConstraint(relativeToControl.ComponentsControl.XConstraint, relativeToControl, ConstraintType.X);
                                 controlConstraint += XConstraint;
                                 if (constraint.HorizontalPosition == HorizontalPosition.Right)
                                 {
                                     // Anchoring to the right adds the sibling's width, placing the
                                     // value at the sibling's right edge.
-                                    controlConstraint += parentWidthConstraint;
+                                    controlConstraint += relativeToWidth;
                                 }
 
                                 break;
                             case ConstraintType.Y:
-                                var YConstraint = ComputeConstraint(parentControl.ComponentsControl.YConstraint, parentControl, ConstraintType.Y);
+                                var YConstraint = ComputeConstraint(relativeToControl.ComponentsControl.YConstraint, relativeToControl, ConstraintType.Y);
                                 // A position relative to a sibling already includes the sibling's
                                 // inset, so the inset is cleared to avoid adding it twice.
                                 insetY = 0;
@@ -352,7 +352,7 @@ namespace Tortezo.Mobile
 
                                 if (constraint.VerticalPosition == VerticalPosition.Bottom)
                                 {
-                                    controlConstraint += parentHeightConstraint;
+                                    controlConstraint += relativeToHeight;
                                 }
 
                                 break;
