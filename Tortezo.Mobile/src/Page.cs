@@ -17,7 +17,7 @@ namespace Tortezo.Mobile
         /// Static, so the id is shared by all pages in one run and changes on every launch. The
         /// duplicate check in AddBackgroundControlIfNeeded relies on this.
         /// </summary>
-        public static Guid BackgroudImageControlId = Guid.NewGuid();
+        public static Guid BackgroundImageControlId = Guid.NewGuid();
 
         public Guid Id { get; set; }
         public Tortezo.Mobile.Components.Page ComponentsPage { get; set; }
@@ -100,11 +100,11 @@ namespace Tortezo.Mobile
 
             if (!string.IsNullOrWhiteSpace(componentsPage.BackgroundColor))
             {
-                Color pageBackgrounBaseColor = Xamarin.Forms.Color.FromHex(componentsPage.BackgroundColor);
+                Color pageBackgroundBaseColor = Xamarin.Forms.Color.FromHex(componentsPage.BackgroundColor);
                 // The hex alpha is replaced by the view model's opacity. With the default
                 // BackgroundOpacity of 0, the colour is fully transparent.
-                Color pageBackgrounColor = new Color(pageBackgrounBaseColor.R, pageBackgrounBaseColor.G, pageBackgrounBaseColor.B, vm.BackgroundOpacity);
-                this.XamarinPage.BackgroundColor = pageBackgrounColor;
+                Color pageBackgroundColor = new Color(pageBackgroundBaseColor.R, pageBackgroundBaseColor.G, pageBackgroundBaseColor.B, vm.BackgroundOpacity);
+                this.XamarinPage.BackgroundColor = pageBackgroundColor;
             }
 
             // The bar colours live on the shared main page, so they are reapplied on every
@@ -187,7 +187,7 @@ namespace Tortezo.Mobile
             {
                 // Skips the insert if the control is already present, so building the same
                 // definition twice adds only one background.
-                if (componentsPage.Controls.All(c => c.Id != Page.BackgroudImageControlId))
+                if (componentsPage.Controls.All(c => c.Id != Page.BackgroundImageControlId))
                 {
                     // Add the image control
                     Tortezo.Mobile.Components.Control backgroundControl = new Components.Control
@@ -219,7 +219,7 @@ namespace Tortezo.Mobile
                             ParentHeight = 1,
                             ParentWidth = 0
                         },
-                        Id = Page.BackgroudImageControlId,
+                        Id = Page.BackgroundImageControlId,
                         Name = "Background Image",
                         Properties = new List<Property>
                         {
