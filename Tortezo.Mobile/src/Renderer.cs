@@ -194,19 +194,19 @@ namespace Tortezo.Mobile
                 Services.Logger.Debug("NOT RENDERED RenderControlToLayout Layout is NULL " + control.ComponentsControl.Name);
                 return control;
             }
-            var x = control.GetView();
+            var view = control.GetView();
             var r = new Rectangle(control.X, control.Y, control.Width, control.Height);
             
             // A view already in the layout has its bounds set only when they differ, which avoids
             // a needless layout pass.
-            if (layout.Children.Contains(x))
+            if (layout.Children.Contains(view))
             {
-                if (x.Bounds.X != r.X || x.Bounds.Y != r.Y || x.Bounds.Width != r.Width || x.Bounds.Height != r.Height)
-                    AbsoluteLayout.SetLayoutBounds(x, r);
+                if (view.Bounds.X != r.X || view.Bounds.Y != r.Y || view.Bounds.Width != r.Width || view.Bounds.Height != r.Height)
+                    AbsoluteLayout.SetLayoutBounds(view, r);
             }
             else
             {
-                layout.Children.Add(x, r);
+                layout.Children.Add(view, r);
             }
 
             CustomizeControlAfterRendering(control);
@@ -228,7 +228,7 @@ namespace Tortezo.Mobile
             var preRenderConstraints = TortezoMobile.PreRenderer.GetComputedConstraints(control.Id);
 
             double constraintHeight = parentBounds.Height;
-            var constraintX = 0.0;
+            var insetY = 0.0;
             // Under a translucent bar, a control on a page or container content is pushed down by
             // the status bar and navigation bar heights, and the usable height shrinks by the same
             // amount. For example, a 40 + 44 inset on an 800 height gives a height base of 716 and
@@ -237,7 +237,7 @@ namespace Tortezo.Mobile
             {
                 var insetAmount = DisplayService.GetStatusBarHeight() + DisplayService.GetNavigationBarHeight();
                 constraintHeight = parentBounds.Height - insetAmount;
-                constraintX = insetAmount;
+                insetY = insetAmount;
             }
 
             if (preRenderConstraints != null)
@@ -317,42 +317,42 @@ namespace Tortezo.Mobile
                     // two constraints that refer to each other would recurse without end.
                     if (constraint.RelativeToControlId != null)
                     {
-                        var parentControl = control.Parent.Controls.FirstOrDefault(c => c.Id == constraint.RelativeToControlId.Value);
-                        if (parentControl == null)
+                        var relativeToControl = control.Parent.Controls.FirstOrDefault(c => c.Id == constraint.RelativeToControlId.Value);
+                        if (relativeToControl == null)
                         {
                             controlConstraint = 0;
                             // Throwing here hands off to the catch below, which logs the error and
                             // returns 0.
                             throw new Exception(string.Format("No control find with id {0}, please check your constraints !", constraint.RelativeToControlId.Value));
                         }
-                        var parentWidthConstraint = ComputeConstraint(parentControl.ComponentsControl.WidthConstraint, parentControl, ConstraintType.Width);
-                        var parentHeightConstraint = ComputeConstraint(parentControl.ComponentsControl.HeightConstraint, parentControl, ConstraintType.Height);
+                        var relativeToWidth = ComputeConstraint(relativeToControl.ComponentsControl.WidthConstraint, relativeToControl, ConstraintType.Width);
+                        var relativeToHeight = ComputeConstraint(relativeToControl.ComponentsControl.HeightConstraint, relativeToControl, ConstraintType.Height);
                         // For a relative constraint, ParentWidth and ParentHeight multiply the
                         // sibling's size, not the parent's.
-                        controlConstraint = bConstant + (parentWidthConstraint * bParentWidth) + (parentHeightConstraint * bParentHeight);
+                        controlConstraint = bConstant + (relativeToWidth * bParentWidth) + (relativeToHeight * bParentHeight);
                         switch (type)
                         {
                             case ConstraintType.X:
-                                var XConstraint = ComputeConstraint(parentControl.ComponentsControl.XConstraint, parentControl, ConstraintType.X);
+                                var XConstraint = ComputeConstraint(relativeToControl.ComponentsControl.XConstraint, relativeToControl, ConstraintType.X);
                                 controlConstraint += XConstraint;
                                 if (constraint.HorizontalPosition == HorizontalPosition.Right)
                                 {
                                     // Anchoring to the right adds the sibling's width, placing the
                                     // value at the sibling's right edge.
-                                    controlConstraint += parentWidthConstraint;
+                                    controlConstraint += relativeToWidth;
                                 }
 
                                 break;
                             case ConstraintType.Y:
-                                var YConstraint = ComputeConstraint(parentControl.ComponentsControl.YConstraint, parentControl, ConstraintType.Y);
+                                var YConstraint = ComputeConstraint(relativeToControl.ComponentsControl.YConstraint, relativeToControl, ConstraintType.Y);
                                 // A position relative to a sibling already includes the sibling's
                                 // inset, so the inset is cleared to avoid adding it twice.
-                                constraintX = 0;
+                                insetY = 0;
                                 controlConstraint += YConstraint;
 
                                 if (constraint.VerticalPosition == VerticalPosition.Bottom)
                                 {
-                                    controlConstraint += parentHeightConstraint;
+                                    controlConstraint += relativeToHeight;
                                 }
 
                                 break;
@@ -380,8 +380,8 @@ namespace Tortezo.Mobile
                         break;
                     case ConstraintType.Y:
                         // The inset is added only to Y, and only when it was not cleared above.
-                        // Under a translucent bar, constraintX holds the vertical inset.
-                        controlConstraint += constraintX;
+                        // Under a translucent bar, insetY holds the two bar heights.
+                        controlConstraint += insetY;
                         break;
                     case ConstraintType.Width:
                         break;
@@ -423,11 +423,11 @@ namespace Tortezo.Mobile
                             var p = componentsProperties.FirstOrDefault(cp => cp.Name == myProperty.Name);
                             if (p != null)
                             {
-                                object P = null;
+                                object boundValue = null;
                                 if (!string.IsNullOrWhiteSpace(p.Binding))
                                 {
                                     // A failed or null binding falls back to the literal Value.
-                                    P = GetValueFromContext(context, parentContext, p.Binding);
+                                    boundValue = GetValueFromContext(context, parentContext, p.Binding);
                                     if (value is ControlViewModel)
                                     {
                                         var controlViewModel = value as ControlViewModel;
@@ -439,44 +439,44 @@ namespace Tortezo.Mobile
 
                                     }
                                 }
-                                if (P == null)
+                                if (boundValue == null)
                                 {
-                                    P = p.Value;
+                                    boundValue = p.Value;
                                 }
                                 try {
-                                    if (P != null)
+                                    if (boundValue != null)
                                     {
                                         // to deal with enum
-                                        if (myProperty.PropertyType.GetTypeInfo().IsEnum && P != null)
+                                        if (myProperty.PropertyType.GetTypeInfo().IsEnum && boundValue != null)
                                         {
                                             // Numeric values are converted to the enum type of the
                                             // target property.
-                                            P = Enum.ToObject(myProperty.PropertyType, P);
+                                            boundValue = Enum.ToObject(myProperty.PropertyType, boundValue);
                                         }
 
                                         // Deal with precompiled list change for elements
                                         if (myProperty.PropertyType.IsConstructedGenericType && myProperty.PropertyType.GetGenericTypeDefinition() == typeof(List<>) &&
-                                            P.GetType().IsConstructedGenericType && P.GetType().GetGenericTypeDefinition() == typeof(List<>) &&
-                                            myProperty.PropertyType.GenericTypeArguments[0] != P.GetType().GenericTypeArguments[0])
+                                            boundValue.GetType().IsConstructedGenericType && boundValue.GetType().GetGenericTypeDefinition() == typeof(List<>) &&
+                                            myProperty.PropertyType.GenericTypeArguments[0] != boundValue.GetType().GenericTypeArguments[0])
                                         {
                                             // A list whose element type differs is converted
                                             // element by element through Cast and ToList. This is
                                             // needed because List<T> is not covariant.
                                             var CastMethod = typeof(Enumerable).GetRuntimeMethods().FirstOrDefault(c => c.Name == "Cast");
                                             var ToListMethod = typeof(Enumerable).GetRuntimeMethods().FirstOrDefault(c => c.Name == "ToList");
-                                            var test = CastMethod.MakeGenericMethod(myProperty.PropertyType.GenericTypeArguments[0]).Invoke(null, new object[] { P });
-                                            P = ToListMethod.MakeGenericMethod(myProperty.PropertyType.GenericTypeArguments[0]).Invoke(null, new object[] { test });
+                                            var castItems = CastMethod.MakeGenericMethod(myProperty.PropertyType.GenericTypeArguments[0]).Invoke(null, new object[] { boundValue });
+                                            boundValue = ToListMethod.MakeGenericMethod(myProperty.PropertyType.GenericTypeArguments[0]).Invoke(null, new object[] { castItems });
                                         }
                                     }
-                                    myProperty.SetValue(value, P);
+                                    myProperty.SetValue(value, boundValue);
                                 }
                                 catch (Exception ex)
                                 {
                                     // When assigning to a string property fails, the value's text
                                     // form is assigned instead.
-                                    if (P != null && myProperty.PropertyType == typeof(string))
+                                    if (boundValue != null && myProperty.PropertyType == typeof(string))
                                     {
-                                        myProperty.SetValue(value, P.ToString());
+                                        myProperty.SetValue(value, boundValue.ToString());
                                     }
                                     else if (obj is Control)
                                     {
