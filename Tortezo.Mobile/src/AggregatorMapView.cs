@@ -240,7 +240,7 @@ namespace Tortezo.Mobile
             
 			var v3Items = JsonConvert.DeserializeObject<V3ItemsForFilter>(Services.FileIOSync.ReadAllText(cachedFilePath));
 
-			var items = v3Items.Items.Select(item =>
+			return v3Items.Items.Select(item =>
 			{
 				// Items are matched to cached filter entries by their "id" value as text; with no
 				// match the FilterableItem holds a null item.
@@ -254,8 +254,6 @@ namespace Tortezo.Mobile
 					FiltersValues = vals
 				};
 			}).ToList();
-
-			return items;
 		}
 
 		public List<Filter> GetFilters()

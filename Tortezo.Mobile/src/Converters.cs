@@ -43,8 +43,7 @@ namespace Tortezo.Mobile
 			string str = token.ToString();
 			if (!string.IsNullOrEmpty(str))
 			{
-				List<Property> properties = JsonConvert.DeserializeObject<List<Property>>(str, new PropertiesJsonConverter());
-				return properties;
+				return JsonConvert.DeserializeObject<List<Property>>(str, new PropertiesJsonConverter());
 			}
 			return null;
 		}

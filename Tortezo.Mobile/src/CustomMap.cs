@@ -288,9 +288,7 @@ namespace Tortezo.Mobile
         private int GetZoomLevel(MapSpan region)
         {
             double totalLength = (region.LatitudeDegrees + region.LongitudeDegrees) / 2;
-            int zoomLevel = (int)Math.Floor(Math.Log(360 / totalLength, 2));
-
-            return zoomLevel;
+            return (int)Math.Floor(Math.Log(360 / totalLength, 2));
         }
 
         private PointCollection GetClusterPointCollection(string clusterPointsCacheKey)

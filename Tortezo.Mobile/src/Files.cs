@@ -91,8 +91,7 @@ namespace Tortezo.Mobile
             var sha = Services.Cryptography.Hash(url.Replace("//Data","/Data"));
             string cacheFile = sha + extension;
 
-            string cachePath = Path.Combine(CacheDirectory, cacheFile);
-            return cachePath;
+            return Path.Combine(CacheDirectory, cacheFile);
 
         }
 
