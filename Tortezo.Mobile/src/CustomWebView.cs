@@ -29,7 +29,7 @@ namespace Tortezo.Mobile
                 return handled;
 
             // On iOS the first call is allowed to load inside the view.
-            if (Device.RuntimePlatform != "iOS" || !_isFirstTime)
+            if (Device.RuntimePlatform != Device.iOS || !_isFirstTime)
             {
                 // A repeat of the last handled URL is not passed on again.
                 if (string.IsNullOrWhiteSpace(_currentNavigateUrl) || (url != _currentNavigateUrl))

@@ -131,10 +131,10 @@ namespace Tortezo.Mobile
 							};
 
 							// Replace current with parameter
-							action.Parameters.RemoveAll(p => (p.Key == "ReplaceCurrentScreen"));
+							action.Parameters.RemoveAll(p => (p.Key == Action.TypeReplaceCurrentPageParam));
 							action.Parameters.Add(new Action.Parameter()
 							{
-								Key = "ReplaceCurrentScreen",
+								Key = Action.TypeReplaceCurrentPageParam,
 								Value = "True"
 							});
 
