@@ -20,7 +20,7 @@ namespace Tortezo.Mobile
         public int RowHeight { get; set; }
 
         /// <summary>
-        /// A System.Action holding a delegate, not a reference to a stored setting.
+        /// The framework's Action (not a System.Action), executed with the tapped item.
         /// </summary>
         [PropertyAttribute(DisplayName = "Item tapped action", Order = 4)]
         public Action ItemTappedAction { get; set; }
