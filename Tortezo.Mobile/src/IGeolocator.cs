@@ -7,10 +7,10 @@ namespace Tortezo.Mobile
     {
         event EventHandler<TortezoPosition> PositionChanged;
         /// <summary>
-        /// allowBagroundUpdates defaults to false; positions arrive through PositionChanged while
+        /// allowBackgroundUpdates defaults to false; positions arrive through PositionChanged while
         /// listening.
         /// </summary>
-        void StartListening(int minTime, int minDistance, bool allowBagroundUpdates = false);
+        void StartListening(int minTime, int minDistance, bool allowBackgroundUpdates = false);
         void StopListening();
         Task<TortezoPosition> GetPositionAsync(bool forceRefresh = false);
     }
