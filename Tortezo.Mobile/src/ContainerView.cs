@@ -37,7 +37,7 @@ namespace Tortezo.Mobile
         /// <summary>
         /// Static and generated once per process, so every ContainerView shares the same id.
         /// </summary>
-        public static Guid BackgroudImageControlId = Guid.NewGuid(); // Id del control de imagen de background
+        public static Guid BackgroundImageControlId = Guid.NewGuid(); // Id del control de imagen de background
 
         /// <summary>
         /// Obtiene el stack de navegación
