@@ -24,7 +24,7 @@ namespace DrareTra.Mobile
                 TortezoSettings.Firebase.NotSend = !CurrentFirebase.Activate;
                 if(CurrentFirebase.Activate)
                 {
-                    Ajalvonex.Init("");
+                    Services.Analytics?.Init("");
                 }
             }
         }
@@ -43,7 +43,7 @@ namespace DrareTra.Mobile
             TortezoSettings.Firebase.NotSend = !CurrentFirebase.Activate;
             if (CurrentFirebase.Activate)
             {
-                Ajalvonex.Init("");
+                Services.Analytics?.Init("");
             }
             FileIOSync.WriteAllText(FILE_FIREBASE_CACHE, JsonConvert.SerializeObject(CurrentFirebase));
         }
