@@ -43,7 +43,7 @@ namespace DrareTra.Mobile
 
             // Each customizer under the page whose controls or context it reads.
             TortezoMobile.RegisterPageCustomizer(AccountLogin.Id, new LoginCustomizer());
-            TortezoMobile.RegisterPageCustomizer(AccountRegisterScrollView.Id, new RegisterPageCusomizer());
+            TortezoMobile.RegisterPageCustomizer(AccountRegisterScrollView.Id, new RegisterPageCustomizer());
             TortezoMobile.RegisterPageCustomizer(Home.Id, new AccueilPageCustomizer());
             TortezoMobile.RegisterPageCustomizer(VelosCreateScrollview.Id, new VeloCreatePageCustomizer());
             TortezoMobile.RegisterPageCustomizer(VelosDetailScrollView.Id, new VeloDetailPageCustomizer());

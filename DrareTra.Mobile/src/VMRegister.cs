@@ -49,7 +49,7 @@ namespace DrareTra.Mobile
 
         private bool _newsletterInitial;
         private byte[] _avatar;
-        private RegisterPageCusomizer _customizer;
+        private RegisterPageCustomizer _customizer;
         #endregion
 
         #region properties
@@ -270,7 +270,7 @@ namespace DrareTra.Mobile
         /// <summary>
         /// Called by the page customizer, which slides the photo picker in and out.
         /// </summary>
-        public void SetCustomizer(RegisterPageCusomizer customizer)
+        public void SetCustomizer(RegisterPageCustomizer customizer)
         {
             _customizer = customizer;
         }

@@ -8,7 +8,7 @@ namespace DrareTra.Mobile
     /// Profile registration and editing page with a photo picker that slides upward from its
     /// starting position.
     /// </summary>
-    public class RegisterPageCusomizer : Tortezo.Mobile.IPageCustomizer
+    public class RegisterPageCustomizer : Tortezo.Mobile.IPageCustomizer
     {
         Tortezo.Mobile.Page _tortezoPage;
         Tortezo.Mobile.UserControl _UCmediaPicker;
