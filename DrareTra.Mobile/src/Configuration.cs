@@ -21,15 +21,15 @@ namespace DrareTra.Mobile
             {
                 if (_instance == null)
                 {
-                    // Despite the name, loading is synchronous, so the first access blocks on file
+                    // Loading is synchronous, so the first access blocks on file
                     // reading and parsing.
-                    LoadAsync();
+                    Load();
                 }
                 return _instance;
             }
         }
 
-        public static void LoadAsync()
+        public static void Load()
         {
             // The file sits under the app resources directory in a "config" folder and must be
             // present there.

@@ -24,7 +24,7 @@ namespace DrareTra.Tests.App
                 "\"PressionMinRoute\": 6.0, \"PressionMaxRoute\": 8.0, " +
                 "\"PressionMinVTT\": 1.6, \"PressionMaxVTT\": 2.4, " +
                 "\"PressionMinCXGravel\": 2.4, \"PressionMaxCXGravel\": 4.0 }");
-            Configuration.LoadAsync();
+            Configuration.Load();
         }
 
         static Pneu Pneu(TechnologieEnum technologie = TechnologieEnum.Tubetype, bool renfort = false)
