@@ -154,11 +154,7 @@ namespace DrareTra.Mobile
         public static string DELETE_VELO_TITLE { get { return i18n.Translate("delete_velo_title"); } }
         public static string DELETE_VELO_MESSAGE { get { return i18n.Translate("delete_velo_message"); } }
         public static string DELETE_VELO_ERROR_TITLE { get { return i18n.Translate("delete_velo_error_title"); } }
-        /// <summary>
-        /// The property name has three R's in ERRROR but the key reads "delete_velo_error_message".
-        /// Callers refer to the misspelled name, so renaming it means updating every call site.
-        /// </summary>
-        public static string DELETE_VELO_ERRROR_MESSAGE { get { return i18n.Translate("delete_velo_error_message"); } }
+        public static string DELETE_VELO_ERROR_MESSAGE { get { return i18n.Translate("delete_velo_error_message"); } }
 
         // Edit Velo
         public static string EDIT_VELO_TITLE { get { return i18n.Translate("edit_velo_title"); } }
@@ -288,12 +284,8 @@ namespace DrareTra.Mobile
 		public static string NEWSLETTER_UNSUBSCRIBE_ERROR_TITLE { get { return i18n.Translate("newsletter_unsubscriber_error_title"); } }
 		public static string NEWSLETTER_UNSUBSCRIBE_ERROR_MESSAGE { get { return i18n.Translate("newsletter_unsubscriber_error_message"); } }
 		public static string YOUR_EMAIL_NOT_VALID { get { return i18n.Translate("your_email_not_valid"); } }
-		/// <summary>
-		/// The property names are missing the "s" in "SUBSCRIBE", but their keys are spelled
-		/// correctly. Callers depend on the property names as they are written.
-		/// </summary>
-		public static string UNSUBCRIBE_TO_NEWSLETTER { get { return i18n.Translate("unsubscribe_to_newsletter"); } }
-		public static string SUBCRIBE_TO_NEWSLETTER { get { return i18n.Translate("subscribe_to_newsletter"); } }
+		public static string UNSUBSCRIBE_TO_NEWSLETTER { get { return i18n.Translate("unsubscribe_to_newsletter"); } }
+		public static string SUBSCRIBE_TO_NEWSLETTER { get { return i18n.Translate("subscribe_to_newsletter"); } }
 		public static string ACCEPT { get { return i18n.Translate("accept"); } }
 		public static string REFUSE { get { return i18n.Translate("refuse"); } }
 

@@ -210,7 +210,7 @@ namespace DrareTra.Mobile
                             }
                             else
                             {
-                                TortezoMobile.MainPage.DisplayAlert(Strings.DELETE_VELO_ERROR_TITLE, Strings.DELETE_VELO_ERRROR_MESSAGE, Strings.OK);
+                                TortezoMobile.MainPage.DisplayAlert(Strings.DELETE_VELO_ERROR_TITLE, Strings.DELETE_VELO_ERROR_MESSAGE, Strings.OK);
                             }
 
                         }
