@@ -6,7 +6,6 @@ using Tortezo.Mobile;
 using static Tortezo.Mobile.Services;
 using Newtonsoft.Json;
 using Xamarin.Forms;
-using Page = Xamarin.Forms.Page;
 using Files = Tortezo.Mobile.Files;
 
 namespace DrareTra.Mobile
@@ -109,7 +108,7 @@ namespace DrareTra.Mobile
                 var scanner = Services.Get<IBLEScannerBuilder>().Create();
                 if (!await scanner.IsBluetoothEnabled())
                 {
-                    var turnOn = await ((Page)TortezoMobile.MainPage).DisplayAlert(Strings.BLE_TURN_ON_TITLE, Strings.BLE_TURN_ON_MESSAGE, Strings.BLE_TURN_ON, Strings.CANCEL);
+                    var turnOn = await TortezoMobile.MainPage.DisplayAlert(Strings.BLE_TURN_ON_TITLE, Strings.BLE_TURN_ON_MESSAGE, Strings.BLE_TURN_ON, Strings.CANCEL);
                     if (turnOn)
                     {
                         await scanner.EnableBluetoothAsync();

@@ -51,11 +51,11 @@ namespace DrareTra.Mobile
             else if (Device.RuntimePlatform == Device.iOS)
             {
                 // On iOS the alert text differs from the one used on other platforms.
-                await ((Xamarin.Forms.Page)TortezoMobile.MainPage).DisplayAlert(Strings.PERMISSIONS_LOCATION_TITLE_IOS, Strings.PERMISSIONS_LOCATION_MESSAGE_IOS, Strings.OK);
+                await TortezoMobile.MainPage.DisplayAlert(Strings.PERMISSIONS_LOCATION_TITLE_IOS, Strings.PERMISSIONS_LOCATION_MESSAGE_IOS, Strings.OK);
             }
             else
             {
-                await ((Xamarin.Forms.Page)TortezoMobile.MainPage).DisplayAlert(Strings.PERMISSIONS_LOCATION_TITLE, Strings.PERMISSIONS_LOCATION_MESSAGE, Strings.OK);
+                await TortezoMobile.MainPage.DisplayAlert(Strings.PERMISSIONS_LOCATION_TITLE, Strings.PERMISSIONS_LOCATION_MESSAGE, Strings.OK);
             }
         }
     }

@@ -28,9 +28,8 @@ namespace DrareTra.Mobile
                 Device.BeginInvokeOnMainThread(() =>
                 {
                     // ne pas appeler this.DisplayAlert car une page modale est présentée
-                    var generalPage = (Xamarin.Forms.Page)TortezoMobile.MainPage;
                     // The alert is shown on the main page because a modal page may be on top.
-                    generalPage.DisplayAlert(Strings.SORTIE_PAUSE_TITLE, Strings.SORTIE_PAUSE_MESSAGE, Strings.OK);
+                    TortezoMobile.MainPage.DisplayAlert(Strings.SORTIE_PAUSE_TITLE, Strings.SORTIE_PAUSE_MESSAGE, Strings.OK);
                 });
             }
         }

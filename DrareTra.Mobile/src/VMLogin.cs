@@ -12,7 +12,6 @@ using static Tortezo.Mobile.Services;
 using Newtonsoft.Json;
 using Xamarin.Forms;
 using Action = Tortezo.Mobile.Action;
-using Page = Xamarin.Forms.Page;
 
 namespace DrareTra.Mobile
 {
@@ -132,7 +131,7 @@ namespace DrareTra.Mobile
                             {
                                 Device.BeginInvokeOnMainThread(() =>
                                 {
-                                    ((Page)TortezoMobile.MainPage).DisplayAlert(Strings.LOGIN,
+                                    TortezoMobile.MainPage.DisplayAlert(Strings.LOGIN,
                                         Strings.LOGIN_EMPTY_LOGIN_OR_PASSWORD, Strings.OK);
                                 });
                             }
@@ -184,7 +183,7 @@ namespace DrareTra.Mobile
                             Logger.Debug(e.Message + "\n" + e.StackTrace);
                             Device.BeginInvokeOnMainThread(() =>
                             {
-                                ((Page)TortezoMobile.MainPage).DisplayAlert(Strings.LOGIN_ERROR_TITLE,
+                                TortezoMobile.MainPage.DisplayAlert(Strings.LOGIN_ERROR_TITLE,
                                     Strings.LOGIN_ERROR_MESSAGE, Strings.OK);
                             });
                             ShowLoader = false;
@@ -201,7 +200,7 @@ namespace DrareTra.Mobile
                     {
                         Device.BeginInvokeOnMainThread(() =>
                         {
-                            ((Page)TortezoMobile.MainPage).DisplayAlert(Strings.FORGET_PASSWORD_NO_EMAIL_TITLE,
+                            TortezoMobile.MainPage.DisplayAlert(Strings.FORGET_PASSWORD_NO_EMAIL_TITLE,
                                 Strings.FORGET_PASSWORD_NO_EMAIL_MESSAGE, Strings.OK);
                         });
                         return;
@@ -223,7 +222,7 @@ namespace DrareTra.Mobile
                             {
                                 Device.BeginInvokeOnMainThread(() =>
                                 {
-                                    ((Page)TortezoMobile.MainPage).DisplayAlert(Strings.FORGET_PASSWORD_OK_TITLE,
+                                    TortezoMobile.MainPage.DisplayAlert(Strings.FORGET_PASSWORD_OK_TITLE,
                                         Strings.FORGET_PASSWORD_OK_MESSAGE, Strings.OK);
                                 });
                             }
@@ -238,7 +237,7 @@ namespace DrareTra.Mobile
                         {
                             Device.BeginInvokeOnMainThread(() =>
                             {
-                                ((Page)TortezoMobile.MainPage).DisplayAlert(Strings.FORGET_PASSWORD_ERROR_TITLE,
+                                TortezoMobile.MainPage.DisplayAlert(Strings.FORGET_PASSWORD_ERROR_TITLE,
                                     Strings.FORGET_PASSWORD_ERROR_MESSAGE, Strings.OK);
                             });
                         }
