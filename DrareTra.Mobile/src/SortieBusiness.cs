@@ -49,8 +49,6 @@ namespace DrareTra.Mobile {
 
             this._timer.Start();
 
-            Velo velo = sortieParticipation.Velo;
-
             this.Resume();
 
             return this._data;

@@ -191,14 +191,11 @@ namespace DrareTra.Mobile
         }
 
         /// <summary>
-        /// Reads Participation.Sortie and Sortie.Parcours with no null check, so a participation
+        /// Reads Participation.Sortie with no null check, so a participation
         /// without a ride throws here, inside the constructor.
         /// </summary>
         private void Load()
         {
-            var sortie = Participation.Sortie;
-            var parcours = Participation.Sortie.Parcours;
-            var selectedVelo = VMVelos.Instance.Velos.FirstOrDefault(v => v.Model.Id == this.Participation.VeloId);
             // The riding type comes from the participation's bike when there is one, otherwise
             // from the participation's own VeloPratiqueId.
             VMGuidePression vmPression = new VMGuidePression(Participation.Velo != null ? Participation.Velo.PratiqueId : Participation.VeloPratiqueId, PneuAvant, PneuArriere, Poids);

@@ -92,9 +92,6 @@ namespace DrareTra.Mobile
 
         public void Load()
         {
-            Sortie sortie = _participation.Sortie;
-            Parcours p = sortie.Parcours;
-
             // The loader stays on until the bikes arrive, so SendResponse ignores taps made before
             // the list and selection exist.
             ShowLoader = true;

@@ -32,8 +32,6 @@ namespace DrareTra.Mobile
                 button.Order = ToolbarItemOrder.Secondary;
                 toolbar.Add(button);
 
-                // This is the same collection as toolbar, so both items land in one menu.
-                var toolbar2 = xamarinPage.ToolbarItems;
                 var button2 = new ToolbarItem
                 {
                     Text = Strings.DELETE,
@@ -44,7 +42,7 @@ namespace DrareTra.Mobile
                     })
                 };
                 button2.Order = ToolbarItemOrder.Secondary;
-                toolbar2.Add (button2);
+                toolbar.Add (button2);
            
             }
         }

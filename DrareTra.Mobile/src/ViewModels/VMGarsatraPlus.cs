@@ -60,13 +60,12 @@ namespace DrareTra.Mobile.ViewModels
         {
 			string filePath = Path.Combine(Files.AppResourcesDirectory, "config", "garsatraplus.json");
 			// Names are translated once at load, while Url is translated again on every tap.
-			var elements = JsonConvert.DeserializeObject<List<VMElement>>(
+			return JsonConvert.DeserializeObject<List<VMElement>>(
 					FileIOSync.ReadAllText(filePath)).Select(e =>
 					{
 						e.Name = e.Name.Translate();
 						return e;
 					}).ToList();
-            return elements;
         }
     }
 }
