@@ -59,7 +59,7 @@ namespace DrareTra.Mobile
         string _lastUri;
         public async void UpdateUserInfos()
         {
-            if (Device.RuntimePlatform == "Android")
+            if (Device.RuntimePlatform == Device.Android)
             {
                 if (AccountBusiness.UserInfos != null)
                 {
